@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+using System.Threading;
+using QuaroNor.Dto;
+
+namespace FileTransfer
+{
+    public partial class ApiSession : IDisposable, IEventHandler<ApiSession.VersionEvent>
+    {
+        private readonly string _appLogFileName;
+        private readonly IGenericHandler AppLogger;
+        private readonly string _cachedToken;
+        private readonly uint _retryDelayOnError;
+        private readonly List<PeerConnection> _serviceProxies = new List<PeerConnection>();
+        private readonly string _clientParamsString;
+
+        private DatabaseContext _lightDb;
+        private bool _closing;
+        private int _current_verion;
+        private bool _isClient;
+
+        private List<PermissionDescriptionDto> _permissionDescs;
+        private SubItemBindingList<RoleDto, UserDto> _rolesManager;
+        private StationClient _stationClient;
+        private System.Threading.Timer _timer401;
+        private int _userLevel;
+
+        private SubItemBindingList<StationGroupDto, StationDto> _stationGroupManager;
+        private SyncedBindingList<SettingsGroupDto> _settingsGroupManager;
+        private SubItemBindingList<UrlCategoryDto, UrlDto> _urlGroupManager;
+        private RecordLoader<UrlHistoryDto> _urlHistoryManager;
+        private RoleDto _currentUserRole;
+        private bool _autoReconnect;
+        private readonly string _sessionId;
+        private ClientDto _clientDto;
+        private bool _isLoggedOn;
+        private readonly ApiClient _restService;
+        private string _userLogin;
+        /// <summary>
+        /// The order of assignments matters: ApiUrl reads _clientParamsString, so apiUrl must be
+        /// stored before the ApiClient is built from it.
+        /// </summary>
+        public ApiSession(IGenericHandler appLogger, string appLogFileName, string apiUrl = "http://api.service.example/api", string socketAppUrl = "tcp://srv.service.example:80", uint retryDelayOnError = 10000)
+        {
+            AppLogger = appLogger;
+            _appLogFileName = ConfigReader.Read(appLogFileName);
+            _clientParamsString = apiUrl;
+            _sessionId = IdGenerator.Create(ConfigValues.Get(19680));
+            _cachedToken = socketAppUrl;
+            _retryDelayOnError = retryDelayOnError;
+            // This uses ApiUrl and not apiUrl directly, so it depends on the assignment above
+            // having already run.
+            _restService = new ApiClient(ApiUrl);
+            NetworkSetup.Apply(ConfigValues.Get(19684));
+            Assembly asm = Assembly.Load(Marker072.Unpack(Resource1.OpiekunResources));
+        }
+        public string ApiUrl
+        {
+            get { return _clientParamsString; }
+        }
+
+        public ClientDto ClientDto
+        {
+            get { return _clientDto; }
+            private set { _clientDto = value; }
+        }
+
+        public IDbConnection Connection
+        {
+            // This reads through _lightDb, so it throws while no database context has been
+            // assigned.
+            get { return _lightDb.Db; }
+        }
+        public bool IsLoggedOn
+        {
+            get { return _isLoggedOn; }
+            private set { _isLoggedOn = value; }
+        }
+
+        /// <summary>
+        /// With no station client, the result comes from a configured flag rather than from a live
+        /// socket state.
+        /// </summary>
+        public bool IsConnected
+        {
+            get
+            {
+                if (_stationClient != null)
+                    return _stationClient.Connected2;
+                return ConfigValues.Get(19388) != 0;
+            }
+        }
+        public ApiClient RestService
+        {
+            get { return _restService; }
+        }
+
+        /// <summary>
+        /// The list is created on first read from the current _lightDb and RestService, and later
+        /// reads return that same instance.
+        /// </summary>
+        public SubItemBindingList<RoleDto, UserDto> RoleUsers
+        {
+            get
+            {
+                if (_rolesManager == null)
+                    _rolesManager = new SubItemBindingList<RoleDto, UserDto>("roles", _lightDb, RestService, InstanceHolder391.GetViewStatus(), RegistryEntry094.GetFrontendViewUpdateStatus(LabelCache.Label), QuagmireCache.GetBackendViewUpdateStatus(LabelCache.Label));
+                return _rolesManager;
+            }
+        }
+
+        public string SessionId
+        {
+            get { return _sessionId; }
+        }
+
+        public SubItemBindingList<StationGroupDto, StationDto> StationGroups
+        {
+            get
+            {
+                if (_stationGroupManager == null)
+                    _stationGroupManager = new SubItemBindingList<StationGroupDto, StationDto>("stationGroups", _lightDb, RestService, RegistryEntry138.GetViewStatus(), StationFrontendStatus.GetFrontendViewUpdateStatus(LabelCache.Label), StationBackendStatus.GetBackendViewUpdateStatus(LabelCache.Label));
+                return _stationGroupManager;
+            }
+        }
+
+        public SyncedBindingList<SettingsGroupDto> SettingsGroups
+        {
+            get
+            {
+                if (_settingsGroupManager == null)
+                    _settingsGroupManager = new SyncedBindingList<SettingsGroupDto>("settings", _lightDb, RestService, RegistryEntry353.GetViewStatus(), IdentifiedCache.Identified);
+                return _settingsGroupManager;
+            }
+        }
+
+        public SubItemBindingList<UrlCategoryDto, UrlDto> UrlCategories
+        {
+            get
+            {
+                if (_urlGroupManager == null)
+                {
+                    UrlCategoryType? categoryType = null;
+                    _urlGroupManager = new SubItemBindingList<UrlCategoryDto, UrlDto>("urlCategories", _lightDb, RestService, RegistryEntry051.GetViewStatus(categoryType), UrlFrontendStatus.GetFrontendViewUpdateStatus(LabelCache.Label), Slot128.GetBackendViewUpdateStatus(LabelCache.Label));
+                }
+                return _urlGroupManager;
+            }
+        }
+
+        public string UserLogin
+        {
+            get { return _userLogin; }
+            private set { _userLogin = value; }
+        }
+
+        /// <summary>
+        /// The value is kept even when no station client exists yet; only a client that already
+        /// exists is updated here.
+        /// </summary>
+        public bool AutoReconnect
+        {
+            get { return _autoReconnect; }
+            set
+            {
+                _autoReconnect = value;
+                if (_stationClient != null)
+                    _stationClient.AutoReconnect = value;
+            }
+        }
+
+        /// <summary>
+        /// SuppressFinalize runs after Terminate, so a Terminate that throws leaves finalization
+        /// registered.
+        /// </summary>
+        public void Dispose()
+        {
+            Terminate(ConfigValues.Get(19392) != 0);
+            GC.SuppressFinalize(this);
+        }
+
+
+
+        #region EventHandler
+
+        /// <summary>
+        /// Any mismatch between the event version and the stored "settings" version triggers a
+        /// reload, whether it is higher or lower. Equal versions do nothing.
+        /// </summary>
+        public void HandleEvent(VersionEvent @event)
+        {
+            if (_lightDb.GetVersion("settings") != @event.Version)
+                UpdateConfigurationFiles();
+        }
+
+        /// <summary>
+        /// This carries the settings version number that HandleEvent compares against the version
+        /// stored in the local database.
+        /// </summary>
+        public class VersionEvent
+        {
+            public VersionEvent(int version)
+            {
+                this.Version = version;
+            }
+
+            public int Version { get; set; }
+        }
+        #endregion
+
+    }
+}

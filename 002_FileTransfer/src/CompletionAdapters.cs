@@ -1,0 +1,424 @@
+using System;
+using QuaroNor.Dto;
+using Tasks = System.Threading.Tasks;
+namespace FileTransfer
+{
+    /// <summary>
+    /// Holds the request handler and nests adapter classes. Each adapter derives from
+    /// TypedRpcCall&lt;T&gt; and pairs a callback with a TaskCompletionSource&lt;T&gt;, one
+    /// constructor for each way of receiving the result.
+    /// </summary>
+    public class CompletionAdapters
+    {
+        /// <summary>
+        /// Static, so one value is shared by every CompletionAdapters instance and every thread.
+        /// </summary>
+        private static string sharedName;
+        protected IRequestHandler connection;
+        /// <summary>
+        /// The handler is stored as passed and is reached by subclasses through the protected
+        /// connection field.
+        /// </summary>
+        public CompletionAdapters(
+            IRequestHandler client
+        )
+        {
+            connection = client;
+        }
+        /// <summary>
+        /// The callback takes an OperationResult, an ItemTypeInfoList and an IOperationResult. The
+        /// task side is typed DrivesCompletedArgs.
+        /// </summary>
+        private class GoOperation : TypedRpcCall<DrivesCompletedArgs>
+        {
+            private System.Action<
+            OperationResult, ItemTypeInfoList, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<DrivesCompletedArgs> completionSource;
+            /// <summary>
+            /// Callback form: the adapter builds its own TaskCompletionSource, so a Task exists
+            /// even when the caller only supplied a callback. The cookie goes to the TypedRpcCall
+            /// base.
+            /// </summary>
+            public GoOperation(
+                System.Action<
+                OperationResult, ItemTypeInfoList, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                // A TaskCompletionSource can be completed only once, so each adapter needs its
+                // own. A shared one would make a second completion throw or report failure.
+                completionSource = new Tasks.TaskCompletionSource<DrivesCompletedArgs>();
+            }
+            /// <summary>
+            /// Task form: the caller owns the TaskCompletionSource and observes its Task. An empty
+            /// lambda stands in for the callback, so on this path the field is never null.
+            /// </summary>
+            public GoOperation(
+                Tasks.TaskCompletionSource<DrivesCompletedArgs> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, Data, operation) =>
+                    {
+                    }
+                );
+                // The supplied source is kept by reference, so the caller and this adapter hold
+                // the same TaskCompletionSource and therefore the same Task.
+                completionSource = taskCompletionSource;
+            }
+        }
+        /// <summary>
+        /// Same two-constructor pattern with an OperationResult and a FileStatInfo. The task type
+        /// is FileInfoCompletedArgs.
+        /// </summary>
+        private class GqOperation : TypedRpcCall<FileInfoCompletedArgs>
+        {
+            private System.Action<
+            OperationResult, FileStatInfo, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<FileInfoCompletedArgs> completionSource;
+            public GqOperation(
+                System.Action<
+                OperationResult, FileStatInfo, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                completionSource = new Tasks.TaskCompletionSource<FileInfoCompletedArgs>();
+            }
+            public GqOperation(
+                Tasks.TaskCompletionSource<FileInfoCompletedArgs> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, Data, operation) =>
+                    {
+                    }
+                );
+                completionSource = taskCompletionSource;
+            }
+        }
+        /// <summary>
+        /// Same pattern for a FileStatInfoList. The task type is FilesInfoCompletedArgs.
+        /// </summary>
+        private class GsOperation : TypedRpcCall<FilesInfoCompletedArgs>
+        {
+            private System.Action<
+            OperationResult, FileStatInfoList, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<FilesInfoCompletedArgs> completionSource;
+            public GsOperation(
+                System.Action<
+                OperationResult, FileStatInfoList, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                completionSource = new Tasks.TaskCompletionSource<FilesInfoCompletedArgs>();
+            }
+            public GsOperation(
+                Tasks.TaskCompletionSource<FilesInfoCompletedArgs> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, Data, operation) =>
+                    {
+                    }
+                );
+                completionSource = taskCompletionSource;
+            }
+        }
+        /// <summary>
+        /// GuOperation, GwOperation, GyOperation, HaOperation and HcOperation share the callback
+        /// type (OperationResult, IOperationResult). They differ only in task type: ResultArgs,
+        /// ResultStatusArgs, ResultNotifyArgs, ResultSignalArgs and CompletionArgs.
+        /// </summary>
+        private class GuOperation : TypedRpcCall<ResultArgs>
+        {
+            private System.Action<
+            OperationResult, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<ResultArgs> completionSource;
+            public GuOperation(
+                System.Action<
+                OperationResult, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                completionSource = new Tasks.TaskCompletionSource<ResultArgs>();
+            }
+            public GuOperation(
+                Tasks.TaskCompletionSource<ResultArgs> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, operation) =>
+                    {
+                    }
+                );
+                completionSource = taskCompletionSource;
+            }
+        }
+        private class GwOperation : TypedRpcCall<ResultStatusArgs>
+        {
+            private System.Action<
+            OperationResult, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<ResultStatusArgs> completionSource;
+            public GwOperation(
+                System.Action<
+                OperationResult, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                completionSource = new Tasks.TaskCompletionSource<ResultStatusArgs>();
+            }
+            public GwOperation(
+                Tasks.TaskCompletionSource<ResultStatusArgs> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, operation) =>
+                    {
+                    }
+                );
+                completionSource = taskCompletionSource;
+            }
+        }
+        private class GyOperation : TypedRpcCall<ResultNotifyArgs>
+        {
+            private System.Action<
+            OperationResult, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<ResultNotifyArgs> completionSource;
+            public GyOperation(
+                System.Action<
+                OperationResult, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                completionSource = new Tasks.TaskCompletionSource<ResultNotifyArgs>();
+            }
+            public GyOperation(
+                Tasks.TaskCompletionSource<ResultNotifyArgs> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, operation) =>
+                    {
+                    }
+                );
+                completionSource = taskCompletionSource;
+            }
+        }
+        private class HaOperation : TypedRpcCall<ResultSignalArgs>
+        {
+            private System.Action<
+            OperationResult, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<ResultSignalArgs> completionSource;
+            public HaOperation(
+                System.Action<
+                OperationResult, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                completionSource = new Tasks.TaskCompletionSource<ResultSignalArgs>();
+            }
+            public HaOperation(
+                Tasks.TaskCompletionSource<ResultSignalArgs> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, operation) =>
+                    {
+                    }
+                );
+                completionSource = taskCompletionSource;
+            }
+        }
+        private class HcOperation : TypedRpcCall<CompletionArgs>
+        {
+            private System.Action<
+            OperationResult, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<CompletionArgs> completionSource;
+            public HcOperation(
+                System.Action<
+                OperationResult, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                completionSource = new Tasks.TaskCompletionSource<CompletionArgs>();
+            }
+            public HcOperation(
+                Tasks.TaskCompletionSource<CompletionArgs> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, operation) =>
+                    {
+                    }
+                );
+                completionSource = taskCompletionSource;
+            }
+        }
+        /// <summary>
+        /// The callback's int, long and string line up in order with DownloadResult's Handle, Size
+        /// and Hash properties.
+        /// </summary>
+        private class HeOperation : TypedRpcCall<DownloadResult>
+        {
+            private System.Action<
+            OperationResult, int, long, string, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<DownloadResult> completionSource;
+            public HeOperation(
+                System.Action<
+                OperationResult, int, long, string, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                completionSource = new Tasks.TaskCompletionSource<DownloadResult>();
+            }
+            public HeOperation(
+                Tasks.TaskCompletionSource<DownloadResult> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, Handle, Size, Hash, operation) =>
+                    {
+                    }
+                );
+                completionSource = taskCompletionSource;
+            }
+        }
+        /// <summary>
+        /// The callback's int lines up with OperationResult2.Handle, and the task result is
+        /// OperationResult2.
+        /// </summary>
+        private class HgOperation : TypedRpcCall<OperationResult2>
+        {
+            private System.Action<
+            OperationResult, int, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<OperationResult2> completionSource;
+            public HgOperation(
+                System.Action<
+                OperationResult, int, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                completionSource = new Tasks.TaskCompletionSource<OperationResult2>();
+            }
+            public HgOperation(
+                Tasks.TaskCompletionSource<OperationResult2> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, Handle, operation) =>
+                    {
+                    }
+                );
+                completionSource = taskCompletionSource;
+            }
+        }
+        /// <summary>
+        /// The callback's ByteArray lines up with DataResult.Data.
+        /// </summary>
+        private class HiOperation : TypedRpcCall<DataResult>
+        {
+            private System.Action<
+            OperationResult, ByteArray, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<DataResult> completionSource;
+            public HiOperation(
+                System.Action<
+                OperationResult, ByteArray, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                completionSource = new Tasks.TaskCompletionSource<DataResult>();
+            }
+            public HiOperation(
+                Tasks.TaskCompletionSource<DataResult> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, Data, operation) =>
+                    {
+                    }
+                );
+                completionSource = taskCompletionSource;
+            }
+        }
+        /// <summary>
+        /// HkOperation and HmOperation take the same callback type. Only the task type,
+        /// SimpleResult or ValueResult, tells them apart.
+        /// </summary>
+        private class HkOperation : TypedRpcCall<SimpleResult>
+        {
+            private System.Action<
+            OperationResult, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<SimpleResult> completionSource;
+            public HkOperation(
+                System.Action<
+                OperationResult, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                completionSource = new Tasks.TaskCompletionSource<SimpleResult>();
+            }
+            public HkOperation(
+                Tasks.TaskCompletionSource<SimpleResult> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, operation) =>
+                    {
+                    }
+                );
+                completionSource = taskCompletionSource;
+            }
+        }
+        private class HmOperation : TypedRpcCall<ValueResult>
+        {
+            private System.Action<
+            OperationResult, IOperationResult> callback;
+            private Tasks.TaskCompletionSource<ValueResult> completionSource;
+            public HmOperation(
+                System.Action<
+                OperationResult, IOperationResult> callback,
+                object cookie
+            ) : base(cookie)
+            {
+                this.callback = callback;
+                completionSource = new Tasks.TaskCompletionSource<ValueResult>();
+            }
+            public HmOperation(
+                Tasks.TaskCompletionSource<ValueResult> taskCompletionSource,
+                object cookie
+            ) : base(cookie)
+            {
+                callback = (
+                    (Result, operation) =>
+                    {
+                    }
+                );
+                completionSource = taskCompletionSource;
+            }
+        }
+    }
+}

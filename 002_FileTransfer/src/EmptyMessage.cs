@@ -1,0 +1,12 @@
+namespace FileTransfer
+{
+  /// <summary>
+  /// Has no fields, so an instance carries nothing beyond its type.
+  /// </summary>
+  public class EmptyMessage
+  {
+    public EmptyMessage()
+    {
+    }
+  }
+}

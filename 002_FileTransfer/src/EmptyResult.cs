@@ -1,0 +1,14 @@
+using QuaroNor.Dto;
+using Tasks = System.Threading.Tasks;
+namespace FileTransfer
+{
+    /// <summary>
+    /// Declares no fields, so an instance carries only its type.
+    /// </summary>
+    public class EmptyResult : ICallbackRegistry
+    {
+        public EmptyResult()
+        {
+        }
+    }
+}

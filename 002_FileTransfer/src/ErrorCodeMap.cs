@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+namespace FileTransfer
+{
+    public class ErrorCodeMap
+    {
+        private static int lastCode;
+        private static readonly Dictionary<string, int> codes;
+        public ErrorCodeMap()
+        {
+        }
+        static ErrorCodeMap()
+        {
+            // The first five values are distinct powers of two, so any mix of them can be OR-ed
+            // without overlap.
+            Dictionary<string, int> map = new Dictionary<string, int>();
+            // Add throws on a duplicate key, which would fail this type initializer.
+            map.Add("Any-eid", 1);
+            map.Add("k-eid", 2);
+            map.Add("ctrl-eid", 4);
+            map.Add("shift-eid", 8);
+            map.Add("alt-eid", 16);
+            map.Add("a-eid", 65);
+            map.Add("x-eid", 88);
+            map.Add("y-eid", 89);
+            codes = map;
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.ComponentModel;
+using DevExpress.XtraEditors;
+using QuaroNor.Console.Forms.Params;
+
+namespace FileTransfer
+{
+    public partial class FileOverrideConfirmForm : BaseForm2
+    {
+        /// <summary>
+        /// Asks how to handle a file that already exists at the target. The message is built from a
+        /// template, an action word and the path.
+        /// </summary>
+        public FileOverrideConfirmForm(FormFileOverrideConfirmParams parameters)
+        {
+            this.InitializeComponent();
+            this.parameters = parameters;
+            string action = Slot138.IsNewItem(parameters) ? ResourceLookup.GetString(11872) : ResourceLookup.GetString(11859);
+            // The action word and the path are passed to the template in that order, so the
+            // template must take both.
+            GalleryTextSetter.SetText(this.messageLabel, InstanceHolder132.Format(ResourceLookup.GetString(11887), action, Slot147.GetPath(parameters)));
+        }
+
+        /// <summary>
+        /// Components are disposed only when disposing is true, while DisposeForm runs either way.
+        /// Errors are logged and rethrown.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            try
+            {
+                if (disposing)
+                {
+                    if (this.components != null)
+                    {
+                        Marker056.DisposeContainer(this.components);
+                    }
+                }
+                Marker209.DisposeForm(this, disposing);
+            }
+            catch (Exception ex)
+            {
+                ExceptionLogger.Log(ex, this, disposing);
+                throw;
+            }
+        }
+
+        private readonly FormFileOverrideConfirmParams parameters;
+
+        private IContainer components;
+
+        private SimpleButton simpleButton1;
+
+        private SimpleButton simpleButton2;
+
+        private SimpleButton simpleButton3;
+
+        private SimpleButton simpleButton4;
+
+        private LabelControl messageLabel;
+    }
+}

@@ -1,0 +1,321 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Alerter;
+using DevExpress.XtraBars.Helpers;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraTreeList.Nodes;
+using QuaroNor.Console;
+
+namespace FileTransfer
+{
+    public partial class MainForm2 : RibbonFormBase,
+        IEventHandler<StationListChange>,
+        IEventHandler<ConnectionState>,
+        IEventHandler<ScriptRequest2>
+    {
+        private partial class InstallerInfo
+        {
+            /// <summary>
+            /// The installer URLs are fixed when the object is built and have no setter; only the
+            /// two version strings can change afterwards.
+            /// </summary>
+            private readonly string _agentInstallerUrl;
+            private string _agentVer;
+            private readonly string _consoleInstallerUrl;
+            private string _consoleVer;
+
+            public InstallerInfo()
+            {
+                _agentInstallerUrl = @"http://opiekun24.pl/get-latest-agent-version/";
+                _consoleInstallerUrl = @"http://opiekun24.pl/get-latest-console-version/";
+            }
+
+            public string AgentInstallerUrl
+            {
+                get { return _agentInstallerUrl; }
+            }
+
+            public string AgentVer
+            {
+                get { return _agentVer; }
+                set { _agentVer = value; }
+            }
+
+            public string ConsoleInstallerUrl
+            {
+                get { return _consoleInstallerUrl; }
+            }
+
+            public string ConsoleVer
+            {
+                get { return _consoleVer; }
+                set { _consoleVer = value; }
+            }
+        }
+
+        private IWorkspace _workspace;
+        private StationItem2 _selectedStation;
+        private List<StationItem2> _checkedStations;
+        private readonly ClientSettings _settings;
+        private readonly ApiSession _apiSession;
+        private readonly IGenericHandler _handler;
+        private readonly IWindowService _windowService;
+        private readonly StationItemList _stationList;
+        private bool _initialized;
+        private InstallerInfo _installerInfo;
+        private bool _waitingForInstaller;
+
+        private IContainer components = null;
+
+        private RibbonControl ribbonControl1;
+        private BarButtonItem addAgentButton;
+        private BarButtonItem deleteAgentButton;
+        private BarButtonItem editAgentButton;
+        private RibbonGalleryBarItem ribbonGalleryBarItem1;
+        private RibbonPage ribbonPage1;
+        private RibbonPageGroup ribbonPageGroup1;
+        private RibbonPageGroup ribbonPageGroup2;
+        private RibbonPage ribbonPageSettings;
+        private RibbonPageGroup ribbonPageGroup5;
+        private ApplicationMenu applicationMenu1;
+        private RibbonStatusBar ribbonStatusBar;
+        private ImageCollection _imageCollection;
+        private ImageCollection _imageCollection1;
+        private XtraTabControl xtraTabControl1;
+        private XtraTabPage _tabProperties;
+        private XtraTabPage _tabState;
+        private SplitContainerControl splitContainerControl1;
+        private TreeList agentTreeList;
+        private RibbonPage ribbonPage2;
+        private BarButtonItem makeScreenshotButton;
+        private BarButtonItem refreshButton;
+        private BarButtonItem variousStateChangesButton;
+        private RibbonPageGroup ribbonPageGroup3;
+        private RibbonPage ribbonPage3;
+        private BarButtonItem impersonateButton;
+        private RibbonPageGroup ribbonPageGroup4;
+        private TreeListColumn colLastActivity;
+        private ImageCollection _imageCollectionSmall;
+        private BarButtonItem generateUrl;
+        private BarButtonItem chatMessageButton;
+        private RibbonPageGroup ribbonPageGroupStationOperations;
+        private BarButtonItem infectionErrorButton;
+        private BarButtonItem abstractImportButton;
+        private BarButtonItem importFromFileButton;
+        private RibbonPageGroup ribbonPageGroup6;
+        private BarButtonItem launchWitnessButton;
+        private RibbonPageGroup ribbonPageGroup7;
+        private BarButtonItem refreshAgentTaskList;
+        private BarButtonItem reportsButton;
+        private RibbonPageGroup ribbonPageGroup8;
+        private BarButtonItem remoteGpUpdateButton;
+        private BarButtonItem chooseFontButton;
+        private BarButtonItem exportStationReportButton;
+        private BarButtonItem deleteCompletedTaskButton;
+        private RibbonPageGroup ribbonPageGroup9;
+        private BarButtonItem openBackupChooser;
+        private BarButtonItem barButtonItem1;
+        private BarButtonItem barButtonItem2;
+        private BarButtonItem barButtonItem3;
+        private BarButtonItem barButtonItem4;
+        private BarButtonItem barButtonItem5;
+        private AlertControl alertControl1;
+        private TreeListColumn colSaResolved;
+        private BarButtonItem connectionButton;
+        private BarButtonItem barButtonItem6;
+        private OpenFileDialog openFileDialog1;
+        private BarButtonItem barButtonItem7;
+        private BarButtonItem barButtonItem8;
+        private RibbonPage ribbonPage4;
+        private RibbonPageGroup ribbonPageGroup10;
+        private BarButtonItem barButtonItem9;
+        private TreeListColumn colSaResultValue;
+        private BarButtonItem barButtonItem10;
+        private BarButtonItem barButtonItem11;
+        private PopupMenu popupMenuTestMode;
+        private BarButtonItem barButtonItem12;
+        private TreeListColumn colSaResolvedEmail;
+        private TreeListColumn treeListColumnGroups;
+        private BarButtonItem barButtonItem13;
+        private FontDialog fontDialog1;
+        private Timer _refreshTimer;
+        private BarButtonItem barButtonItem14;
+        private BarButtonItem barButtonItem15;
+        private TreeListColumn colSaResolvedSms;
+        private TreeListColumn colPersonAssignedToTask;
+        private BarStaticItem statusBarCurrentTime;
+        private BarButtonItem barButtonItem16;
+
+        /// <summary>
+        /// Dependencies are stored before InitializeComponent, so designer-driven handlers that run
+        /// during it already see them.
+        /// </summary>
+        public MainForm2(IWindowService windowService, IGenericHandler handler, ApiSession apiSession, StationItemList stationList, ClientSettings settings)
+        {
+            _settings = settings;
+            _windowService = windowService;
+            _handler = handler;
+            _apiSession = apiSession;
+            _stationList = stationList;
+            InitializeComponent();
+            SkinHelper.InitSkinGallery(ribbonGalleryBarItem1, true);
+
+            // An empty setting keeps the default font. Otherwise the stored text goes through
+            // FontConverter and becomes the static default for DevExpress appearances, so it is
+            // set before the tree is bound.
+            string fontText = SettingsProvider.For(_settings).GetValue(ApplicationSettingKeys.StationTreeListFont, string.Empty);
+            if (fontText != string.Empty)
+            {
+                AppearanceObject.DefaultFont = (Font)new FontConverter().ConvertFromString(fontText);
+            }
+
+            // The station list is reloaded before the tree is bound to its Stations collection, so
+            // the tree starts with current data.
+            ReloadAllStations();
+
+            TreeListBinder.SetTreeListWithDefaultBehavior(agentTreeList, _stationList.Stations);
+
+            // Tab headers are hidden, so the ribbon page change handler is called once by hand to
+            // show the tab that matches the page selected at start.
+            xtraTabControl1.ShowTabHeader = DefaultBoolean.False;
+            ribbonControl1_SelectedPageChanged(ribbonControl1.SelectedPage, EventArgs.Empty);
+            // Applies the current connection state once, so the connection button is set up
+            // without waiting for the first ConnectionState event.
+            HandleEvent(new ConnectionState(_apiSession.IsConnected));
+            // The hardware hash goes between the prefix and suffix constants at the end of the
+            // existing title.
+            Text = string.Concat(Text, ApplicationConstants.MainFormTitleHashPrefix, _settings.HardwareHash, ApplicationConstants.MainFormTitleHashSuffix);
+            UpdateManagedRolesRibbon();
+            // The form and its main containers are registered in the base class list, which exists
+            // because the base constructor has already run.
+            openForms.Add(this);
+            openForms.Add(splitContainerControl1);
+            openForms.Add(agentTreeList);
+            // The update check runs on its own thread so the constructor does not block on it. A
+            // new Thread is a foreground thread by default, so it can keep the process alive until
+            // it finishes.
+            new System.Threading.Thread(CheckForUpdates).Start();
+        }
+
+        /// <summary>
+        /// Refreshes tree nodes for the changed stations. A station with no node in the tree is
+        /// skipped, not added.
+        /// </summary>
+        public void HandleEvent(StationListChange @event)
+        {
+            foreach (StationItem agent in @event.Stations)
+            {
+                // The installer notice is shown at most once: the flag is cleared on the first
+                // matching station, so later stations in the same batch do not show it again.
+                if (_waitingForInstaller)
+                {
+                    if (_installerInfo.IsForStation(agent.ClientId))
+                    {
+                        _waitingForInstaller = false;
+                        _windowService.ShowWarning(String.Format(ApplicationConstants.AgentInstallerReadyMessage, _installerInfo.AgentInstallerUrl));
+                    }
+                }
+                TreeListNode nodeItem = FindTreeListNode(agent);
+                if (nodeItem != null)
+                {
+                    TreeListServices.CloneFrom(new StationListCloneController(), nodeItem);
+                    agentTreeList.RefreshNode(nodeItem);
+                }
+            }
+
+            // The badge is updated once after the whole batch, not once per station.
+            UpdateBadge();
+        }
+
+        /// <summary>
+        /// When disconnected, the connection button shows the NaturaMode text and is disabled. When
+        /// connected, it shows the TestMode text and is enabled.
+        /// </summary>
+        public void HandleEvent(ConnectionState @event)
+        {
+            BarButtonItem btn = connectionButton;
+            string value;
+            if (!@event.IsConnected)
+            {
+                value = ApplicationConstants.StationListSettingsRibbonButtonNaturaMode;
+            }
+            else
+            {
+                value = ApplicationConstants.StationListSettingsRibbonButtonTestMode;
+            }
+            btn.Description = value;
+            connectionButton.Enabled = @event.IsConnected;
+        }
+
+        /// <summary>
+        /// Runs a server script line by line. Each line is "command" plus an optional argument,
+        /// split on the value separator. Unknown commands and commands without an argument are
+        /// ignored.
+        /// </summary>
+        public void HandleEvent(ScriptRequest2 @event)
+        {
+            // The line separator is passed to Regex.Split, so it is read as a regular expression
+            // pattern, not as literal text.
+            string[] lines = Regex.Split(@event.Script, ApplicationConstants.ScriptLineSeparator);
+            for (int i = 0; i < lines.Length; i++)
+            {
+                string[] parts = lines[i].Split(new[] { ApplicationConstants.ScriptValueSeparator });
+                if (parts.Length != 0)
+                {
+                    string command = parts[0];
+                    if (command == ApplicationConstants.ScriptCommandOpenUrl)
+                    {
+                        // Only parts[1] is used, so an argument that itself contains the value
+                        // separator is cut off at that separator.
+                        if (parts.Length > 1)
+                        {
+                            // Every occurrence of the placeholder in the URL is replaced with this
+                            // machine's hardware hash.
+                            string url = parts[1].Replace(ApplicationConstants.HardwareHashPlaceholder, _settings.HardwareHash);
+                            _handler.ShowMessage<ServiceUrl>(new ServiceUrl(url));
+                        }
+                    }
+                    else if (command == ApplicationConstants.ScriptCommandWarning)
+                    {
+                        if (parts.Length > 1)
+                        {
+                            _windowService.ShowWarning(parts[1]);
+                        }
+                    }
+                }
+            }
+            // The restart is started only after every line has been handled, so the pages and
+            // warnings from the script are dispatched first.
+            if (@event.Restart)
+            {
+                new System.Threading.Thread(() => Application.Restart()).Start();
+            }
+        }
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                if (components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,116 @@
+using System;
+using QuaroNor.Dto;
+using Tasks = System.Threading.Tasks;
+namespace FileTransfer
+{
+    /// <summary>
+    /// Pairs an OperationResult with an int handle. HgOperation's callback takes the same two
+    /// values plus an IOperationResult. Cookie stays null until set.
+    /// </summary>
+    public class OperationResult2 : ICookieCallback, ICallbackRegistry
+    {
+        private object cookie;
+        private OperationResult result;
+        private int handle;
+        public OperationResult2()
+        {
+        }
+        /// <summary>
+        /// Runs the empty constructor first, then sets Result and Handle through their setters.
+        /// </summary>
+        public OperationResult2(
+            OperationResult result,
+            int handle
+        ) : this()
+        {
+            this.Result = result;
+            this.Handle = handle;
+        }
+        public object Cookie
+        {
+            get
+            {
+                try
+                {
+                    return cookie;
+                }
+                catch (System.Exception ex)
+                {
+                    ExceptionLogger.fjc(ex, this);
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    // The cookie is held as a plain object reference, so a value of any type can
+                    // be stored.
+                    cookie = value;
+                }
+                catch (System.Exception ex)
+                {
+                    ExceptionLogger.fjk(ex, this, value);
+                    throw;
+                }
+            }
+        }
+        public OperationResult Result
+        {
+            get
+            {
+                try
+                {
+                    return result;
+                }
+                catch (System.Exception ex)
+                {
+                    ExceptionLogger.fjc(ex, this);
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    result = value;
+                }
+                catch (System.Exception ex)
+                {
+                    ExceptionLogger.fjk(ex, this, value);
+                    throw;
+                }
+            }
+        }
+        /// <summary>
+        /// Handle is 0 when the empty constructor is used.
+        /// </summary>
+        public int Handle
+        {
+            get
+            {
+                try
+                {
+                    return handle;
+                }
+                catch (System.Exception ex)
+                {
+                    ExceptionLogger.fjc(ex, this);
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    handle = value;
+                }
+                catch (System.Exception ex)
+                {
+                    ExceptionLogger.fjk(ex, this, value);
+                    throw;
+                }
+            }
+        }
+    }
+}

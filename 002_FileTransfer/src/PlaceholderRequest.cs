@@ -1,0 +1,14 @@
+using QuaroNor.Dto;
+using Tasks = System.Threading.Tasks;
+namespace FileTransfer
+{
+    /// <summary>
+    /// Has no fields, so an instance carries nothing but its type.
+    /// </summary>
+    public class PlaceholderRequest : ICallbackRegistry
+    {
+        public PlaceholderRequest()
+        {
+        }
+    }
+}

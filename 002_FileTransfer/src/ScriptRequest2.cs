@@ -1,0 +1,25 @@
+namespace FileTransfer {
+    /// <summary>
+    /// Pairs a script with a flag saying whether to terminate the app; both stay settable after
+    /// construction.
+    /// </summary>
+    public class ScriptRequest2 {
+        private string _script;
+        private bool _terminateApp;
+
+        public ScriptRequest2(string script, bool terminateApp) {
+            Script = script;
+            TerminateApp = terminateApp;
+        }
+
+        public string Script {
+            get => _script;
+            set => _script = value;
+        }
+
+        public bool TerminateApp {
+            get => _terminateApp;
+            set => _terminateApp = value;
+        }
+    }
+}

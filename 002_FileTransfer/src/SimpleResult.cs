@@ -1,0 +1,84 @@
+using System;
+using QuaroNor.Dto;
+using Tasks = System.Threading.Tasks;
+namespace FileTransfer
+{
+    /// <summary>
+    /// Holds only an OperationResult and a Cookie. HkOperation's callback carries the same
+    /// OperationResult plus an IOperationResult.
+    /// </summary>
+    public class SimpleResult : ICookieCallback, ICallbackRegistry
+    {
+        private object cookie;
+        private OperationResult result;
+        public SimpleResult()
+        {
+        }
+        /// <summary>
+        /// Only the result comes from the caller. The cookie is left null.
+        /// </summary>
+        public SimpleResult(
+            OperationResult result
+        ) : this()
+        {
+            this.Result = result;
+        }
+        public object Cookie
+        {
+            get
+            {
+                try
+                {
+                    return cookie;
+                }
+                catch (System.Exception ex)
+                {
+                    ExceptionLogger.fjc(ex, this);
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    cookie = value;
+                }
+                catch (System.Exception ex)
+                {
+                    ExceptionLogger.fjk(ex, this, value);
+                    throw;
+                }
+            }
+        }
+        /// <summary>
+        /// With the empty constructor this holds default(OperationResult).
+        /// </summary>
+        public OperationResult Result
+        {
+            get
+            {
+                try
+                {
+                    return result;
+                }
+                catch (System.Exception ex)
+                {
+                    ExceptionLogger.fjc(ex, this);
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    result = value;
+                }
+                catch (System.Exception ex)
+                {
+                    ExceptionLogger.fjk(ex, this, value);
+                    throw;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using QuaroNor.Dto;
+
+namespace FileTransfer {
+    /// <summary>
+    /// Carries only the target station and adds no data of its own.
+    /// </summary>
+    public class StationQuery : StationMessageBase {
+        public StationQuery(QuaroNor.Dto.StationDto station) : base(station) {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using ServiceStack.FluentValidation;
+
+namespace QuaroNor.Dto
+{
+    /// <summary>
+    /// A role needs a non-empty name and a role type.
+    /// </summary>
+    public class CreateRoleDtoValidator : AbstractValidator<CreateRoleDto>
+    {
+        public CreateRoleDtoValidator()
+        {
+            RuleFor(r => r.Name).NotEmpty();
+            RuleFor(r => r.RoleType).NotNull();
+        }
+    }
+}

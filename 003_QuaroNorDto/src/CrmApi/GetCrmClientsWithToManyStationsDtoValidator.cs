@@ -1,0 +1,16 @@
+using ServiceStack.FluentValidation;
+
+namespace QuaroNor.Dto.CrmApi
+{
+    /// <summary>
+    /// Both ends of the date range are required.
+    /// </summary>
+    public class GetCrmClientsWithToManyStationsDtoValidator : AbstractValidator<GetCrmClientsWithToManyStationsDto>
+    {
+        public GetCrmClientsWithToManyStationsDtoValidator()
+        {
+            RuleFor(x => x.StartDate).NotNull();
+            RuleFor(x => x.EndDate).NotNull();
+        }
+    }
+}
