@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ServiceStack;
 
 
 namespace QuaroNor.Dto.Interface
@@ -38,6 +39,20 @@ namespace QuaroNor.Dto.Interface
 
     }
 
+    /// <summary>
+    /// A data query whose rows are of type T.
+    /// </summary>
+    public interface IDataQuery<T> : IDataQuery
+    {
+    }
+
+    /// <summary>
+    /// Asks for the number of T rows that pass the filters.
+    /// </summary>
+    public interface IDataQueryForRecordCount<T> : IDataQueryFilterList
+    {
+    }
+
     public interface IDataQueryFilter
     {
 
@@ -52,6 +67,13 @@ namespace QuaroNor.Dto.Interface
 
         List<DataQueryFilterDto> Filters { get; set; }
 
+    }
+
+    /// <summary>
+    /// A request answered with a list of T, which comes back wrapped in a ResponseWithItemList.
+    /// </summary>
+    public interface IReturnItemList<T> : IReturn<ResponseWithItemList<T>>
+    {
     }
 
     public interface IHasId

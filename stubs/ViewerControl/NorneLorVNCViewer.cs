@@ -1,0 +1,89 @@
+// Stand-in for the VNC viewer ActiveX control (a renderer, not rebuilt here): a Windows Forms
+// control whose connection point hands the viewer's events to the sinks advised on it.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+using System.Windows.Forms;
+
+namespace ViewerX
+{
+    public class NorneLorVNCViewer : Control, IConnectionPointContainer
+    {
+        private readonly EventConnectionPoint _events;
+
+        public NorneLorVNCViewer()
+        {
+            _events = new EventConnectionPoint(this);
+        }
+
+        public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP)
+        {
+            if (riid != typeof(_INorneLorVNCViewerEvents).GUID)
+                throw new COMException("No connection point for " + riid, unchecked((int)0x80040200));
+            ppCP = _events;
+        }
+
+        public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>Calls one event method on every sink advised now, in the order they came.</summary>
+        public void RaiseEvent(Action<_INorneLorVNCViewerEvents> raise)
+        {
+            foreach (_INorneLorVNCViewerEvents sink in _events.Sinks)
+                raise(sink);
+        }
+
+        private sealed class EventConnectionPoint : IConnectionPoint
+        {
+            private readonly IConnectionPointContainer _container;
+            private readonly SortedDictionary<int, _INorneLorVNCViewerEvents> _sinks = new SortedDictionary<int, _INorneLorVNCViewerEvents>();
+            private int _lastCookie;
+
+            public EventConnectionPoint(IConnectionPointContainer container)
+            {
+                _container = container;
+            }
+
+            public List<_INorneLorVNCViewerEvents> Sinks
+            {
+                get { lock (_sinks) return new List<_INorneLorVNCViewerEvents>(_sinks.Values); }
+            }
+
+            public void Advise(object pUnkSink, out int pdwCookie)
+            {
+                lock (_sinks)
+                {
+                    pdwCookie = ++_lastCookie;
+                    _sinks.Add(pdwCookie, (_INorneLorVNCViewerEvents)pUnkSink);
+                }
+            }
+
+            public void Unadvise(int dwCookie)
+            {
+                lock (_sinks)
+                {
+                    if (!_sinks.Remove(dwCookie))
+                        throw new COMException("Unknown cookie " + dwCookie, unchecked((int)0x80040200));
+                }
+            }
+
+            public void GetConnectionInterface(out Guid pIID)
+            {
+                pIID = typeof(_INorneLorVNCViewerEvents).GUID;
+            }
+
+            public void GetConnectionPointContainer(out IConnectionPointContainer ppCPC)
+            {
+                ppCPC = _container;
+            }
+
+            public void EnumConnections(out IEnumConnections ppEnum)
+            {
+                throw new NotSupportedException();
+            }
+        }
+    }
+}
