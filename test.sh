@@ -6,6 +6,7 @@ cd "$(dirname "$0")"
 missing=""
 command -v mono >/dev/null 2>&1 || missing="$missing mono-complete"
 command -v xvfb-run >/dev/null 2>&1 || missing="$missing xvfb"
+command -v gcc >/dev/null 2>&1 || missing="$missing gcc"
 if [ -n "$missing" ]; then
   sudo=""
   [ "$(id -u)" -ne 0 ] && sudo="sudo"
