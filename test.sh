@@ -13,7 +13,7 @@ if [ -n "$missing" ]; then
   $sudo apt-get update -q && $sudo apt-get install -y -q $missing || { echo "0 passed, 1 failed"; exit 1; }
 fi
 
-if ! dotnet build Console.sln -c Release -nologo -v q; then
+if ! dotnet build Console.sln -c Release -nologo -v q -clp:ErrorsOnly; then
   echo "0 passed, 1 failed"
   exit 1
 fi

@@ -72,6 +72,16 @@ namespace FileTransfer
             }
         }
         #endregion
+
+        public void Read(IValueReader reader, bool ignoreMissing)
+        {
+            _clientId = reader.ReadString();
+        }
+
+        public void Write(IValueReader writer)
+        {
+            writer.WriteString(_clientId);
+        }
     }
 
     /// <summary>
@@ -207,6 +217,20 @@ namespace FileTransfer
             }
         }
         #endregion
+
+        public void Read(IValueReader reader, bool ignoreMissing)
+        {
+            _prevVersion = reader.ReadInt();
+            _changeset = reader.ReadString();
+            _sqlBefore = reader.ReadString();
+        }
+
+        public void Write(IValueReader writer)
+        {
+            writer.WriteInt(_prevVersion);
+            writer.WriteString(_changeset);
+            writer.WriteString(_sqlBefore);
+        }
     }
 
     public class ChangesetInfoList : ObjectArray<ChangesetInfo>
@@ -339,6 +363,20 @@ namespace FileTransfer
             }
         }
         #endregion
+
+        public void Read(IValueReader reader, bool ignoreMissing)
+        {
+            _prevVersion = reader.ReadInt();
+            _sqlBefore = reader.ReadString();
+            _changeset = new ByteArray(reader);
+        }
+
+        public void Write(IValueReader writer)
+        {
+            writer.WriteInt(_prevVersion);
+            writer.WriteString(_sqlBefore);
+            _changeset.Write(writer);
+        }
     }
 
     public class ChangesetDetailList : ObjectArray<ChangesetDetail>
@@ -803,6 +841,42 @@ namespace FileTransfer
             }
         }
         #endregion
+
+        public void Read(IValueReader reader, bool ignoreMissing)
+        {
+            _connectedClients = reader.ReadInt();
+            _connectedStations = reader.ReadInt();
+            _connectedConsoles = reader.ReadInt();
+            _rpcCallCount = reader.ReadInt();
+            _rpcResultCount = reader.ReadInt();
+            _subscribeCount = reader.ReadInt();
+            _publishedEventCount = reader.ReadInt();
+            _helloCount = reader.ReadInt();
+            _helloRejectedCount = reader.ReadInt();
+            _errorCount = reader.ReadInt();
+            _urlBlockedCount = reader.ReadInt();
+            _stationAppVersions = reader.ReadString();
+            _stationWinOsNames = reader.ReadString();
+            _consoleWinOsNames = reader.ReadString();
+        }
+
+        public void Write(IValueReader writer)
+        {
+            writer.WriteInt(_connectedClients);
+            writer.WriteInt(_connectedStations);
+            writer.WriteInt(_connectedConsoles);
+            writer.WriteInt(_rpcCallCount);
+            writer.WriteInt(_rpcResultCount);
+            writer.WriteInt(_subscribeCount);
+            writer.WriteInt(_publishedEventCount);
+            writer.WriteInt(_helloCount);
+            writer.WriteInt(_helloRejectedCount);
+            writer.WriteInt(_errorCount);
+            writer.WriteInt(_urlBlockedCount);
+            writer.WriteString(_stationAppVersions);
+            writer.WriteString(_stationWinOsNames);
+            writer.WriteString(_consoleWinOsNames);
+        }
     }
 
     public class ServerStatisticsList : ObjectArray<ServerStatistics>
@@ -870,6 +944,16 @@ namespace FileTransfer
             }
         }
         #endregion
+
+        public void Read(IValueReader reader, bool ignoreMissing)
+        {
+            _macList = reader.ReadString();
+        }
+
+        public void Write(IValueReader writer)
+        {
+            writer.WriteString(_macList);
+        }
     }
 
     public class MacListEntryList : ObjectArray<MacListEntry>
@@ -971,6 +1055,18 @@ namespace FileTransfer
             }
         }
         #endregion
+
+        public void Read(IValueReader reader, bool ignoreMissing)
+        {
+            _clientId = reader.ReadString();
+            _filesVersions = reader.ReadString();
+        }
+
+        public void Write(IValueReader writer)
+        {
+            writer.WriteString(_clientId);
+            writer.WriteString(_filesVersions);
+        }
     }
 
     public class ClientFilesVersionList : ObjectArray<ClientFilesVersion>
@@ -1038,6 +1134,16 @@ namespace FileTransfer
             }
         }
         #endregion
+
+        public void Read(IValueReader reader, bool ignoreMissing)
+        {
+            _clientId = reader.ReadString();
+        }
+
+        public void Write(IValueReader writer)
+        {
+            writer.WriteString(_clientId);
+        }
     }
 
     public class ClientRecordList : ObjectArray<ClientRecord>
@@ -1404,6 +1510,63 @@ namespace FileTransfer
             Reconnecting,
             Connected,
             Defaults
+        }
+
+        /// <summary>
+        /// The worker thread: polls the dealer socket (its ReceiveReady is the concrete client's)
+        /// and the three timers until Dispose stops the poller.
+        /// </summary>
+        private void Run()
+        {
+            using (poller = new NetMQPoller { heartbeatTimer, expiryTimer, reconnectTimer })
+            {
+                if (dealerSocket != null)
+                    poller.Add(dealerSocket);
+                running = true;
+                poller.Run();
+                running = false;
+            }
+        }
+
+        private void OnHeartbeatTimer(object sender, NetMQTimerEventArgs e)
+        {
+            if (dealerSocket == null)
+                return;
+            outbox.Id = Message2.MessageType.Ping2;
+            outbox.Send(dealerSocket);
+        }
+
+        private void OnExpiryTimer(object sender, NetMQTimerEventArgs e)
+        {
+            nextEvent = ZProtoEvent.Expired;
+        }
+
+        private void OnReconnectTimer(object sender, NetMQTimerEventArgs e)
+        {
+            nextEvent = ZProtoEvent.Connect;
+        }
+
+        protected void ResetState()
+        {
+            state = ZProtoState.Start;
+            currentEvent = nextEvent = previousEvent = ZProtoEvent.NULL;
+            exceptionRaised = false;
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (terminated)
+                return;
+            terminated = true;
+            if (poller != null && poller.IsRunning)
+                poller.Stop();
+            if (!disposing)
+                return;
+            foreach (IAsyncOperation operation in pendingOperations)
+                operation.Cancel();
+            pendingOperations.Clear();
+            if (dealerSocket != null)
+                dealerSocket.Dispose();
         }
     }
     #endregion

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using QuaroNor.Dto;
 
 namespace FileTransfer
@@ -13,7 +14,7 @@ namespace FileTransfer
         private readonly IGenericHandler AppLogger;
         private readonly string _cachedToken;
         private readonly uint _retryDelayOnError;
-        private readonly List<PeerConnection> _serviceProxies = new List<PeerConnection>();
+        private readonly List<TransferSession> _serviceProxies = new List<TransferSession>();
         private readonly string _clientParamsString;
 
         private DatabaseContext _lightDb;
@@ -182,6 +183,99 @@ namespace FileTransfer
 
 
 
+        /// <summary>
+        /// The role of the signed-in user; null before sign-in.
+        /// </summary>
+        internal RoleDto CurrentUserRole
+        {
+            get { return _currentUserRole; }
+        }
+
+        /// <summary>
+        /// The permission descriptions from the server, asked for once.
+        /// </summary>
+        public List<PermissionDescriptionDto> GetManagedPermissions()
+        {
+            if (_permissionDescs == null)
+                _permissionDescs = RestService.SendList(new GetPermissionDescriptionListDto());
+            return _permissionDescs;
+        }
+
+        public OpWeb5MigrateResponseDto GetOpWeb5MigrateStatus()
+        {
+            return RestService.Send(new OpWeb5MigrateDto());
+        }
+
+        /// <summary>
+        /// Asks the station's agent for its process list, as JSON in the given detail; the answer,
+        /// or the error's text, goes to the callbacks on the calling thread, with the cookie.
+        /// </summary>
+        public void GetProcessListAsync(StationItem station, int listType, Action<StationItem, string, object> onResponse, Action<StationItem, string, object> onMessage, object cookie)
+        {
+            AgentSession(station).Call<StringResult>(ProcessService, "GetProcessList", new TypedResult(listType)).ContinueWith(task =>
+            {
+                if (task.IsFaulted)
+                    onMessage(station, task.Exception.GetBaseException().Message, cookie);
+                else
+                    onResponse(station, task.Result.Result, cookie);
+            }, TaskScheduler.FromCurrentSynchronizationContext());
+        }
+
+        /// <summary>
+        /// Asks the station's agent to end the process; the answer is not waited for.
+        /// </summary>
+        public void KillProcessAsync(StationItem station, int pid)
+        {
+            AgentSession(station).Call<SimpleResult>(ProcessService, "TerminateProcess", new TypedResult(pid));
+        }
+
+        /// <summary>
+        /// The agent of a station listens at the station's address.
+        /// </summary>
+        private TransferSession AgentSession(StationItem station)
+        {
+            string endpoint = "tcp://" + station.GetKey();
+            lock (_serviceProxies)
+            {
+                TransferSession session = _serviceProxies.Find(proxy => proxy.Endpoint == endpoint);
+                if (session == null)
+                {
+                    session = new TransferSession(endpoint);
+                    _serviceProxies.Add(session);
+                }
+                return session;
+            }
+        }
+
+        /// <summary>
+        /// The agent's process service: GetProcessList takes the list's detail and answers JSON,
+        /// TerminateProcess takes a process id.
+        /// </summary>
+        private const string ProcessService = "Processes";
+
+        /// <summary>
+        /// Closes the router connection, the agent connections and the local database.
+        /// </summary>
+        public void Terminate(bool closing)
+        {
+            _closing = closing;
+            if (_stationClient != null)
+                _stationClient.Dispose();
+            foreach (TransferSession proxy in _serviceProxies)
+                proxy.Dispose();
+            _serviceProxies.Clear();
+            if (_lightDb != null && _lightDb.Db != null)
+                _lightDb.Db.Dispose();
+        }
+
+        /// <summary>
+        /// Reloads the settings groups from the server.
+        /// </summary>
+        public void UpdateConfigurationFiles()
+        {
+            SettingsGroups.Refresh();
+        }
+
         #region EventHandler
 
         /// <summary>
@@ -190,7 +284,7 @@ namespace FileTransfer
         /// </summary>
         public void HandleEvent(VersionEvent @event)
         {
-            if (_lightDb.GetVersion("settings") != @event.Version)
+            if (_lightDb.GetSenderId("settings") != @event.Version)
                 UpdateConfigurationFiles();
         }
 

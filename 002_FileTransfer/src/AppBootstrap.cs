@@ -9,5 +9,18 @@ namespace FileTransfer
         {
             InstanceHolder307.Register(InstanceHolder323.GetInstance(), ConfigValues.Get(19768) != 0);
         }
+
+        /// <summary>
+        /// Copies the public read/write properties of source onto target and returns target.
+        /// </summary>
+        public static object BasicPropertiesUpdate<T>(T source, T target)
+        {
+            foreach (System.Reflection.PropertyInfo property in typeof(T).GetProperties())
+            {
+                if (property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0)
+                    property.SetValue(target, property.GetValue(source, null), null);
+            }
+            return target;
+        }
     }
 }

@@ -22,5 +22,27 @@ namespace FileTransfer
         public AssemblyLoader()
         {
         }
+
+        private static string GetAssemblyName(Assembly assembly)
+        {
+            return assembly.FullName;
+        }
+
+        /// <summary>
+        /// Serves the assembly packed into the program's resources when it is asked for by name.
+        /// </summary>
+        private static Assembly OnAssemblyResolve(object sender, ResolveEventArgs args)
+        {
+            Assembly packed = Assembly.Load(Marker072.Unpack(Resource1.OpiekunResources));
+            return new AssemblyName(args.Name).Name == packed.GetName().Name ? packed : null;
+        }
+
+        /// <summary>
+        /// Resources are not looked for elsewhere.
+        /// </summary>
+        private static Assembly OnResourceResolve(object sender, ResolveEventArgs args)
+        {
+            return null;
+        }
     }
 }

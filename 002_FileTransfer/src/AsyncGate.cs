@@ -26,5 +26,10 @@ namespace FileTransfer
             // One completed task is created once and shared by every instance.
             completedTask = FromResult<bool>(false);
         }
+
+        private static Task<T> FromResult<T>(T value)
+        {
+            return Task.FromResult(value);
+        }
     }
 }

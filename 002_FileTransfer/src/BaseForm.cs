@@ -25,6 +25,14 @@ namespace FileTransfer
         /// Designer components are freed only on an explicit Dispose. The base call still runs on
         /// both paths.
         /// </summary>
+        /// <summary>
+        /// BaseForm2's Dispose; derived forms call it in place of base.Dispose.
+        /// </summary>
+        internal new void BaseDispose(bool disposing)
+        {
+            base.Dispose(disposing);
+        }
+
         protected override void Dispose(bool disposing)
         {
             try

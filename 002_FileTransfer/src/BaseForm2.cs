@@ -113,6 +113,14 @@ namespace FileTransfer
             }
         }
 
+        /// <summary>
+        /// The form's Dispose as Form has it; derived forms call it in place of base.Dispose.
+        /// </summary>
+        internal void BaseDispose(bool disposing)
+        {
+            base.Dispose(disposing);
+        }
+
         protected override void Dispose(bool disposing)
         {
             try

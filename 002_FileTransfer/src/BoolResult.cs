@@ -80,5 +80,13 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader)
+        {
+            this.Result = reader.ReadBool();
+        }
+        public void Write(IValueReader writer)
+        {
+            writer.WriteBool(this.Result);
+        }
     }
 }

@@ -2,9 +2,11 @@ namespace FileTransfer
 {
     using CommandLine;
     using QuaroNor.Console;
+    using QuaroNor.Dto.Consts;
     using StructureMap;
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Windows.Forms;
 
     public partial class Bootstrapper
@@ -16,6 +18,8 @@ namespace FileTransfer
         private readonly ContainerResolver resolver;
         private readonly List<Type> types;
         private CommandLineOptions options;
+        private readonly string login;
+        private readonly string password;
 
         public Bootstrapper(string login, string password)
         {
@@ -41,9 +45,46 @@ namespace FileTransfer
             // The synchronization context captures the creating thread, so events are marshalled
             // to whichever thread runs this constructor.
             this.eventHandler = new SyncEventDispatcher(new WindowsFormsSynchronizationContext());
-            this.session = new ApiSession(this.eventHandler, this.settings.ConfigFilePath, login, password, (uint)ConfigValues.GetInt(688));
+            this.session = new ApiSession(this.eventHandler, this.settings.ConfigFilePath, this.options.ApiUrl ?? ApiConst.ApiUrlForDebugOrRelease, this.options.RouterEndpoint ?? ApiConst.RouterEndpointForDebugOrRelease, (uint)ConfigValues.GetInt(688));
+            this.login = login;
+            this.password = password;
             this.resolver = new ContainerResolver(this.container, this.types);
             this.Configure();
+        }
+
+        /// <summary>
+        /// Runs the main window until it closes.
+        /// </summary>
+        public void Run()
+        {
+            Application.Run(this.container.GetInstance<MainForm2>());
+        }
+
+        /// <summary>
+        /// The forms and views of this program, which the window service opens by type.
+        /// </summary>
+        private void CollectTypes()
+        {
+            this.types.AddRange(typeof(Bootstrapper).Assembly.GetTypes()
+                .Where(type => !type.IsAbstract && (typeof(Form).IsAssignableFrom(type) || typeof(UserControl).IsAssignableFrom(type))));
+        }
+
+        /// <summary>
+        /// One settings, session, event dispatcher, window service and station list for the whole
+        /// program; everything the container builds that handles events is added to the dispatcher.
+        /// </summary>
+        private void Configure()
+        {
+            this.container.Configure(x =>
+            {
+                x.For<ClientSettings>().Use(this.settings);
+                x.For<ApiSession>().Use(this.session);
+                x.For<IGenericHandler>().Use(this.eventHandler);
+                x.For<IWindowService>().Use(this.resolver);
+                x.For<ContainerResolver>().Use(this.resolver);
+                x.ForSingletonOf<StationItemList>().Use<StationItemList>();
+                x.Policies.Interceptors(new InterceptorPolicy());
+            });
         }
     }
 }

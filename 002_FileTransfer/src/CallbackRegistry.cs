@@ -55,5 +55,68 @@ namespace FileTransfer
       // Suppresses finalization once disposed explicitly.
       GC.SuppressFinalize( this );
     }
+
+    /// <summary>
+    /// How long a response is awaited before its callback runs.
+    /// </summary>
+    public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds( 30 );
+
+    /// <summary>
+    /// Awaits the response id: unless Remove takes it first, its callback runs with the id once
+    /// Timeout has passed.
+    /// </summary>
+    public void Expect( string id, Action<string> callback )
+    {
+      lock( _expecteResponses )
+        _expecteResponses.Add( new PendingCallback( id, DateTime.UtcNow, callback ) );
+    }
+
+    /// <summary>
+    /// The response arrived: false when it was not awaited (unknown, or its callback has run).
+    /// </summary>
+    public bool Remove( string id )
+    {
+      lock( _expecteResponses )
+        return _expecteResponses.RemoveAll( pending => pending.Id == id ) > 0;
+    }
+
+    /// <summary>
+    /// Runs, once, the callbacks of the responses awaited longer than Timeout.
+    /// </summary>
+    public void RunExpired()
+    {
+      DateTime limit = DateTime.UtcNow - Timeout;
+      List<PendingCallback> due;
+      lock( _expecteResponses )
+      {
+        due = _expecteResponses.FindAll( pending => pending.Timestmap <= limit );
+        _expecteResponses.RemoveAll( pending => pending.Timestmap <= limit );
+      }
+      foreach( PendingCallback pending in due )
+        pending.Callback( pending.Id );
+    }
+
+    /// <summary>
+    /// A background thread that runs the expired callbacks every 100 ms until Dispose.
+    /// </summary>
+    public void StartRequestWorkerThread()
+    {
+      _requestWorkerThread = new Thread( () =>
+      {
+        while( !_isDisposed )
+        {
+          RunExpired();
+          Thread.Sleep( 100 );
+        }
+      } ) { IsBackground = true };
+      _requestWorkerThread.Start();
+    }
+
+    protected virtual void Dispose( bool disposing )
+    {
+      _isDisposed = true;
+      if( disposing && _requestWorkerThread != null && _requestWorkerThread != Thread.CurrentThread )
+        _requestWorkerThread.Join();
+    }
   }
 }

@@ -81,5 +81,15 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader)
+        {
+            this.Handle = reader.ReadInt();
+            this.Canceled = reader.ReadBool();
+        }
+        public void Write(IValueReader writer)
+        {
+            writer.WriteInt(this.Handle);
+            writer.WriteBool(this.Canceled);
+        }
     }
 }

@@ -41,7 +41,7 @@ namespace FileTransfer
         public string AppDir
         {
             get { return appDir; }
-            private set { appDir = value; }
+            internal set { appDir = value; }
         }
 
         public IniFile AppIniFile
@@ -52,7 +52,7 @@ namespace FileTransfer
         public DateTime CreateTime
         {
             get { return createTime; }
-            private set { createTime = value; }
+            internal set { createTime = value; }
         }
 
         public string DataDir

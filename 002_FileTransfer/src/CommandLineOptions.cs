@@ -17,10 +17,10 @@ namespace FileTransfer
     /// Every option defaults to null, so callers must check unset options before use.
     /// </summary>
     [Option( "login", DefaultValue = null, HelpText = "User login email" )]
-    public string Login { get; set; }
+    public string LoginFromRegistry { get; set; }
 
     [Option( "password", DefaultValue = null, HelpText = "User password" )]
-    public string Password { get; set; }
+    public string PasswordFromRegistry { get; set; }
 
     /// <summary>
     /// Router endpoint is taken as given; its format is not checked here.

@@ -111,5 +111,15 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader)
+        {
+            this.Result = new OperationResult(reader);
+            this.Data = new ByteArray(reader);
+        }
+        public void Write(IValueReader writer)
+        {
+            this.Result.Write(writer);
+            this.Data.Write(writer);
+        }
     }
 }

@@ -1,6 +1,10 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
+using QuaroNor.Console.Api;
 using QuaroNor.Dto;
+using ServiceStack;
+using ServiceStack.OrmLite;
 
 namespace FileTransfer
 {
@@ -32,5 +36,48 @@ namespace FileTransfer
             get { return _db; }
             private set { _db = value; }
         }
+
+        /// <summary>
+        /// The version the named list was stored with; 0 when it was never stored.
+        /// </summary>
+        public int GetSenderId(string name)
+        {
+            LoadVersions();
+            VersionDto version = _versions.FirstOrDefault(v => v.Name == name);
+            return version == null ? 0 : version.Version;
+        }
+
+        /// <summary>
+        /// Reads the named list back from its JSON record.
+        /// </summary>
+        public T Load<T>(string name)
+        {
+            return Db.SingleById<DbEntityRecord>(name).Value.FromJson<T>();
+        }
+
+        /// <summary>
+        /// Stores the value as JSON under the name, together with the version it belongs to.
+        /// </summary>
+        public void Save(string name, object value, int senderId)
+        {
+            LoadVersions();
+            Db.CreateTableIfNotExists<DbEntityRecord>();
+            Db.Save(new DbEntityRecord(name, value));
+            _versions.RemoveAll(v => v.Name == name);
+            _versions.Add(new VersionDto(name, senderId));
+            Db.Save(new DbEntityRecord(VersionsRecordId, _versions));
+        }
+
+        private void LoadVersions()
+        {
+            if (_versions.Count > 0)
+                return;
+            Db.CreateTableIfNotExists<DbEntityRecord>();
+            DbEntityRecord record = Db.SingleById<DbEntityRecord>(VersionsRecordId);
+            if (record != null)
+                _versions = record.Value.FromJson<List<VersionDto>>();
+        }
+
+        private const string VersionsRecordId = "versions";
     }
 }

@@ -190,5 +190,21 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader, bool check)
+        {
+            this.ComputerName = reader.ReadString();
+            this.DomainOrWorkGroupName = reader.ReadString();
+            this.UserName = reader.ReadString();
+            this.UserDomain = reader.ReadString();
+            this.JoinType = reader.ReadByte();
+        }
+        public void Write(IValueReader writer)
+        {
+            writer.WriteString(this.ComputerName);
+            writer.WriteString(this.DomainOrWorkGroupName);
+            writer.WriteString(this.UserName);
+            writer.WriteString(this.UserDomain);
+            writer.WriteByte(this.JoinType);
+        }
     }
 }

@@ -48,7 +48,7 @@ namespace FileTransfer
             this.gridControlUsers.DataSource = this.users;
             // Only roles of type User are offered. The list is a snapshot taken at construction
             // and does not follow later session changes.
-            this.roles = session.RoleUsers.Where(role => role.Type == RoleType.User).ToList<RoleDto>();
+            this.roles = session.RoleUsers.Where(role => role.Type == RoleType.WindowsUser).ToList<RoleDto>();
             this.treeListRoles.DataSource = this.roles;
             // The tree needs its data source before the key lookup. A node is found only when
             // RoleId belongs to a User-type role.
@@ -67,6 +67,14 @@ namespace FileTransfer
             // role.
             this.UpdateControls();
         }
+        /// <summary>
+        /// Import needs at least one user and a role.
+        /// </summary>
+        private void UpdateControls()
+        {
+            this.buttonImport.Enabled = this.users.Count > 0 && this.lookUpEditRole.EditValue != null;
+        }
+
         protected override void Dispose(bool disposing)
         {
             try

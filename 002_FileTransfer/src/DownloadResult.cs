@@ -176,5 +176,19 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader)
+        {
+            this.Result = new OperationResult(reader);
+            this.Handle = reader.ReadInt();
+            this.Size = reader.ReadLong();
+            this.Hash = reader.ReadString();
+        }
+        public void Write(IValueReader writer)
+        {
+            this.Result.Write(writer);
+            writer.WriteInt(this.Handle);
+            writer.WriteLong(this.Size);
+            writer.WriteString(this.Hash);
+        }
     }
 }

@@ -10,5 +10,11 @@ namespace FileTransfer
         public EmptyResult()
         {
         }
+        public void Read(IValueReader reader)
+        {
+        }
+        public void Write(IValueReader writer)
+        {
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DevExpress.XtraEditors.Repository;
 
 namespace FileTransfer
 {
@@ -6,8 +7,30 @@ namespace FileTransfer
     {
         private static int lastCode;
         private static readonly Dictionary<string, int> codes;
+        /// <summary>
+        /// The refresh intervals a view offers.
+        /// </summary>
+        private static readonly string[] refreshTimeItems = { "No refresh", "5 seconds", "10 seconds", "15 seconds", "30 seconds", "1 minute", "2 minutes", "5 minutes" };
+
         public ErrorCodeMap()
         {
+        }
+
+        /// <summary>
+        /// Adds the intervals the combo box does not offer yet.
+        /// </summary>
+        public static void AddRefreshTimeItems(RepositoryItemComboBox repository)
+        {
+            foreach (string item in refreshTimeItems)
+            {
+                if (!repository.Items.Contains(item))
+                    repository.Items.Add(item);
+            }
+        }
+
+        public static object GetRefreshTimeItems()
+        {
+            return refreshTimeItems;
         }
         static ErrorCodeMap()
         {

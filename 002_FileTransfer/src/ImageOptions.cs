@@ -112,5 +112,17 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader)
+        {
+            this.Width = reader.ReadInt();
+            this.Height = reader.ReadInt();
+            this.Quality = reader.ReadInt();
+        }
+        public void Write(IValueReader writer)
+        {
+            writer.WriteInt(this.Width);
+            writer.WriteInt(this.Height);
+            writer.WriteInt(this.Quality);
+        }
     }
 }

@@ -26,5 +26,28 @@ namespace FileTransfer
             this.path = new FileInfo(path).FullName;
             this.section = section;
         }
+
+        /// <summary>
+        /// Reads an integer from the given section; a value that is not a number throws.
+        /// </summary>
+        public int GetSetting(string sectionName, string key, int defaultValue)
+        {
+            return int.Parse(Read(sectionName, key, defaultValue.ToString()));
+        }
+
+        /// <summary>
+        /// Reads a text from this file's own section.
+        /// </summary>
+        public string GetValue(string key, string defaultValue)
+        {
+            return Read(section, key, defaultValue);
+        }
+
+        private string Read(string sectionName, string key, string defaultValue)
+        {
+            StringBuilder result = new StringBuilder(1024);
+            GetPrivateProfileString(sectionName, key, defaultValue, result, result.Capacity, path);
+            return result.ToString();
+        }
     }
 }

@@ -120,11 +120,11 @@ namespace FileTransfer
 
 	public interface IRegistryAccessor
 	{
-		int GetInt(string name);
+		int GetSenderId(string name);
 
-		T Get<T>(string name);
+		T Load<T>(string name);
 
-		void Set(string name, object value, int kind);
+		void Save(string name, object value, int kind);
 	}
 
 	public interface IGenericHandler
@@ -144,5 +144,10 @@ namespace FileTransfer
 		/// This overload accepts only reference types.
 		/// </summary>
 		void Register<T>(Action<T> configure) where T : class;
+
+		/// <summary>
+		/// Hands the message to every added handler of T.
+		/// </summary>
+		void ShowMessage<T>(T message);
 	}
 }

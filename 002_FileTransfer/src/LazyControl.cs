@@ -1,7 +1,7 @@
 namespace FileTransfer
 {
     /// <summary>
-    /// Defers creating a control of type T until HostedControl is first read.
+    /// Defers creating a control of type T until WorkspaceControl is first read.
     /// </summary>
     public class LazyControl<T> : IWorkspace where T : System.Windows.Forms.Control
     {
@@ -18,7 +18,7 @@ namespace FileTransfer
             this.WorkspaceType = workspaceType;
         }
 
-        public System.Windows.Forms.Control HostedControl
+        public System.Windows.Forms.Control WorkspaceControl
         {
             get
             {
@@ -32,9 +32,9 @@ namespace FileTransfer
             }
         }
 
-        public bool IsCreated { get; }
+        public bool IsActive { get; }
 
-        public string ControlTypeName
+        public string Title
         {
             get
             {

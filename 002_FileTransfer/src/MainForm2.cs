@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
+using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -15,6 +17,8 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using QuaroNor.Console;
+using QuaroNor.Dto;
+using QuaroNor.Dto.Consts;
 
 namespace FileTransfer
 {
@@ -61,11 +65,21 @@ namespace FileTransfer
                 get { return _consoleVer; }
                 set { _consoleVer = value; }
             }
+
+            /// <summary>
+            /// The organisation whose agents the installer sets up.
+            /// </summary>
+            public string ClientId { get; set; }
+
+            public bool IsForStation(string clientId)
+            {
+                return clientId != null && clientId == ClientId;
+            }
         }
 
         private IWorkspace _workspace;
-        private StationItem2 _selectedStation;
-        private List<StationItem2> _checkedStations;
+        private StationItem _selectedStation;
+        private List<StationItem> _checkedStations;
         private readonly ClientSettings _settings;
         private readonly ApiSession _apiSession;
         private readonly IGenericHandler _handler;
@@ -213,7 +227,7 @@ namespace FileTransfer
         /// </summary>
         public void HandleEvent(StationListChange @event)
         {
-            foreach (StationItem agent in @event.Stations)
+            foreach (StationItem agent in @event.StationItemList)
             {
                 // The installer notice is shown at most once: the flag is cleared on the first
                 // matching station, so later stations in the same batch do not show it again.
@@ -228,7 +242,7 @@ namespace FileTransfer
                 TreeListNode nodeItem = FindTreeListNode(agent);
                 if (nodeItem != null)
                 {
-                    TreeListServices.CloneFrom(new StationListCloneController(), nodeItem);
+                    new StationNodeUpdateOperation().Execute(nodeItem);
                     agentTreeList.RefreshNode(nodeItem);
                 }
             }
@@ -296,10 +310,80 @@ namespace FileTransfer
             }
             // The restart is started only after every line has been handled, so the pages and
             // warnings from the script are dispatched first.
-            if (@event.Restart)
+            if (@event.TerminateApp)
             {
                 new System.Threading.Thread(() => Application.Restart()).Start();
             }
+        }
+
+        /// <summary>
+        /// Reads the latest agent and console versions from the installer addresses; an address
+        /// that cannot be reached leaves its version unknown.
+        /// </summary>
+        private void CheckForUpdates()
+        {
+            InstallerInfo info = new InstallerInfo();
+            info.ClientId = _apiSession.ClientDto == null ? null : _apiSession.ClientDto.Id;
+            info.AgentVer = ReadVersion(info.AgentInstallerUrl);
+            info.ConsoleVer = ReadVersion(info.ConsoleInstallerUrl);
+            _installerInfo = info;
+        }
+
+        private static string ReadVersion(string url)
+        {
+            try
+            {
+                using (WebClient client = new WebClient())
+                    return client.DownloadString(url).Trim();
+            }
+            catch (WebException)
+            {
+                return null;
+            }
+        }
+
+        private TreeListNode FindTreeListNode(StationItem station)
+        {
+            return agentTreeList.FindNodeByKeyID(station.Id);
+        }
+
+        /// <summary>
+        /// Fills the station list from the session's station groups.
+        /// </summary>
+        private void ReloadAllStations()
+        {
+            _stationList.Load(_apiSession.StationGroups);
+            agentTreeList.RefreshDataSource();
+        }
+
+        /// <summary>
+        /// The settings page shows the properties tab, every other page the state tab.
+        /// </summary>
+        private void ribbonControl1_SelectedPageChanged(object sender, EventArgs e)
+        {
+            xtraTabControl1.SelectedTabPage = ribbonControl1.SelectedPage == ribbonPageSettings ? _tabProperties : _tabState;
+        }
+
+        /// <summary>
+        /// The status bar tells the time of the last change and how many stations are online.
+        /// </summary>
+        private void UpdateBadge()
+        {
+            int online = _stationList.Count(station => station.Dto != null && station.IsOnline);
+            int stations = _stationList.Count(station => station.Dto != null);
+            statusBarCurrentTime.Caption = string.Format("{0:t}  {1}/{2}", DateTime.Now, online, stations);
+        }
+
+        /// <summary>
+        /// The commands of the settings page manage roles and permissions, so only a role with
+        /// the administrator permission gets them.
+        /// </summary>
+        private void UpdateManagedRolesRibbon()
+        {
+            RoleDto role = _apiSession.CurrentUserRole;
+            bool admin = role != null && role.Permission != null && role.Permission.Any(permission => permission.Name == Permissions.ApiAdmin);
+            foreach (BarItem item in ribbonPageGroup5.ItemLinks)
+                item.Enabled = admin;
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace FileTransfer
 				// The ini section is the runtime class name, so a derived window reads its own
 				// section. The stored int is cast without a range check.
 				_defaultStretchMode =
-						(ScreenStretchMode)iniSettings.Ini.GetSetting(GetType().Name, "StretchMode", (int)ScreenStretchMode.SSM_ASPECT);
+						(ScreenStretchMode)iniSettings.AppIniFile.GetSetting(GetType().Name, "StretchMode", (int)ScreenStretchMode.SSM_ASPECT);
 			}
 			catch (Exception) // Brute force for default stretch mode
 			{
@@ -100,9 +100,17 @@ namespace FileTransfer
 				// InvalidCastException here.
 				foreach (BaseDocument documentViewer in this.tabbedView1.Documents)
 				{
-					((VncDockPanel)documentViewer.Control).Viewer.StartViewing();
+					((VncDockPanel)documentViewer.Control).VncControl.StartViewing();
 				}
 			}
+		}
+
+		/// <summary>
+		/// Another station's tab shows its viewer in the normal state.
+		/// </summary>
+		private void documentHost1_TabSelected(object sender, EventArgs e)
+		{
+			_viewerState = VncViewer.ViewerState.Normal;
 		}
 
 		#region Dispose

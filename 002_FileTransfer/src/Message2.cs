@@ -461,6 +461,140 @@ namespace FileTransfer
             }
         }
 
+        /// <summary>
+        /// Sends the current kind: a frame with its TypeName text, one frame per field in
+        /// declaration order (encoded as MessageFrame does), then its Content frames, if any.
+        /// </summary>
+        public void Send(IOutgoingSocket socket)
+        {
+            MessageFrame frame = new MessageFrame(new NetMQMessage());
+            frame.WriteString(this.TypeName);
+            this.Fields(frame, true);
+            socket.SendMultipartMessage(frame.Message);
+        }
+
+        /// <summary>
+        /// Receives one message: its TypeName sets Id, and the fields fill that kind's properties.
+        /// The frames left after the fields become its Content.
+        /// </summary>
+        public void Receive(IReceivingSocket socket)
+        {
+            MessageFrame frame = new MessageFrame(socket.ReceiveMultipartMessage());
+            string typeName = frame.ReadString();
+            MessageType found = 0;
+            foreach (MessageType type in Enum.GetValues(typeof(MessageType)))
+            {
+                this.Id = type;
+                if (this.TypeName == typeName)
+                    found = type;
+            }
+            this.Id = found;
+            if (found == 0)
+                throw new ProtocolException("Unknown message type " + typeName);
+            this.Fields(frame, false);
+        }
+
+        /// <summary>
+        /// Writes the current kind's fields, or reads them back into its properties.
+        /// </summary>
+        private void Fields(MessageFrame f, bool write)
+        {
+            switch (this.Id)
+            {
+                case MessageType.Hello2:
+                    this.Hello.Protocol = Str(f, write, this.Hello.Protocol);
+                    this.Hello.Version = (ushort)Short(f, write, (short)this.Hello.Version);
+                    this.Hello.Role = Byte(f, write, this.Hello.Role);
+                    this.Hello.Appver = Str(f, write, this.Hello.Appver);
+                    this.Hello.ClientId = Str(f, write, this.Hello.ClientId);
+                    this.Hello.StationId = Str(f, write, this.Hello.StationId);
+                    this.Hello.SessionId = Str(f, write, this.Hello.SessionId);
+                    this.Hello.Content = Content(f, write, this.Hello.Content);
+                    break;
+                case MessageType.Welcome2:
+                    this.Welcome.YourIp = Str(f, write, this.Welcome.YourIp);
+                    this.Welcome.Content = Content(f, write, this.Welcome.Content);
+                    break;
+                case MessageType.Reject2:
+                    this.Reject.Content = Content(f, write, this.Reject.Content);
+                    break;
+                case MessageType.RpcCall2:
+                    this.RpcCall.RequestId = Str(f, write, this.RpcCall.RequestId);
+                    this.RpcCall.CallerId = Str(f, write, this.RpcCall.CallerId);
+                    this.RpcCall.DestinationId = Str(f, write, this.RpcCall.DestinationId);
+                    this.RpcCall.Content = Content(f, write, this.RpcCall.Content);
+                    break;
+                case MessageType.RpcResult2:
+                    this.RpcResult.RequestId = Str(f, write, this.RpcResult.RequestId);
+                    this.RpcResult.Result = (ushort)Short(f, write, (short)this.RpcResult.Result);
+                    this.RpcResult.Content = Content(f, write, this.RpcResult.Content);
+                    break;
+                case MessageType.Subscribe2:
+                    this.Subscribe.Topic = Str(f, write, this.Subscribe.Topic);
+                    break;
+                case MessageType.Subscribed2:
+                    this.Subscribed.Topic = Str(f, write, this.Subscribed.Topic);
+                    break;
+                case MessageType.Publish2:
+                    this.Publish.PublishId = Str(f, write, this.Publish.PublishId);
+                    this.Publish.Topic = Str(f, write, this.Publish.Topic);
+                    this.Publish.Content = Content(f, write, this.Publish.Content);
+                    break;
+                case MessageType.Event2:
+                    this.Event.StationId = Str(f, write, this.Event.StationId);
+                    this.Event.PublishId = Str(f, write, this.Event.PublishId);
+                    this.Event.Topic = Str(f, write, this.Event.Topic);
+                    this.Event.Content = Content(f, write, this.Event.Content);
+                    break;
+                case MessageType.Error2:
+                    this.Error.ErrorCode = (ushort)Short(f, write, (short)this.Error.ErrorCode);
+                    if (write)
+                        f.WriteText(this.Error.ErrorReason);
+                    else
+                        this.Error.ErrorReason = f.ReadText();
+                    this.Error.Content = Content(f, write, this.Error.Content);
+                    break;
+            }
+        }
+
+        private static string Str(MessageFrame f, bool write, string value)
+        {
+            if (!write)
+                return f.ReadString();
+            f.WriteString(value);
+            return value;
+        }
+
+        private static short Short(MessageFrame f, bool write, short value)
+        {
+            if (!write)
+                return f.ReadShort();
+            f.WriteShort(value);
+            return value;
+        }
+
+        private static byte Byte(MessageFrame f, bool write, byte value)
+        {
+            if (!write)
+                return f.ReadByte();
+            f.WriteByte(value);
+            return value;
+        }
+
+        /// <summary>
+        /// Content is the last field of every kind that has one: its frames go after the others,
+        /// and on receipt all remaining frames are the Content (null when there are none).
+        /// </summary>
+        private static NetMQMessage Content(MessageFrame f, bool write, NetMQMessage content)
+        {
+            if (!write)
+                return f.Message.IsEmpty ? null : f.Message;
+            if (content != null)
+                foreach (NetMQFrame part in content)
+                    f.Message.Append(part);
+            return content;
+        }
+
     }
 
 }

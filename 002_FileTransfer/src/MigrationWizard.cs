@@ -63,9 +63,9 @@ namespace FileTransfer
             OpWeb5MigrateResponseDto opWeb5MigrateResponseDto = this.session.GetOpWeb5MigrateStatus();
             // A server error ends the check. The error replaces the page text and only Finish is
             // re-enabled; Cancel stays off.
-            if (!string.IsNullOrEmpty(opWeb5MigrateResponseDto.Error))
+            if (!string.IsNullOrEmpty(opWeb5MigrateResponseDto.Message))
             {
-                this.completionPage.FinishText = opWeb5MigrateResponseDto.Error;
+                this.completionPage.FinishText = opWeb5MigrateResponseDto.Message;
                 this.completionPage.AllowFinish = true;
                 return;
             }

@@ -79,5 +79,13 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader)
+        {
+            this.Result = new ByteArray(reader);
+        }
+        public void Write(IValueReader writer)
+        {
+            this.Result.Write(writer);
+        }
     }
 }

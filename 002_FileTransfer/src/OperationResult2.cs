@@ -112,5 +112,15 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader)
+        {
+            this.Result = new OperationResult(reader);
+            this.Handle = reader.ReadInt();
+        }
+        public void Write(IValueReader writer)
+        {
+            this.Result.Write(writer);
+            writer.WriteInt(this.Handle);
+        }
     }
 }

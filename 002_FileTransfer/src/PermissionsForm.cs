@@ -120,6 +120,16 @@ namespace FileTransfer
             openForms.Add(splitContainerControl1);
         }
 
+        /// <summary>
+        /// The ribbon commands are off while the lists are being refreshed.
+        /// </summary>
+        private void UpdateButtons()
+        {
+            barButtonItem1.Enabled = !refreshButtonEnabled;
+            barButtonItem2.Enabled = !refreshButtonEnabled;
+            barButtonItem3.Enabled = !refreshButtonEnabled;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

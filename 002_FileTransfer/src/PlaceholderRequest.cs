@@ -10,5 +10,11 @@ namespace FileTransfer
         public PlaceholderRequest()
         {
         }
+        public void Read(IValueReader reader)
+        {
+        }
+        public void Write(IValueReader writer)
+        {
+        }
     }
 }

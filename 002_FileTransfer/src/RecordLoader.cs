@@ -111,7 +111,7 @@ namespace FileTransfer
 				var filter = _dataQueryFunc();
 				if (filter.Filters == null)
 				{
-					filter.Filters = new List<DataQueryFilterItem>();
+					filter.Filters = new List<QuaroNor.Dto.DataQueryFilterDto>();
 				}
 				while (filter != null)
 				{

@@ -56,5 +56,19 @@ namespace FileTransfer
         _serviceName = value;
       }
     }
+
+    public void Read( IValueReader reader )
+    {
+      MethodName = reader.ReadString();
+      RequestId = reader.ReadString();
+      ServiceName = reader.ReadString();
+    }
+
+    public void Write( IValueReader writer )
+    {
+      writer.WriteString( MethodName );
+      writer.WriteString( RequestId );
+      writer.WriteString( ServiceName );
+    }
   }
 }

@@ -73,5 +73,21 @@ namespace FileTransfer
         _requestId = value;
       }
     }
+
+    public void Read( IValueReader reader )
+    {
+      ErrorCode = reader.ReadInt();
+      ErrorText = reader.ReadText();
+      Failed = reader.ReadBool();
+      RequestId = reader.ReadString();
+    }
+
+    public void Write( IValueReader writer )
+    {
+      writer.WriteInt( ErrorCode );
+      writer.WriteText( ErrorText );
+      writer.WriteBool( Failed );
+      writer.WriteString( RequestId );
+    }
   }
 }

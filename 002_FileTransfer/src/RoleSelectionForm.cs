@@ -70,11 +70,11 @@ namespace FileTransfer
 			// Every control is null until this runs, so all control access must come after it.
 			InitializeComponent();
 
-			// Only a Modification form shows this label and only a Registration form shows the
+			// Only an Edit form shows this label and only an Add form shows the
 			// description box. Any other kind hides both.
-			lblAccessLevelModification.Visible = parameterFormType == PermissionKind.Modification;
+			lblAccessLevelModification.Visible = parameterFormType == PermissionKind.Edit;
 
-			txtRoleDesc.Visible = parameterFormType == PermissionKind.Registration;
+			txtRoleDesc.Visible = parameterFormType == PermissionKind.Add;
 
 			// Bindowanie parametru wejściowego, tzn. wybranego użytkownika
 			Binding lastNameBinding = txtRoleDesc.DataBindings.Add(AttributeNames.FormUserParams, _formUserParams,
@@ -90,11 +90,11 @@ namespace FileTransfer
 					.FirstOrDefault();
 			if (level != default(RoleDto))
 			{
-				_roleType = level.ROLE_TYPE;
+				_roleType = level.Type;
 
 				// Filtrowanie głównych roli użytkownika np. wyświetlenie tylko GK w przypadku
 				// rejestracji klienta (Placówek Opiekuńczych).
-				_allRoles = session.RoleUsers.Where(x => x.ROLE_TYPE == _roleType)
+				_allRoles = session.RoleUsers.Where(x => x.Type == _roleType)
 						.ToList();
 				// Binding do controla z dostępnymi wartościami roli
 				treeListLookUpRoleTypeTreeList.DataSource = this._allRoles;

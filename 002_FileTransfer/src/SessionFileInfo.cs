@@ -149,5 +149,19 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader)
+        {
+            this.SessionId = reader.ReadString();
+            this.FileName = reader.ReadString();
+            this.Hash = reader.ReadString();
+            this.CanOverride = reader.ReadBool();
+        }
+        public void Write(IValueReader writer)
+        {
+            writer.WriteString(this.SessionId);
+            writer.WriteString(this.FileName);
+            writer.WriteString(this.Hash);
+            writer.WriteBool(this.CanOverride);
+        }
     }
 }

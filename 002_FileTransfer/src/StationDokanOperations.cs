@@ -401,9 +401,9 @@ namespace FileTransfer {
         /// </summary>
         public NtStatus ReadFile(string fileName, byte[] buffer, out int bytesRead, long offset, DokanFileInfo info) {
             AgentCall resolvedStationFile = null;
-            Task<DownloadResult> blobDownloadResponse = null;
+            Task<OpiekunConsole.OpiekunTellefenServiceReference.DownloadResult> blobDownloadResponse = null;
             OperationResult result = default(OperationResult);
-            Task<DataResult> blobReadResponse = null;
+            Task<OpiekunConsole.OpiekunTellefenServiceReference.DataResult> blobReadResponse = null;
             try {
                 log.Trace("ReadFile({0}, BufferLength: {1}, IsDirectory: {2}, Offset: {3}).", fileName, buffer.Length, info.IsDirectory, offset);
                 resolvedStationFile = Resolve(fileName);

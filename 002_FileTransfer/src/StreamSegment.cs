@@ -114,5 +114,17 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader)
+        {
+            this.Handle = reader.ReadInt();
+            this.Position = reader.ReadLong();
+            this.Length = reader.ReadInt();
+        }
+        public void Write(IValueReader writer)
+        {
+            writer.WriteInt(this.Handle);
+            writer.WriteLong(this.Position);
+            writer.WriteInt(this.Length);
+        }
     }
 }

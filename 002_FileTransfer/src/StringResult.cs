@@ -77,5 +77,13 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader)
+        {
+            this.Result = reader.ReadString();
+        }
+        public void Write(IValueReader writer)
+        {
+            writer.WriteString(this.Result);
+        }
     }
 }

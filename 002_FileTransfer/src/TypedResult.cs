@@ -48,5 +48,13 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader)
+        {
+            this.ResultType = reader.ReadInt();
+        }
+        public void Write(IValueReader writer)
+        {
+            writer.WriteInt(this.ResultType);
+        }
     }
 }

@@ -78,5 +78,13 @@ namespace FileTransfer
                 }
             }
         }
+        public void Read(IValueReader reader)
+        {
+            this.Result = new OperationResult(reader);
+        }
+        public void Write(IValueReader writer)
+        {
+            this.Result.Write(writer);
+        }
     }
 }

@@ -111,7 +111,7 @@ namespace FileTransfer
 
     public override void Read( IValueReader msg, bool serializeCount = true )
     {
-      int count = msg.ReadInt32( serializeCount );
+      int count = msg.ReadInt( serializeCount );
       // A negative count means a corrupt frame and is rejected before any element is built.
       if( count < 0 )
       {
@@ -135,7 +135,7 @@ namespace FileTransfer
     public override void Write( IValueReader msg )
     {
       // The count is always written, so a reader must pass serializeCount true to stay aligned.
-      msg.WriteInt32( Items.Length );
+      msg.WriteInt( Items.Length );
       T0[] items = Items;
       for( int i = 0; i < items.Length; i++ )
       {
@@ -175,7 +175,7 @@ namespace FileTransfer
 
     public override void Read( IValueReader msg, bool serializeCount = true )
     {
-      int count = msg.ReadInt32( serializeCount );
+      int count = msg.ReadInt( serializeCount );
       if( count < 0 )
       {
         throw new InvalidDataException( "Invalid array element count" );
@@ -204,7 +204,12 @@ namespace FileTransfer
 
     public override void Write( IValueReader msg )
     {
-      msg.WriteInt32( Count );
+      msg.WriteInt( Count );
+      // As Read expects, an empty array has no byte block.
+      if( Count == 0 )
+      {
+        return;
+      }
       // Byte length is Items.Length * ElementSize; for example, 4 bytes need 4.
       byte[] bytes = new byte[Items.Length * ElementSize];
       Buffer.BlockCopy( Items, 0, bytes, 0, bytes.Length );

@@ -35,6 +35,15 @@ namespace QuaroNor.Dto
         System
     }
 
+    /// <summary>
+    /// Whom a permission is set for: a group of users or a single user.
+    /// </summary>
+    public enum PermissionPrincipalType
+    {
+        Group,
+        User
+    }
+
     public enum OpiekunClientType
     {
         /// <summary>

@@ -26,5 +26,7 @@ namespace QuaroNor.Dto {
         public string AdminLogin { get; set; }
         public string AppToken { get; set; }
         public string Message { get; set; }
+        public string station_Path { get; set; }
+        public string connectionString { get; set; }
     }
 }

@@ -22,6 +22,7 @@ namespace QuaroNor.Dto {
         public string      Description { get; set; }
         public string      DisplayName { get; set; }
         public string            Name  { get; set; }
+        public PermissionPrincipalType PrincipalType { get; set; }
         public RoleType       RoleType { get; set; }
         public PermissionType     Type { get; set; }
         public PermissionValueType ValueType { get; set; }

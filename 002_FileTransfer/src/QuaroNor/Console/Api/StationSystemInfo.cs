@@ -79,7 +79,7 @@ namespace QuaroNor.Console.Api {
         public string HddDescription { get; private set; }
 
         public string Id {
-            get => _stationDto.Id();
+            get => _stationDto.Id;
         }
 
         public int IpCount { get; private set; }

@@ -17,7 +17,7 @@ using QuaroNor.Console.Forms.Controllers;
 using QuaroNor.Console.Util;
 using ServiceStack;
 using ServiceStack.Text;
-using StationItem = QuaroNor.Console.Forms.Controllers.StationsController.StationItem;
+using StationItem = FileTransfer.StationItem;
 
 namespace QuaroNor.Console.Forms.Views
 {

@@ -1,0 +1,351 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
+using QuaroNor.Console.Forms.Params;
+using QuaroNor.Dto;
+using QuaroNor.Dto.Interface;
+
+namespace FileTransfer
+{
+    // One-line helpers that the forms, settings and session call in place of the plain calls.
+
+    internal static class AnchorCache
+    {
+        public static object GetMetadata(StationItem station) { return station.Dto; }
+    }
+
+    internal static class ArrayFactory
+    {
+        public static string[] NewStrings(int length) { return new string[length]; }
+    }
+
+    internal static class AssemblyLocator
+    {
+        public static string GetDirectory(object owner) { return Path.GetDirectoryName(owner.GetType().Assembly.Location); }
+    }
+
+    internal static class ByteSource
+    {
+        public static byte[] GetBytes(string text) { return Encoding.UTF8.GetBytes(text); }
+    }
+
+    internal static class CharBuffers
+    {
+        public static char[] Create(int length) { return new char[length]; }
+    }
+
+    internal static class ClockSource
+    {
+        public static DateTime GetTime() { return DateTime.Now; }
+
+        public static DateTime Now() { return DateTime.Now; }
+    }
+
+    internal static class ConfigReader
+    {
+        public static string Read(string fileName) { return Path.GetFullPath(fileName); }
+    }
+
+    internal static class CrimsonTunnel
+    {
+        public static string Format(ref DateTime date, string format) { return date.ToString(format); }
+    }
+
+    internal static class EagerGate
+    {
+        public static string GetBasePath(ApiSession session) { return session.ApiUrl; }
+    }
+
+    internal static class ErrorFormatter2
+    {
+        public static string Combine(string path1, string path2) { return Path.Combine(path1, path2); }
+    }
+
+    internal static class FernHarbor
+    {
+        public static void SetError(FileTransferForm.TransferItem item, string error) { item.ErrorText = error; }
+    }
+
+    internal static class GalleryTextSetter
+    {
+        public static void SetText(Control control, string text) { control.Text = text; }
+    }
+
+    internal static class GlacierCache
+    {
+        public static void SetWriter(FileTransferForm.TransferItem item, UploadTransfer writer) { item.FilesWriter = writer; }
+    }
+
+    internal static class GoldenLantern
+    {
+        public static bool IsIncremental(FormFileTransferParams parameters) { return parameters.IsIncremental; }
+    }
+
+    internal static class HashSource
+    {
+        public static byte[] Compute(byte[] data) { using (SHA256 sha = SHA256.Create()) return sha.ComputeHash(data); }
+    }
+
+    internal static class HostOptions
+    {
+        public static object GetValue() { return Application.StartupPath; }
+
+        public static string ToDescription(Enum value)
+        {
+            DescriptionAttribute attribute = (DescriptionAttribute)Attribute.GetCustomAttribute(
+                value.GetType().GetField(value.ToString()), typeof(DescriptionAttribute));
+            return attribute != null ? attribute.Description : value.ToString();
+        }
+    }
+
+    internal static class IdGenerator
+    {
+        public static string Create(int length) { return Guid.NewGuid().ToString("N").Substring(0, length); }
+    }
+
+    internal static class IdentifiedCache
+    {
+        public static IHasId Identified { get { return new GetSettingsGroupDto(LabelCache.Label); } }
+    }
+
+    internal static class InstanceHolder016
+    {
+        public static void SetLines(MemoEdit memo, string[] lines) { memo.Lines = lines; }
+    }
+
+    internal static class InstanceHolder132
+    {
+        public static string Format(string format, string arg0, string arg1) { return string.Format(format, arg0, arg1); }
+    }
+
+    internal static class InstanceHolder171
+    {
+        public static void SetShowHeader(XtraTabControl tab, DefaultBoolean value) { tab.ShowTabHeader = value; }
+    }
+
+    internal static class InstanceHolder222
+    {
+        public static void SetSelectedIndex(XtraTabControl tab, int index) { tab.SelectedTabPageIndex = index; }
+    }
+
+    /// <summary>
+    /// Puts the given certificate policy in force for the web requests when the flag is set.
+    /// </summary>
+    internal static class InstanceHolder307
+    {
+        public static void Register(object instance, bool flag) { if (flag) ServicePointManager.CertificatePolicy = (ICertificatePolicy)instance; }
+    }
+
+    internal static class InstanceHolder323
+    {
+        public static object GetInstance() { return new AcceptAllCertificatePolicy(); }
+    }
+
+    internal static class InstanceHolder391
+    {
+        public static IReturnItemList<RoleDto> GetViewStatus() { return new GetRoleListDto(); }
+    }
+
+    /// <summary>
+    /// The id the shared requests start with; each send sets the real id first.
+    /// </summary>
+    internal static class LabelCache
+    {
+        public static string Label { get { return string.Empty; } }
+    }
+
+    internal static class LunarReef
+    {
+        public static void SetStatus(FileTransferForm.TransferItem item, FileTransferForm.TransferItem.TransferStatus status) { item.Status = status; }
+    }
+
+    internal static class MachineIdSource
+    {
+        public static string GetId() { return Environment.MachineName; }
+    }
+
+    internal static class Marker056
+    {
+        public static void DisposeContainer(IContainer container) { container.Dispose(); }
+    }
+
+    internal static class Marker072
+    {
+        public static byte[] Unpack(byte[] data)
+        {
+            using (GZipStream zip = new GZipStream(new MemoryStream(data), CompressionMode.Decompress))
+            using (MemoryStream result = new MemoryStream())
+            {
+                zip.CopyTo(result);
+                return result.ToArray();
+            }
+        }
+    }
+
+    internal static class Marker111
+    {
+        public static void Apply(ClientSettings target, DateTime time) { target.CreateTime = time; }
+    }
+
+    internal static class Marker126
+    {
+        public static string Encode(byte[] data) { return BitConverter.ToString(data).Replace("-", string.Empty); }
+
+        public static string GetDetails(Exception ex) { return ExceptionLogger.Details(ex); }
+    }
+
+    internal static class Marker172
+    {
+        public static bool IsNightly(StationItem station) { return !station.IsOnline; }
+    }
+
+    internal static class Marker189
+    {
+        public static IEnumerable<StationItem> ToList(StationItemList stations) { return stations.Items; }
+    }
+
+    internal static class Marker209
+    {
+        public static void DisposeForm(BaseForm2 form, bool disposing) { form.BaseDispose(disposing); }
+    }
+
+    internal static class Marker217
+    {
+        public static void Register(List<object> items, Control control) { items.Add(control); }
+    }
+
+    internal static class MossyCanyon
+    {
+        public static void DisposeForm(BaseForm form, bool disposing) { form.BaseDispose(disposing); }
+    }
+
+    internal static class MossyOrchard
+    {
+        public static DateTime GetDate(ClientSettings settings) { return settings.CreateTime; }
+    }
+
+    internal static class MullionCache
+    {
+        public static void SetStation(FileTransferForm.TransferItem item, StationItem station) { item.StationItem = station; }
+    }
+
+    internal static class NetworkSetup
+    {
+        public static void Apply(int value) { ServicePointManager.SecurityProtocol = (SecurityProtocolType)value; }
+    }
+
+    internal static class OpalGate
+    {
+        public static object GetUser(ApiSession session) { return session.UserLogin; }
+    }
+
+    internal static class PathCombiner
+    {
+        public static string Trim(string path, char[] chars) { return path.TrimEnd(chars); }
+    }
+
+    internal static class QuagmireCache
+    {
+        public static IHasId GetBackendViewUpdateStatus(string label) { return new DeleteUserDto(label); }
+    }
+
+    internal static class QuietBeacon
+    {
+        public static object GetText(ref KeyValuePair<string, string> pair) { return pair.Value; }
+    }
+
+    internal static class RegistryEntry051
+    {
+        public static IReturnItemList<UrlCategoryDto> GetViewStatus(UrlCategoryType? categoryType) { return new GetUrlCategoryListDto(categoryType); }
+    }
+
+    internal static class RegistryEntry094
+    {
+        public static IHasId GetFrontendViewUpdateStatus(string label) { return new DeleteRoleDto(label); }
+    }
+
+    internal static class RegistryEntry138
+    {
+        public static IReturnItemList<StationGroupDto> GetViewStatus() { return new GetStationGroupListDto(); }
+    }
+
+    internal static class RegistryEntry353
+    {
+        public static IReturnItemList<SettingsGroupDto> GetViewStatus() { return new GetAllStationSettingsDto(); }
+    }
+
+    internal static class RegistryEntry378
+    {
+        public static void SetLog(FileTransferForm.TransferItem item, List<string> log) { item.Log = log; }
+    }
+
+    internal static class RoleKeyProvider
+    {
+        public static string GetKey(object user) { return Convert.ToString(user); }
+    }
+
+    internal static class SessionFormatter
+    {
+        public static string Describe(ApiSession session) { return string.Join(" ", session.ApiUrl, session.UserLogin, session.SessionId); }
+    }
+
+    internal static class Slot128
+    {
+        public static IHasId GetBackendViewUpdateStatus(string label) { return new DeleteUrlDto(label); }
+    }
+
+    internal static class Slot138
+    {
+        public static bool IsNewItem(FormFileOverrideConfirmParams parameters) { return parameters.IsNewItem; }
+    }
+
+    internal static class Slot147
+    {
+        public static string GetPath(FormFileOverrideConfirmParams parameters) { return parameters.Path; }
+    }
+
+    internal static class SpecialFolderPaths
+    {
+        public static string GetPath(Environment.SpecialFolder folder) { return Environment.GetFolderPath(folder); }
+    }
+
+    internal static class StationBackendStatus
+    {
+        public static IHasId GetBackendViewUpdateStatus(string label) { return new DeleteStationDto(label); }
+    }
+
+    internal static class StationFrontendStatus
+    {
+        public static IHasId GetFrontendViewUpdateStatus(string label) { return new DeleteStationGroupDto(label); }
+    }
+
+    internal static class StationIds
+    {
+        public static string GetId(StationItem station) { return station.Id; }
+    }
+
+    internal static class TidalHarbor
+    {
+        public static void Add(Dictionary<string, string> dictionary, string key, string value) { dictionary.Add(key, value); }
+    }
+
+    internal static class Tracer
+    {
+        public static void Apply(ClientSettings target, object value) { target.AppDir = (string)value; }
+    }
+
+    internal static class UrlFrontendStatus
+    {
+        public static IHasId GetFrontendViewUpdateStatus(string label) { return new DeleteUrlCategoryDto(label); }
+    }
+}
