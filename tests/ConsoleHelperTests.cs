@@ -136,5 +136,19 @@ namespace Tests
             Assert.Equal(new[] { "http://127.0.0.1/" }, urls);
             Assert.Equal(new[] { true }, handler.Seen);
         }
+
+        [Fact]
+        public void WhatTheContainerBuildsThatHandlesEventsIsHandedToTheDispatcher()
+        {
+            var dispatcher = new SyncEventDispatcher(new InlineContext());
+            var container = new StructureMap.Container(x =>
+            {
+                x.For<IGenericHandler>().Use(dispatcher);
+                x.Policies.Interceptors(new InterceptorPolicy());
+            });
+            var handler = container.GetInstance<ConnectionHandler>();
+            dispatcher.ShowMessage(new ConnectionState(false));
+            Assert.Equal(new[] { false }, handler.Seen);
+        }
     }
 }
