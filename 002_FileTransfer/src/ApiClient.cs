@@ -65,6 +65,31 @@ namespace FileTransfer
             return GetResponse(request);
         }
 
+        /// <summary>
+        /// Signs in with the login and password (POST /auth); the session cookie it answers with
+        /// goes with every later request. False when the server refuses them.
+        /// </summary>
+        public bool SignIn(string login, string password)
+        {
+            HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(_baseUrl + "/auth");
+            webRequest.Method = "POST";
+            webRequest.ContentType = "application/json";
+            webRequest.CookieContainer = _cookies;
+            byte[] body = Encoding.UTF8.GetBytes(new Dictionary<string, string> { { "UserName", login }, { "Password", password } }.ToJson());
+            using (Stream stream = webRequest.GetRequestStream())
+                stream.Write(body, 0, body.Length);
+            try
+            {
+                webRequest.GetResponse().Close();
+            }
+            catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.Unauthorized)
+            {
+                return false;
+            }
+            Session.IsInitialized = true;
+            return true;
+        }
+
         public Task<List<T>> Query<T>(IDataQuery<T> query, RequestResult result)
         {
             return Task.Run(() => Read<ResponseWithItemList<T>>(query).Items);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
@@ -182,6 +183,25 @@ namespace FileTransfer
         }
 
 
+
+        /// <summary>
+        /// Signs in, then reads the organisation, opens the local cache in cacheDir, finds the
+        /// user's role (the role holding the user whose login this is) and creates the router
+        /// client. False when the server refuses the login or password.
+        /// </summary>
+        public bool LogOn(string login, string password, string cacheDir)
+        {
+            if (!RestService.SignIn(login, password))
+                return false;
+            UserLogin = login;
+            ClientDto = RestService.Send(new GetClientDto());
+            _lightDb = new DatabaseContext(System.IO.Path.Combine(cacheDir, login + ".sqlite"), login);
+            _lightDb.Open();
+            _currentUserRole = RoleUsers.FirstOrDefault(role => role.SubItems != null && role.SubItems.Any(user => user.Identy == login));
+            _stationClient = new StationClient { AutoReconnect = _autoReconnect };
+            IsLoggedOn = true;
+            return true;
+        }
 
         /// <summary>
         /// The role of the signed-in user; null before sign-in.

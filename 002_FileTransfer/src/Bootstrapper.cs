@@ -53,10 +53,16 @@ namespace FileTransfer
         }
 
         /// <summary>
-        /// Runs the main window until it closes.
+        /// Signs in with the login and password kept, then runs the main window until it closes;
+        /// a refused sign-in is shown and no main window opens.
         /// </summary>
         public void Run()
         {
+            if (!this.session.LogOn(this.login, this.password, this.settings.CacheDir))
+            {
+                this.resolver.ShowWarning(ApplicationConstants.SignInRefused);
+                return;
+            }
             Application.Run(this.container.GetInstance<MainForm2>());
         }
 

@@ -36,6 +36,7 @@ namespace FileTransfer
         public static char ScriptValueSeparator = '|';
         public static string ScriptCommandOpenUrl = "OPENURL";
         public static string ScriptCommandWarning = "WARNING";
+        public static string SignInRefused = "The server refused the login or password.";
         public static string StationListSettingsRibbonButtonNaturaMode = "Disconnected from the router";
         public static string StationListSettingsRibbonButtonTestMode = "Connected to the router";
         public static string TextValueEditFormAnswerDefaultDescription = ":";

@@ -38,6 +38,14 @@ namespace FileTransfer
         }
 
         /// <summary>
+        /// Opens the SQLite file that holds the stored lists.
+        /// </summary>
+        public void Open()
+        {
+            Db = new OrmLiteConnectionFactory(_databaseFile).OpenDbConnection();
+        }
+
+        /// <summary>
         /// The version the named list was stored with; 0 when it was never stored.
         /// </summary>
         public int GetSenderId(string name)

@@ -74,6 +74,8 @@ namespace FileTransfer
             ribbonStatusBar = new RibbonStatusBar();
             splitContainerControl1 = new SplitContainerControl();
             agentTreeList = new TreeList();
+            _imageCollectionSmall = new DevExpress.Utils.ImageCollection(components);
+            _imageCollection = new DevExpress.Utils.ImageCollection(components);
             treeListColumnGroups = new TreeListColumn();
             xtraTabControl1 = new XtraTabControl();
             _tabProperties = new XtraTabPage();
@@ -539,8 +541,18 @@ namespace FileTransfer
             agentTreeList.Dock = DockStyle.Fill;
             agentTreeList.Location = new Point(0, 0);
             agentTreeList.Name = "agentTreeList";
+            agentTreeList.SelectImageList = _imageCollectionSmall;
             agentTreeList.Size = new Size(340, 546);
+            agentTreeList.StateImageList = _imageCollection;
             agentTreeList.TabIndex = 0;
+            // 
+            // _imageCollectionSmall: group, station online, station offline
+            // 
+            _imageCollectionSmall.Images.AddRange(PlaceholderArt.Squares(Color.SteelBlue, Color.LimeGreen, Color.Firebrick));
+            // 
+            // _imageCollection: station on the local network
+            // 
+            _imageCollection.Images.AddRange(PlaceholderArt.Squares(Color.Gold));
             // 
             // treeListColumnGroups
             // 

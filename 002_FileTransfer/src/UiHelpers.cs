@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Docking;
@@ -71,6 +73,24 @@ namespace FileTransfer
         public static IniFile For(ClientSettings settings)
         {
             return settings.AppIniFile;
+        }
+    }
+
+    /// <summary>
+    /// Stands in for the program's icons, which are not part of this code: one plain 16x16
+    /// square of each colour.
+    /// </summary>
+    public static class PlaceholderArt
+    {
+        public static Image[] Squares(params Color[] colors)
+        {
+            return colors.Select(color =>
+            {
+                Bitmap image = new Bitmap(16, 16);
+                using (Graphics graphics = Graphics.FromImage(image))
+                    graphics.FillRectangle(new SolidBrush(color), 2, 2, 12, 12);
+                return (Image)image;
+            }).ToArray();
         }
     }
 }
