@@ -19,14 +19,21 @@ namespace Tests
         private readonly Process process;
         private readonly ManualResetEventSlim ready = new ManualResetEventSlim();
 
-        public StandInServer()
+        public StandInServer() : this(null)
+        {
+        }
+
+        /// <summary>
+        /// A server on the ports of the one before it, when one is given (a restart).
+        /// </summary>
+        public StandInServer(StandInServer before)
         {
             Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"))).FullName;
             Files = Directory.CreateDirectory(Path.Combine(Folder, "files")).FullName;
-            ApiPort = FreePort(1);
-            RouterPort = FreePort(1);
-            VncPort = FreePort(1);
-            AgentPort = FreePort(8);
+            ApiPort = before != null ? before.ApiPort : FreePort(1);
+            RouterPort = before != null ? before.RouterPort : FreePort(1);
+            VncPort = before != null ? before.VncPort : FreePort(1);
+            AgentPort = before != null ? before.AgentPort : FreePort(8);
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             process = new Process
             {
@@ -35,7 +42,8 @@ namespace Tests
                 {
                     UseShellExecute = false,
                     RedirectStandardInput = true,
-                    RedirectStandardOutput = true
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true
                 }
             };
             process.OutputDataReceived += (sender, e) =>
@@ -45,6 +53,7 @@ namespace Tests
             };
             process.Start();
             process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
             if (!ready.Wait(TimeSpan.FromSeconds(30)))
                 throw new System.TimeoutException("The stand-in server did not start");
         }

@@ -1512,38 +1512,265 @@ namespace FileTransfer
             Defaults
         }
 
+        public bool AutoReconnect { get; set; }
+
         /// <summary>
-        /// The worker thread: polls the dealer socket (its ReceiveReady is the concrete client's)
-        /// and the three timers until Dispose stops the poller.
+        /// True while the router has welcomed this client.
+        /// </summary>
+        public bool Connected2
+        {
+            get { return connected; }
+        }
+
+        /// <summary>
+        /// What an event does in a state: its steps in order, then the state it moves to (0: it
+        /// stays). An event with no row in the current state takes its Defaults row; one with
+        /// neither runs step 33.
+        /// </summary>
+        private struct Transition
+        {
+            public ZProtoState Next;
+            public Action[] Steps;
+        }
+
+        private Dictionary<ZProtoState, Dictionary<ZProtoEvent, Transition>> table;
+
+        private void BuildTable()
+        {
+            table = new Dictionary<ZProtoState, Dictionary<ZProtoEvent, Transition>>();
+            foreach (ZProtoState s in Enum.GetValues(typeof(ZProtoState)))
+                table[s] = new Dictionary<ZProtoEvent, Transition>();
+            Row(ZProtoState.Start, ZProtoEvent.SetIdentityParams, 0, ProcessStep01);
+            Row(ZProtoState.Start, ZProtoEvent.Connect, ZProtoState.Connecting, ProcessStep02, ProcessStep03);
+            Row(ZProtoState.Reconnecting, ZProtoEvent.Connect, ZProtoState.Connecting, ProcessStep31, ProcessStep02, ProcessStep03);
+            Row(ZProtoState.Defaults, ZProtoEvent.BadEndpoint, ZProtoState.Start, ProcessStep04);
+            Row(ZProtoState.Connecting, ZProtoEvent.Welcome, ZProtoState.Connected, ProcessStep05, ProcessStep06, ProcessStep07);
+            Row(ZProtoState.Connecting, ZProtoEvent.Reject, ZProtoState.Start, ProcessStep08, ProcessStep09);
+            Row(ZProtoState.Connecting, ZProtoEvent.Expired, ZProtoState.Reconnecting, ProcessStep32, ProcessStep09);
+            Row(ZProtoState.Connected, ZProtoEvent.Expired, ZProtoState.Reconnecting, ProcessStep10, ProcessStep09, ProcessStep11, ProcessStep24);
+            Row(ZProtoState.Connected, ZProtoEvent.Heartbeat, 0, ProcessStep25, ProcessStep26);
+            Row(ZProtoState.Connected, ZProtoEvent.Pong, 0, ProcessStep27);
+            Row(ZProtoState.Connected, ZProtoEvent.Subscribe, 0, ProcessStep19, ProcessStep20);
+            Row(ZProtoState.Defaults, ZProtoEvent.Subscribe, 0, ProcessStep19);
+            Row(ZProtoState.Connected, ZProtoEvent.SendSubscribeMessageDirectly, 0, ProcessStep20);
+            Row(ZProtoState.Connected, ZProtoEvent.Subscribed, 0, ProcessStep18);
+            Row(ZProtoState.Connected, ZProtoEvent.Event, 0, ProcessStep17);
+            Row(ZProtoState.Connected, ZProtoEvent.SendRpcCall, 0, ProcessStep15, ProcessStep16);
+            Row(ZProtoState.Defaults, ZProtoEvent.SendRpcCall, 0, ProcessStep15, ProcessStep24);
+            Row(ZProtoState.Connected, ZProtoEvent.RpcResult, 0, ProcessStep14);
+            Row(ZProtoState.Connected, ZProtoEvent.RpcCall, 0, ProcessStep12, ProcessStep13);
+            Row(ZProtoState.Connected, ZProtoEvent.SendRpcResult, 0, ProcessStep13);
+            Row(ZProtoState.Connected, ZProtoEvent.SendRpcResultDirectly, 0, ProcessStep13);
+            Row(ZProtoState.Connected, ZProtoEvent.Publish, 0, ProcessStep21, ProcessStep22);
+            Row(ZProtoState.Connected, ZProtoEvent.SendPublishMessageDirectly, 0, ProcessStep22);
+            Row(ZProtoState.Connected, ZProtoEvent.Down, ZProtoState.Reconnecting, ProcessStep28, ProcessStep09, ProcessStep11, ProcessStep24);
+            Row(ZProtoState.Connected, ZProtoEvent.Error, ZProtoState.Reconnecting, ProcessStep29, ProcessStep09, ProcessStep11, ProcessStep24);
+            Row(ZProtoState.Defaults, ZProtoEvent.Error, 0, ProcessStep29);
+            Row(ZProtoState.Defaults, ZProtoEvent.CloseConnection, ZProtoState.Start, ProcessStep23, ProcessStep09, ProcessStep11, ProcessStep24);
+            Row(ZProtoState.Defaults, ZProtoEvent.ResetToStart, ZProtoState.Start, ProcessStep30, ProcessStep09, ProcessStep11, ProcessStep24);
+        }
+
+        private void Row(ZProtoState s, ZProtoEvent e, ZProtoState next, params Action[] steps)
+        {
+            table[s][e] = new Transition { Next = next, Steps = steps };
+        }
+
+        /// <summary>
+        /// Starts the worker thread and connects to the endpoint: SetIdentityParams, then Connect.
+        /// </summary>
+        protected void Start(string endpoint)
+        {
+            frame.address = endpoint;
+            BuildTable();
+            poller = new NetMQPoller { heartbeatTimer, expiryTimer, reconnectTimer };
+            workerThread.IsBackground = true;
+            workerThread.Start();
+            SpinWait.SpinUntil(() => poller.IsRunning, 5000);
+            Raise(ZProtoEvent.SetIdentityParams, null);
+            Raise(ZProtoEvent.Connect, null);
+        }
+
+        /// <summary>
+        /// Runs an event from outside on the worker thread, after fill (if any) set the frame
+        /// for it there.
+        /// </summary>
+        protected void Raise(ZProtoEvent @event, Action fill)
+        {
+            new System.Threading.Tasks.Task(() =>
+            {
+                if (fill != null)
+                    fill();
+                externalEvent = @event;
+                Execute(externalEvent);
+            }).Start(poller);
+        }
+
+        /// <summary>
+        /// Opens the dealer socket to the endpoint; its messages become events.
+        /// </summary>
+        protected void Open(string endpoint)
+        {
+            dealerSocket = new DealerSocket();
+            dealerSocket.Options.Linger = TimeSpan.Zero;
+            dealerSocket.ReceiveReady += OnReceiveReady;
+            dealerSocket.Connect(endpoint);
+            poller.Add(dealerSocket);
+        }
+
+        protected void Close()
+        {
+            if (dealerSocket == null)
+                return;
+            poller.Remove(dealerSocket);
+            dealerSocket.Dispose();
+            dealerSocket = null;
+        }
+
+        /// <summary>
+        /// Calls awaiting their answer, cancelled on Dispose.
+        /// </summary>
+        internal void Expect(IAsyncOperation operation)
+        {
+            pendingOperations.Add(operation);
+        }
+
+        internal void Done(IAsyncOperation operation)
+        {
+            pendingOperations.Remove(operation);
+        }
+
+        /// <summary>
+        /// Runs the event, and each event its steps raise, by the table. A step that throws ends
+        /// its transition (the state stays) and raises BadEndpoint after Connect, else Error.
+        /// </summary>
+        private void Execute(ZProtoEvent @event)
+        {
+            nextEvent = @event;
+            while (nextEvent != ZProtoEvent.NULL && !terminated)
+            {
+                previousEvent = currentEvent;
+                currentEvent = nextEvent;
+                nextEvent = ZProtoEvent.NULL;
+                Transition transition;
+                if (!table[state].TryGetValue(currentEvent, out transition) && !table[ZProtoState.Defaults].TryGetValue(currentEvent, out transition))
+                    transition = new Transition { Steps = new Action[] { ProcessStep33 } };
+                exceptionRaised = false;
+                foreach (Action step in transition.Steps)
+                {
+                    try
+                    {
+                        step();
+                    }
+                    catch (Exception ex)
+                    {
+                        exceptionRaised = true;
+                        Status = ErrorCodes.internalErrorCode;
+                        Reason = ex.Message;
+                        nextEvent = currentEvent == ZProtoEvent.Connect ? ZProtoEvent.BadEndpoint : ZProtoEvent.Error;
+                        break;
+                    }
+                }
+                if (!exceptionRaised && transition.Next != 0)
+                {
+                    state = transition.Next;
+                    connected = state == ZProtoState.Connected;
+                    reconnectTimer.Enable = state == ZProtoState.Reconnecting && AutoReconnect;
+                    if (state == ZProtoState.Connecting)
+                        expiryTimer.EnableAndReset();
+                }
+            }
+        }
+
+        /// <summary>
+        /// One message from the router: the frame gets its fields, then its event runs.
+        /// </summary>
+        private void OnReceiveReady(object sender, NetMQSocketEventArgs e)
+        {
+            Message2 inbox = new Message2();
+            try
+            {
+                inbox.Receive(dealerSocket);
+            }
+            catch (Message2.ProtocolException ex)
+            {
+                Status = ErrorCodes.internalErrorCode;
+                Reason = ex.Message;
+                Execute(ZProtoEvent.Error);
+                return;
+            }
+            expiryTimer.EnableAndReset();
+            frame = new ZProtoFrame { address = frame.address, signature = inbox.TypeName };
+            ZProtoEvent @event = ZProtoEvent.NULL;
+            switch (inbox.Id)
+            {
+                case Message2.MessageType.Welcome2:
+                    frame.body = inbox.Welcome.YourIp;
+                    @event = ZProtoEvent.Welcome;
+                    break;
+                case Message2.MessageType.Reject2:
+                    @event = ZProtoEvent.Reject;
+                    break;
+                case Message2.MessageType.Pong2:
+                    @event = ZProtoEvent.Pong;
+                    break;
+                case Message2.MessageType.Subscribed2:
+                    frame.subject = inbox.Subscribed.Topic;
+                    @event = ZProtoEvent.Subscribed;
+                    break;
+                case Message2.MessageType.Event2:
+                    frame.sender = inbox.Event.StationId;
+                    frame.identity = inbox.Event.PublishId;
+                    frame.subject = inbox.Event.Topic;
+                    frame.payload = inbox.Event.Content;
+                    @event = ZProtoEvent.Event;
+                    break;
+                case Message2.MessageType.RpcCall2:
+                    frame.identity = inbox.RpcCall.RequestId;
+                    frame.sender = inbox.RpcCall.CallerId;
+                    frame.payload = inbox.RpcCall.Content;
+                    @event = ZProtoEvent.RpcCall;
+                    break;
+                case Message2.MessageType.RpcResult2:
+                    frame.identity = inbox.RpcResult.RequestId;
+                    frame.flags = inbox.RpcResult.Result;
+                    frame.payload = inbox.RpcResult.Content;
+                    @event = ZProtoEvent.RpcResult;
+                    break;
+                case Message2.MessageType.Error2:
+                    Status = inbox.Error.ErrorCode;
+                    Reason = inbox.Error.ErrorReason;
+                    @event = ZProtoEvent.Error;
+                    break;
+                case Message2.MessageType.Down2:
+                    @event = ZProtoEvent.Down;
+                    break;
+            }
+            Execute(@event);
+        }
+
+        /// <summary>
+        /// The worker thread: runs the poller of the socket and the three timers until Dispose.
         /// </summary>
         private void Run()
         {
-            using (poller = new NetMQPoller { heartbeatTimer, expiryTimer, reconnectTimer })
-            {
-                if (dealerSocket != null)
-                    poller.Add(dealerSocket);
-                running = true;
-                poller.Run();
-                running = false;
-            }
+            running = true;
+            poller.Run();
+            running = false;
         }
 
         private void OnHeartbeatTimer(object sender, NetMQTimerEventArgs e)
         {
-            if (dealerSocket == null)
-                return;
-            outbox.Id = Message2.MessageType.Ping2;
-            outbox.Send(dealerSocket);
+            Execute(ZProtoEvent.Heartbeat);
         }
 
         private void OnExpiryTimer(object sender, NetMQTimerEventArgs e)
         {
-            nextEvent = ZProtoEvent.Expired;
+            Execute(ZProtoEvent.Expired);
         }
 
         private void OnReconnectTimer(object sender, NetMQTimerEventArgs e)
         {
-            nextEvent = ZProtoEvent.Connect;
+            Execute(ZProtoEvent.Connect);
         }
 
         protected void ResetState()
@@ -1553,20 +1780,30 @@ namespace FileTransfer
             exceptionRaised = false;
         }
 
+        /// <summary>
+        /// Closes the connection on the worker thread (CloseConnection), then stops it.
+        /// </summary>
         protected virtual void Dispose(bool disposing)
         {
             if (terminated)
                 return;
-            terminated = true;
-            if (poller != null && poller.IsRunning)
+            if (running)
+            {
+                System.Threading.Tasks.Task close = new System.Threading.Tasks.Task(() => Execute(ZProtoEvent.CloseConnection));
+                close.Start(poller);
+                close.Wait(1000);
                 poller.Stop();
+            }
+            terminated = true;
             if (!disposing)
                 return;
-            foreach (IAsyncOperation operation in pendingOperations)
+            foreach (IAsyncOperation operation in pendingOperations.ToArray())
                 operation.Cancel();
             pendingOperations.Clear();
             if (dealerSocket != null)
                 dealerSocket.Dispose();
+            if (poller != null)
+                poller.Dispose();
         }
     }
     #endregion

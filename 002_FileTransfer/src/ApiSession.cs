@@ -186,8 +186,9 @@ namespace FileTransfer
 
         /// <summary>
         /// Signs in, then reads the organisation, opens the local cache in cacheDir, finds the
-        /// user's role (the role holding the user whose login this is) and creates the router
-        /// client. False when the server refuses the login or password.
+        /// user's role (the role holding the user whose login this is), takes the settings
+        /// version events and connects the router client. False when the server refuses the
+        /// login or password.
         /// </summary>
         public bool LogOn(string login, string password, string cacheDir)
         {
@@ -198,7 +199,9 @@ namespace FileTransfer
             _lightDb = new DatabaseContext(System.IO.Path.Combine(cacheDir, login + ".sqlite"), login);
             _lightDb.Open();
             _currentUserRole = RoleUsers.FirstOrDefault(role => role.SubItems != null && role.SubItems.Any(user => user.Identy == login));
-            _stationClient = new StationClient { AutoReconnect = _autoReconnect };
+            AppLogger.Add(this);
+            _stationClient = new StationClient(AppLogger, ClientDto.Id, SessionId) { AutoReconnect = _autoReconnect };
+            _stationClient.Connect(_cachedToken);
             IsLoggedOn = true;
             return true;
         }

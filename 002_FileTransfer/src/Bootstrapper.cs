@@ -46,6 +46,7 @@ namespace FileTransfer
             // to whichever thread runs this constructor.
             this.eventHandler = new SyncEventDispatcher(new WindowsFormsSynchronizationContext());
             this.session = new ApiSession(this.eventHandler, this.settings.ConfigFilePath, this.options.ApiUrl ?? ApiConst.ApiUrlForDebugOrRelease, this.options.RouterEndpoint ?? ApiConst.RouterEndpointForDebugOrRelease, (uint)ConfigValues.GetInt(688));
+            this.session.AutoReconnect = true;
             this.login = login;
             this.password = password;
             this.resolver = new ContainerResolver(this.container, this.types);
@@ -77,7 +78,8 @@ namespace FileTransfer
 
         /// <summary>
         /// One settings, session, event dispatcher, window service and station list for the whole
-        /// program; everything the container builds that handles events is added to the dispatcher.
+        /// program; everything the container builds that handles events is added to the dispatcher,
+        /// and the URLs of the server's scripts are opened.
         /// </summary>
         private void Configure()
         {
@@ -91,6 +93,23 @@ namespace FileTransfer
                 x.ForSingletonOf<StationItemList>().Use<StationItemList>();
                 x.Policies.Interceptors(new InterceptorPolicy());
             });
+            this.eventHandler.Register<ServiceUrl>(OpenUrl);
+        }
+
+        /// <summary>
+        /// A URL the server's script asks for opens with the system's default opener; a failure
+        /// is logged.
+        /// </summary>
+        private static void OpenUrl(ServiceUrl url)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(url.Url);
+            }
+            catch (Exception ex)
+            {
+                NLog.LogManager.GetCurrentClassLogger().Warn(ex, "Cannot open " + url.Url);
+            }
         }
     }
 }

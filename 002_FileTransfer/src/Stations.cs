@@ -66,10 +66,21 @@ namespace FileTransfer
     }
 
     /// <summary>
-    /// The groups and stations of the organisation, in tree order.
+    /// The groups and stations of the organisation, in tree order. A status change from the
+    /// router reaches it before the windows that show it.
     /// </summary>
-    public class StationItemList : List<StationItem>
+    public class StationItemList : List<StationItem>, IEventHandler<StationListChange>
     {
+        /// <summary>
+        /// The changed stations' state goes to this list's stations of the same Id.
+        /// </summary>
+        public void HandleEvent(StationListChange @event)
+        {
+            foreach (StationItem changed in @event.StationItemList)
+                foreach (StationItem station in this.Where(item => item.Id == changed.Id))
+                    station.IsOnline = changed.IsOnline;
+        }
+
         public IEnumerable<StationItem> Items
         {
             get { return this; }
