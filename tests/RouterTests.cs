@@ -25,12 +25,10 @@ namespace Tests
             {
                 client.Connect(server.RouterEndpoint);
                 stranger.Connect(server.RouterEndpoint);
-                Assert.True(context.RunUntil(() => states.Count == 1));
-                Assert.True(client.Connected2);
+                Assert.True(context.RunUntil(() => states.Count == 1 && client.Connected2));
 
                 server.Dispose();
-                Assert.True(context.RunUntil(() => states.Count == 2));
-                Assert.False(client.Connected2);
+                Assert.True(context.RunUntil(() => states.Count == 2 && !client.Connected2));
 
                 using (server = new StandInServer(server))
                     Assert.True(context.RunUntil(() => states.Count == 3));

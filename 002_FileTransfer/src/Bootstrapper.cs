@@ -59,12 +59,24 @@ namespace FileTransfer
         /// </summary>
         public void Run()
         {
+            Application.ThreadException += (sender, e) => ReportError(e.Exception);
+            AppDomain.CurrentDomain.UnhandledException += (sender, e) => ReportError((Exception)e.ExceptionObject);
             if (!this.session.LogOn(this.login, this.password, this.settings.CacheDir))
             {
                 this.resolver.ShowWarning(ApplicationConstants.SignInRefused);
                 return;
             }
             Application.Run(this.container.GetInstance<MainForm2>());
+        }
+
+        /// <summary>
+        /// An error nothing handled is shown in the error report; the program goes on when the
+        /// report is confirmed, else it ends.
+        /// </summary>
+        private void ReportError(Exception exception)
+        {
+            if (!this.resolver.IsFormOpen<ErrorReportForm, Exception>(exception))
+                Application.Exit();
         }
 
         /// <summary>

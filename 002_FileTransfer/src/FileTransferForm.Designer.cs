@@ -140,6 +140,7 @@ namespace FileTransfer
             simpleButton1.Dock = DockStyle.Bottom;
             simpleButton1.Location = new Point(3, 462);
             simpleButton1.Name = "simpleButton1";
+            simpleButton1.Click += new System.EventHandler(simpleButton1_Click);
             simpleButton1.Size = new Size(224, 29);
             simpleButton1.TabIndex = 1;
             simpleButton1.Text = "Choose stations...";

@@ -88,6 +88,14 @@ namespace FileTransfer
         }
 
         /// <summary>
+        /// The station button opens the station selector over the stations of this transfer.
+        /// </summary>
+        private void simpleButton1_Click(object sender, EventArgs e)
+        {
+            this.windowService.IsFormOpen<StationSelectorForm, FormStationSelectorParams>(this.stationParams);
+        }
+
+        /// <summary>
         /// Static, so it is shared by every instance of this form.
         /// </summary>
         private static int instanceCounter;

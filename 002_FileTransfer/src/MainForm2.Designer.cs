@@ -38,7 +38,6 @@ namespace FileTransfer
             abstractImportButton = new BarButtonItem();
             importFromFileButton = new BarButtonItem();
             barButtonItem8 = new BarButtonItem();
-            barButtonItem9 = new BarButtonItem();
             barButtonItem10 = new BarButtonItem();
             barButtonItem11 = new BarButtonItem();
             barButtonItem12 = new BarButtonItem();
@@ -117,7 +116,6 @@ namespace FileTransfer
                 abstractImportButton,
                 importFromFileButton,
                 barButtonItem8,
-                barButtonItem9,
                 barButtonItem10,
                 barButtonItem11,
                 barButtonItem12,
@@ -198,18 +196,21 @@ namespace FileTransfer
             barButtonItem3.Caption = "Send files";
             barButtonItem3.Id = 8;
             barButtonItem3.Name = "barButtonItem3";
+            barButtonItem3.ItemClick += new ItemClickEventHandler(barButtonItem3_ItemClick);
             // 
             // makeScreenshotButton
             // 
             makeScreenshotButton.Caption = "Screenshot";
             makeScreenshotButton.Id = 9;
             makeScreenshotButton.Name = "makeScreenshotButton";
+            makeScreenshotButton.ItemClick += new ItemClickEventHandler(makeScreenshotButton_ItemClick);
             // 
             // chatMessageButton
             // 
             chatMessageButton.Caption = "Send message";
             chatMessageButton.Id = 10;
             chatMessageButton.Name = "chatMessageButton";
+            chatMessageButton.ItemClick += new ItemClickEventHandler(chatMessageButton_ItemClick);
             // 
             // variousStateChangesButton
             // 
@@ -252,6 +253,7 @@ namespace FileTransfer
             impersonateButton.Caption = "Log on as user";
             impersonateButton.Id = 17;
             impersonateButton.Name = "impersonateButton";
+            impersonateButton.ItemClick += new ItemClickEventHandler(impersonateButton_ItemClick);
             // 
             // abstractImportButton
             // 
@@ -270,42 +272,42 @@ namespace FileTransfer
             barButtonItem8.Caption = "Migration";
             barButtonItem8.Id = 20;
             barButtonItem8.Name = "barButtonItem8";
-            // 
-            // barButtonItem9
-            // 
-            barButtonItem9.Caption = "Select stations";
-            barButtonItem9.Id = 21;
-            barButtonItem9.Name = "barButtonItem9";
+            barButtonItem8.ItemClick += new ItemClickEventHandler(barButtonItem8_ItemClick);
             // 
             // barButtonItem10
             // 
             barButtonItem10.Caption = "Select group";
             barButtonItem10.Id = 22;
             barButtonItem10.Name = "barButtonItem10";
+            barButtonItem10.ItemClick += new ItemClickEventHandler(barButtonItem10_ItemClick);
             // 
             // barButtonItem11
             // 
             barButtonItem11.Caption = "Edit text";
             barButtonItem11.Id = 23;
             barButtonItem11.Name = "barButtonItem11";
+            barButtonItem11.ItemClick += new ItemClickEventHandler(barButtonItem11_ItemClick);
             // 
             // barButtonItem12
             // 
             barButtonItem12.Caption = "Transfer progress";
             barButtonItem12.Id = 24;
             barButtonItem12.Name = "barButtonItem12";
+            barButtonItem12.ItemClick += new ItemClickEventHandler(barButtonItem12_ItemClick);
             // 
             // barButtonItem13
             // 
             barButtonItem13.Caption = "Overwrite prompt";
             barButtonItem13.Id = 25;
             barButtonItem13.Name = "barButtonItem13";
+            barButtonItem13.ItemClick += new ItemClickEventHandler(barButtonItem13_ItemClick);
             // 
             // barButtonItem14
             // 
             barButtonItem14.Caption = "Status window";
             barButtonItem14.Id = 26;
             barButtonItem14.Name = "barButtonItem14";
+            barButtonItem14.ItemClick += new ItemClickEventHandler(barButtonItem14_ItemClick);
             // 
             // reportsButton
             // 
@@ -330,24 +332,28 @@ namespace FileTransfer
             barButtonItem4.Caption = "Permissions";
             barButtonItem4.Id = 30;
             barButtonItem4.Name = "barButtonItem4";
+            barButtonItem4.ItemClick += new ItemClickEventHandler(barButtonItem4_ItemClick);
             // 
             // barButtonItem5
             // 
             barButtonItem5.Caption = "Roles";
             barButtonItem5.Id = 31;
             barButtonItem5.Name = "barButtonItem5";
+            barButtonItem5.ItemClick += new ItemClickEventHandler(barButtonItem5_ItemClick);
             // 
             // barButtonItem6
             // 
             barButtonItem6.Caption = "Import domain users";
             barButtonItem6.Id = 32;
             barButtonItem6.Name = "barButtonItem6";
+            barButtonItem6.ItemClick += new ItemClickEventHandler(barButtonItem6_ItemClick);
             // 
             // barButtonItem7
             // 
             barButtonItem7.Caption = "Settings";
             barButtonItem7.Id = 33;
             barButtonItem7.Name = "barButtonItem7";
+            barButtonItem7.ItemClick += new ItemClickEventHandler(barButtonItem7_ItemClick);
             // 
             // chooseFontButton
             // 
@@ -464,7 +470,6 @@ namespace FileTransfer
             // 
             ribbonPageGroup8.ItemLinks.AddRange(new BarItem[] {
                 barButtonItem8,
-                barButtonItem9,
                 barButtonItem10,
                 barButtonItem11,
                 barButtonItem12,

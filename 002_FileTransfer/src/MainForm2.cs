@@ -17,6 +17,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using QuaroNor.Console;
+using QuaroNor.Console.Forms.Params;
 using QuaroNor.Dto;
 using QuaroNor.Dto.Consts;
 
@@ -384,6 +385,118 @@ namespace FileTransfer
             bool admin = role != null && role.Permission != null && role.Permission.Any(permission => permission.Name == Permissions.ApiAdmin);
             foreach (BarItem item in ribbonPageGroup5.ItemLinks)
                 item.Enabled = admin;
+        }
+
+        /// <summary>
+        /// The stations a command works on: the checked ones, else the selected station, or the
+        /// stations of the selected group.
+        /// </summary>
+        private StationItemList ChosenStations()
+        {
+            _selectedStation = (StationItem)agentTreeList.GetDataRecordByNode(agentTreeList.FocusedNode);
+            _checkedStations = _stationList.Where(station => station.Dto != null && station.StationIsChecked).ToList();
+            StationItemList chosen = new StationItemList();
+            if (_checkedStations.Count > 0)
+                chosen.AddRange(_checkedStations);
+            else if (_selectedStation != null)
+                chosen.AddRange(_stationList.Where(station => station.Dto != null && (station == _selectedStation || station.ParentId == _selectedStation.Id)));
+            return chosen;
+        }
+
+        /// <summary>
+        /// Milliseconds between the steps of the screenshot zoom.
+        /// </summary>
+        private const int ScreenshotZoomTime = 500;
+
+        private void barButtonItem3_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            _windowService.ShowForm<FileTransferForm, StationItemList>(ChosenStations(), this, null);
+        }
+
+        private void makeScreenshotButton_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            _windowService.ShowForm<ScreenshotZoomForm, FormScreenshotZoomParams>(new FormScreenshotZoomParams(ScreenshotZoomTime), this, null);
+        }
+
+        private void chatMessageButton_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            _windowService.ShowForm<MessageToSendForm, FormMessageToSendParams>(new FormMessageToSendParams(), this, null);
+        }
+
+        private void impersonateButton_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            _windowService.ShowForm<WindowsLogonForm, FormLogonWindowsParams>(new FormLogonWindowsParams(), this, null);
+        }
+
+        private void barButtonItem8_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            _windowService.ShowForm<MigrationWizard>(this);
+        }
+
+        private void barButtonItem10_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            _windowService.ShowForm<StationGroupSelectorForm, FormStationGroupSelectorParams>(new FormStationGroupSelectorParams(), this, null);
+        }
+
+        /// <summary>
+        /// The selected item's name, as a text to edit.
+        /// </summary>
+        private void barButtonItem11_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            ChosenStations();
+            if (_selectedStation == null)
+                return;
+            FormTextValueEditParams text = new FormTextValueEditParams(_selectedStation.Name, treeListColumnGroups.Caption, _selectedStation.Name);
+            _windowService.IsFormOpen<TextValueEditForm, FormTextValueEditParams>(PermissionKind.Edit, text, out text);
+        }
+
+        private void barButtonItem12_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            _windowService.ShowForm<FileTransferProgressForm, FormFileTransferParams>(new FormFileTransferParams(false), this, null);
+        }
+
+        /// <summary>
+        /// The question asked before a file on the selected station is overwritten.
+        /// </summary>
+        private void barButtonItem13_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            ChosenStations();
+            if (_selectedStation != null)
+                _windowService.IsFormOpen<FileOverrideConfirmForm, FormFileOverrideConfirmParams>(new FormFileOverrideConfirmParams(@"\" + _selectedStation.Name, false));
+        }
+
+        private void barButtonItem14_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            _windowService.ShowForm<MainForm>(this);
+        }
+
+        private void barButtonItem4_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            _windowService.ShowForm<PermissionsForm>(this);
+        }
+
+        /// <summary>
+        /// The signed-in user with the role it has.
+        /// </summary>
+        private void barButtonItem5_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            RoleDto role = _apiSession.CurrentUserRole;
+            FormUserParams user = new FormUserParams(_apiSession.UserLogin, role.Name, role.Id);
+            _windowService.IsFormOpen<RoleSelectionForm, FormUserParams>(PermissionKind.Edit, user, out user);
+        }
+
+        /// <summary>
+        /// Domain users go to the first role of Windows users.
+        /// </summary>
+        private void barButtonItem6_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            RoleDto role = _apiSession.RoleUsers.FirstOrDefault(item => item.Type == RoleType.WindowsUser);
+            _windowService.ShowForm<DomainUsersImportForm, FormDomainUsersImportParams>(new FormDomainUsersImportParams(role == null ? null : role.Id), this, null);
+        }
+
+        private void barButtonItem7_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            _windowService.ShowForm<SettingsForm>(this);
         }
 
         /// <summary>
