@@ -9,6 +9,9 @@ using FileTransfer;
 using StructureMap;
 using Xunit;
 
+// Windows Forms under Mono takes one window-making test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>
