@@ -1,6 +1,10 @@
 using System;
+using System.IO;
+using OpiekunConsole.OpiekunTellefenServiceReference;
 using QuaroNor.Dto;
 using Tasks = System.Threading.Tasks;
+using ServiceDownloadResult = OpiekunConsole.OpiekunTellefenServiceReference.DownloadResult;
+using ServiceDataResult = OpiekunConsole.OpiekunTellefenServiceReference.DataResult;
 namespace FileTransfer
 {
     /// <summary>
@@ -8,7 +12,7 @@ namespace FileTransfer
     /// TypedRpcCall&lt;T&gt; and pairs a callback with a TaskCompletionSource&lt;T&gt;, one
     /// constructor for each way of receiving the result.
     /// </summary>
-    public class CompletionAdapters
+    public class CompletionAdapters : IOpiekunTellefenService
     {
         /// <summary>
         /// Static, so one value is shared by every CompletionAdapters instance and every thread.
@@ -24,6 +28,74 @@ namespace FileTransfer
         )
         {
             connection = client;
+        }
+        /// <summary>
+        /// Opens the file on the agent, reads it whole in chunks and closes it. A failed call
+        /// gives a failed ResultCode. debug is not sent.
+        /// </summary>
+        public async Tasks.Task<ServiceDownloadResult> DownloadFileAsync(string computerName, string fileName, bool debug)
+        {
+            var download = new ServiceDownloadResult();
+            DownloadResult opened = await Call<DownloadResult>("DownloadFile", new SessionFileInfo(computerName, fileName, null, false), source => new HeOperation(source, null));
+            download.ResultCode = opened.Result;
+            if (!opened.Result.IsSuccess)
+                return download;
+            byte[] blob = new byte[opened.Size];
+            for (long position = 0; position < blob.Length;)
+            {
+                int length = (int)Math.Min(TransferSession.ChunkSize, blob.Length - position);
+                DataResult chunk = await Call<DataResult>("ReadFile", new StreamSegment(opened.Handle, position, length), source => new HiOperation(source, null));
+                download.ResultCode = chunk.Result;
+                if (chunk.Result.IsSuccess && (chunk.Data.Count == 0 || chunk.Data.Count > length))
+                    download.ResultCode = new OperationResult(ErrorCodes.failureCode, "Bad chunk");
+                if (!download.ResultCode.IsSuccess)
+                    break;
+                Buffer.BlockCopy(chunk.Data.Items, 0, blob, (int)position, chunk.Data.Count);
+                position += chunk.Data.Count;
+            }
+            await Call<SimpleResult>("CloseFile", new CancelStatus(opened.Handle, false), source => new HkOperation(source, null));
+            if (download.ResultCode.IsSuccess)
+                download.Blob = blob;
+            return download;
+        }
+        /// <summary>
+        /// The blob is the downloaded file the caller holds (a stream in its Context): the
+        /// chunk is read from it, with no call to the agent.
+        /// </summary>
+        public Tasks.Task<ServiceDataResult> ReadFileAsync(BlobId blobId, long offset, int count)
+        {
+            Stream stream = (Stream)blobId.Context;
+            byte[] content = new byte[count];
+            int read;
+            lock (stream)
+            {
+                stream.Position = offset;
+                read = stream.Read(content, 0, count);
+            }
+            return Tasks.Task.FromResult(new ServiceDataResult
+            {
+                ResultCode = new OperationResult(ErrorCodes.successCode, null),
+                Blob = new BlobData { Count = read, Content = content }
+            });
+        }
+        /// <summary>
+        /// The entries of a folder on the station (the agent's ListFiles); Data is null when the
+        /// call failed.
+        /// </summary>
+        public Tasks.Task<FilesInfoCompletedArgs> ListFilesAsync(string computerName, string folder)
+        {
+            return Call<FilesInfoCompletedArgs>("ListFiles", new SessionFileInfo(computerName, folder, null, false), source => new GsOperation(source, null));
+        }
+        /// <summary>
+        /// Sends one request of the agent's file service through an operation made over a new
+        /// task source; the operation completes the task with its reply.
+        /// </summary>
+        private Tasks.Task<T> Call<T>(string method, ICallbackRegistry request, Func<Tasks.TaskCompletionSource<T>, TypedRpcCall<T>> operation) where T : ICookieCallback, new()
+        {
+            var source = new Tasks.TaskCompletionSource<T>(Tasks.TaskCreationOptions.RunContinuationsAsynchronously);
+            TypedRpcCall<T> call = operation(source);
+            connection.Send(TransferSession.FileService, method, request, call.Response, call.Controller, call);
+            return source.Task;
         }
         /// <summary>
         /// The callback takes an OperationResult, an ItemTypeInfoList and an IOperationResult. The
@@ -128,6 +200,17 @@ namespace FileTransfer
                     }
                 );
                 completionSource = taskCompletionSource;
+            }
+            /// <summary>
+            /// The reply, or the broker's failure (its error then becomes the Result), completes
+            /// the call: the callback, then the task.
+            /// </summary>
+            public override void Reset()
+            {
+                if (Controller.Failed)
+                    Response.Result = new OperationResult(Controller.ErrorCode, Controller.ErrorText);
+                callback(Response.Result, Response.Data, Controller);
+                completionSource.TrySetResult(Response);
             }
         }
         /// <summary>
@@ -300,6 +383,13 @@ namespace FileTransfer
                 );
                 completionSource = taskCompletionSource;
             }
+            public override void Reset()
+            {
+                if (Controller.Failed)
+                    Response.Result = new OperationResult(Controller.ErrorCode, Controller.ErrorText);
+                callback(Response.Result, Response.Handle, Response.Size, Response.Hash, Controller);
+                completionSource.TrySetResult(Response);
+            }
         }
         /// <summary>
         /// The callback's int lines up with OperationResult2.Handle, and the task result is
@@ -361,6 +451,13 @@ namespace FileTransfer
                 );
                 completionSource = taskCompletionSource;
             }
+            public override void Reset()
+            {
+                if (Controller.Failed)
+                    Response.Result = new OperationResult(Controller.ErrorCode, Controller.ErrorText);
+                callback(Response.Result, Response.Data, Controller);
+                completionSource.TrySetResult(Response);
+            }
         }
         /// <summary>
         /// HkOperation and HmOperation take the same callback type. Only the task type,
@@ -391,6 +488,13 @@ namespace FileTransfer
                     }
                 );
                 completionSource = taskCompletionSource;
+            }
+            public override void Reset()
+            {
+                if (Controller.Failed)
+                    Response.Result = new OperationResult(Controller.ErrorCode, Controller.ErrorText);
+                callback(Response.Result, Controller);
+                completionSource.TrySetResult(Response);
             }
         }
         private class HmOperation : TypedRpcCall<ValueResult>

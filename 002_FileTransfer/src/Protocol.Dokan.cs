@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DokanNet;
+using OpiekunConsole.OpiekunTellefenServiceReference;
 using QuaroNor.Dto;
 using FileAccess = DokanNet.FileAccess;
 
@@ -49,14 +50,19 @@ namespace FileTransfer
         }
 
         /// <summary>
-        /// The root lists one folder per station; a station's folder lists messagesWindow, the
-        /// agent's file list when one is held. The driver applies searchPattern.
+        /// The root lists one folder per station; a station's path lists messagesWindow, that
+        /// folder's entries as its agent lists them (none when the call fails). The driver applies
+        /// searchPattern.
         /// </summary>
         private IList<FileInformation> GetFindFilesResults(string fileName, string searchPattern)
         {
             if (fileName == @"\")
                 return rpcConnectionsDictionary.Keys.Select(s => new FileInformation { FileName = s.Name, Attributes = FileAttributes.Directory, LastWriteTime = DateTime.Now }).ToList();
-            if (messagesWindow == null || Resolve(fileName) == null)
+            AgentCall folder = Resolve(fileName);
+            if (folder == null || folder.AgentRpc == null)
+                return new List<FileInformation>();
+            messagesWindow = folder.AgentRpc.Rpc<IOpiekunTellefenService>().ListFilesAsync(folder.ComputerName, folder.FileName).Result.Data;
+            if (messagesWindow == null)
                 return new List<FileInformation>();
             return messagesWindow.Items.Select(f => new FileInformation
             {

@@ -87,12 +87,35 @@ namespace FileTransfer
         }
     }
 
+    /// <summary>
+    /// A folder's entries as the agent's ListFiles answers: its result, then the list.
+    /// </summary>
+    public class FilesInfoCompletedArgs : ICookieCallback
+    {
+        public object Cookie { get; set; }
+
+        public OperationResult Result { get; set; }
+
+        public FileStatInfoList Data { get; set; }
+
+        public void Read(IValueReader reader)
+        {
+            Result = new OperationResult(reader);
+            Data = new FileStatInfoList(reader);
+        }
+
+        public void Write(IValueReader writer)
+        {
+            Result.Write(writer);
+            Data.Write(writer);
+        }
+    }
+
     // The types CompletionAdapters' operations name and nothing reads yet (TypedRpcCall<T> needs new()).
     public class ItemTypeInfoList { }
     public class CompletionArgs { }
     public class DrivesCompletedArgs { }
     public class FileInfoCompletedArgs { }
-    public class FilesInfoCompletedArgs { }
     public class ResultArgs { }
     public class ResultNotifyArgs { }
     public class ResultSignalArgs { }

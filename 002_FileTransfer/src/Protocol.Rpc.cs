@@ -1,11 +1,7 @@
 using System;
-using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using NetMQ.Sockets;
-using OpiekunConsole.OpiekunTellefenServiceReference;
-using ServiceDownloadResult = OpiekunConsole.OpiekunTellefenServiceReference.DownloadResult;
-using ServiceDataResult = OpiekunConsole.OpiekunTellefenServiceReference.DataResult;
 
 namespace FileTransfer
 {
@@ -18,13 +14,13 @@ namespace FileTransfer
         /// The agent's file service and its methods: DownloadFile takes a SessionFileInfo (station
         /// name, file name) and answers a DownloadResult (handle, size, hash); ReadFile takes a
         /// StreamSegment and answers a DataResult; CloseFile takes a CancelStatus and answers a
-        /// SimpleResult.
+        /// SimpleResult; ListFiles takes a SessionFileInfo (the folder) and answers its entries.
         /// </summary>
         public const string FileService = "Files";
         public const int ChunkSize = 65536;
 
         private readonly DealerSocket socket;
-        private readonly FileServiceProxy fileService;
+        private readonly CompletionAdapters fileService;
 
         public TransferSession(string endpoint, int timeout = 30000)
         {
@@ -32,7 +28,7 @@ namespace FileTransfer
             socket = new DealerSocket();
             socket.Connect(endpoint);
             Broker = new MessageBroker(socket, timeout);
-            fileService = new FileServiceProxy(this);
+            fileService = new CompletionAdapters(Broker);
         }
 
         public string Endpoint { get; private set; }
@@ -40,7 +36,7 @@ namespace FileTransfer
         public MessageBroker Broker { get; private set; }
 
         /// <summary>
-        /// The service proxy for T; only IOpiekunTellefenService is served.
+        /// The service proxy for T over the broker; only IOpiekunTellefenService is served.
         /// </summary>
         public T Rpc<T>() where T : class
         {
@@ -83,74 +79,6 @@ namespace FileTransfer
                     source.TrySetException(new RpcException(Controller.ErrorCode, Controller.ErrorText));
                 else
                     source.TrySetResult(Response);
-            }
-        }
-
-        private class FileServiceProxy : IOpiekunTellefenService
-        {
-            private readonly TransferSession session;
-
-            public FileServiceProxy(TransferSession session)
-            {
-                this.session = session;
-            }
-
-            /// <summary>
-            /// Opens the file on the agent, reads it whole in chunks and closes it. A failed call
-            /// gives a failed ResultCode. debug is not sent.
-            /// </summary>
-            public async Task<ServiceDownloadResult> DownloadFileAsync(string computerName, string fileName, bool debug)
-            {
-                var download = new ServiceDownloadResult();
-                try
-                {
-                    DownloadResult opened = await session.Call<DownloadResult>(FileService, "DownloadFile", new SessionFileInfo(computerName, fileName, null, false));
-                    download.ResultCode = opened.Result;
-                    if (!opened.Result.IsSuccess)
-                        return download;
-                    byte[] blob = new byte[opened.Size];
-                    for (long position = 0; position < blob.Length;)
-                    {
-                        int length = (int)Math.Min(ChunkSize, blob.Length - position);
-                        DataResult chunk = await session.Call<DataResult>(FileService, "ReadFile", new StreamSegment(opened.Handle, position, length));
-                        download.ResultCode = chunk.Result;
-                        if (chunk.Result.IsSuccess && (chunk.Data.Count == 0 || chunk.Data.Count > length))
-                            download.ResultCode = new OperationResult(ErrorCodes.failureCode, "Bad chunk");
-                        if (!download.ResultCode.IsSuccess)
-                            break;
-                        Buffer.BlockCopy(chunk.Data.Items, 0, blob, (int)position, chunk.Data.Count);
-                        position += chunk.Data.Count;
-                    }
-                    await session.Call<SimpleResult>(FileService, "CloseFile", new CancelStatus(opened.Handle, false));
-                    if (download.ResultCode.IsSuccess)
-                        download.Blob = blob;
-                }
-                catch (RpcException ex)
-                {
-                    download.ResultCode = new OperationResult(ex.ErrorCode, ex.ErrorText);
-                }
-                return download;
-            }
-
-            /// <summary>
-            /// The blob is the downloaded file the caller holds (a stream in its Context): the
-            /// chunk is read from it, with no call to the agent.
-            /// </summary>
-            public Task<ServiceDataResult> ReadFileAsync(BlobId blobId, long offset, int count)
-            {
-                Stream stream = (Stream)blobId.Context;
-                byte[] content = new byte[count];
-                int read;
-                lock (stream)
-                {
-                    stream.Position = offset;
-                    read = stream.Read(content, 0, count);
-                }
-                return Task.FromResult(new ServiceDataResult
-                {
-                    ResultCode = new OperationResult(ErrorCodes.successCode, null),
-                    Blob = new BlobData { Count = read, Content = content }
-                });
             }
         }
     }

@@ -4,13 +4,16 @@ using FileTransfer;
 namespace OpiekunConsole.OpiekunTellefenServiceReference
 {
     /// <summary>
-    /// The agent's file service as StationDokanOperations calls it (TransferSession.Rpc).
+    /// The agent's file service as StationDokanOperations calls it (TransferSession.Rpc gives
+    /// CompletionAdapters).
     /// </summary>
     public interface IOpiekunTellefenService
     {
         Task<DownloadResult> DownloadFileAsync(string computerName, string fileName, bool debug);
 
         Task<DataResult> ReadFileAsync(BlobId blobId, long offset, int count);
+
+        Task<FilesInfoCompletedArgs> ListFilesAsync(string computerName, string folder);
     }
 
     /// <summary>

@@ -66,8 +66,8 @@ namespace FileTransfer {
         }
 
         private readonly string Dummy = "DummyDir";
-        private static FileAccess DataAccess;
-        private static FileAccess DataWriteAccess;
+        private static FileAccess DataAccess = FileAccess.ReadData | FileAccess.WriteData | FileAccess.AppendData | FileAccess.Execute | FileAccess.GenericExecute | FileAccess.GenericWrite | FileAccess.GenericRead;
+        private static FileAccess DataWriteAccess = FileAccess.WriteData | FileAccess.AppendData | FileAccess.Delete | FileAccess.GenericWrite;
         private Dictionary<StationDto, TransferSession> rpcConnectionsDictionary;
         private FileStatInfoList messagesWindow;
         private ILogger log;

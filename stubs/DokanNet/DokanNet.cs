@@ -37,7 +37,14 @@ namespace DokanNet
     [Flags]
     public enum FileAccess : long
     {
-        ReadData = 0x0001
+        ReadData = 0x0001,
+        WriteData = 0x0002,
+        AppendData = 0x0004,
+        Execute = 0x0020,
+        Delete = 0x10000,
+        GenericExecute = 0x20000000,
+        GenericWrite = 0x40000000,
+        GenericRead = 0x80000000
     }
 
     /// <summary>Volume feature flags (Win32 FILE_* file-system flags); the callers only set none.</summary>
