@@ -114,8 +114,8 @@ namespace QuaroNor.Console.Api {
         }
 
         /// <summary>
-        /// Values at or below one step are shown unscaled with the bytes suffix; trueKb chooses
-        /// which step size and divisor to use.
+        /// Values under sixty-five steps are shown unscaled with the bytes suffix; trueKb
+        /// chooses which step size and divisor to use.
         /// </summary>
         private string FormatAsBytes(long bytes, bool trueKb) {
             string[] suf = new string[] {
@@ -133,7 +133,6 @@ namespace QuaroNor.Console.Api {
                            : ApiSystemInfoKeys.Thousand24;
             // place indexes suf, so it must stay within the five suffixes.
             if (bytes > (long)step) {
-                place = 1;
                 while (bytes / (long)step > ApiSystemInfoKeys.SixtyFour) {
                     num = trueKb
                               ? (double)bytes / ApiSystemInfoKeys.BytesPerThousand24
