@@ -28,6 +28,8 @@ namespace Tests
         {
             var container = new Container();
             var resolver = new ContainerResolver(container, new List<Type>());
+            if (windows is WindowsDouble)
+                ((WindowsDouble)windows).Container = container;
             container.Configure(x =>
             {
                 x.For<ClientSettings>().Use(new ClientSettings());

@@ -49,7 +49,12 @@ namespace Tests
         public readonly List<string> Questions = new List<string>();
         public bool Answer = true;
 
-        public TControl GetControl<TControl>() where TControl : Control { throw new NotSupportedException(); }
+        /// <summary>
+        /// The container that builds the controls asked for.
+        /// </summary>
+        public StructureMap.IContainer Container;
+
+        public TControl GetControl<TControl>() where TControl : Control { return Container.GetInstance<TControl>(); }
         public bool IsFormOpen<TForm>() where TForm : Form { throw new NotSupportedException(); }
         public bool IsFormOpen<TForm, TArg>(TArg argument) where TForm : Form { throw new NotSupportedException(); }
         public bool IsFormOpen<TForm, TArg>(PermissionKind permission, TArg argument, out TArg result) where TForm : Form { throw new NotSupportedException(); }

@@ -237,8 +237,9 @@ namespace FileTransfer
         {
             AgentSession(station).Call<StringResult>(ProcessService, "GetProcessList", new TypedResult(listType)).ContinueWith(task =>
             {
-                if (task.IsFaulted)
-                    onMessage(station, task.Exception.GetBaseException().Message, cookie);
+                Exception error = task.IsFaulted ? task.Exception.GetBaseException() : null;
+                if (error != null)
+                    onMessage(station, error is RpcException ? ((RpcException)error).ErrorText : error.Message, cookie);
                 else
                     onResponse(station, task.Result.Result, cookie);
             }, TaskScheduler.FromCurrentSynchronizationContext());

@@ -44,6 +44,42 @@ namespace QuaroNor.Console.Forms.Views
         /// </summary>
         public object ViewCookie { get; private set; }
 
+        /// <summary>
+        /// The host shows the view: it works on the given stations from now on.
+        /// </summary>
+        public void Activate(StationItemList stations)
+        {
+            _stationItemList.Clear();
+            _stationItemList.AddRange(stations.Items.Where(item => item.Dto != null));
+            IsViewActivated = true;
+            ViewActivate();
+        }
+
+        /// <summary>
+        /// The host hides the view.
+        /// </summary>
+        public void Deactivate()
+        {
+            IsViewActivated = false;
+            ViewDeactivate();
+        }
+
+        /// <summary>
+        /// The host asks for the view's data again.
+        /// </summary>
+        public void RefreshView()
+        {
+            ViewRefresh();
+        }
+
+        /// <summary>
+        /// The host placed the view: it takes up its saved choices.
+        /// </summary>
+        public void RestoreState()
+        {
+            AfterRestoreState();
+        }
+
         protected virtual void AfterRestoreState()
         {
         }

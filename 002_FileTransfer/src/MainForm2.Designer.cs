@@ -190,6 +190,7 @@ namespace FileTransfer
             barButtonItem2.Caption = "Processes";
             barButtonItem2.Id = 7;
             barButtonItem2.Name = "barButtonItem2";
+            barButtonItem2.ItemClick += new ItemClickEventHandler(barButtonItem2_ItemClick);
             // 
             // barButtonItem3
             // 
@@ -235,6 +236,7 @@ namespace FileTransfer
             refreshAgentTaskList.Caption = "Refresh tasks";
             refreshAgentTaskList.Id = 14;
             refreshAgentTaskList.Name = "refreshAgentTaskList";
+            refreshAgentTaskList.ItemClick += new ItemClickEventHandler(refreshAgentTaskList_ItemClick);
             // 
             // deleteCompletedTaskButton
             // 

@@ -18,6 +18,7 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using QuaroNor.Console;
 using QuaroNor.Console.Forms.Params;
+using QuaroNor.Console.Forms.Views;
 using QuaroNor.Dto;
 using QuaroNor.Dto.Consts;
 
@@ -358,11 +359,44 @@ namespace FileTransfer
         }
 
         /// <summary>
-        /// The settings page shows the properties tab, every other page the state tab.
+        /// The settings page shows the properties tab, every other page the state tab. The tasks
+        /// page shows the process list of the chosen stations there (made the first time), the
+        /// other pages hide it.
         /// </summary>
         private void ribbonControl1_SelectedPageChanged(object sender, EventArgs e)
         {
             xtraTabControl1.SelectedTabPage = ribbonControl1.SelectedPage == ribbonPageSettings ? _tabProperties : _tabState;
+            if (ribbonControl1.SelectedPage == ribbonPage2)
+            {
+                if (_workspace == null)
+                {
+                    _workspace = new LazyControl<ProcessesView>(_windowService, WorkspaceKind.Default);
+                    _workspace.WorkspaceControl.Dock = DockStyle.Fill;
+                    _tabState.Controls.Add(_workspace.WorkspaceControl);
+                    ((ConsoleViewBase)_workspace.WorkspaceControl).RestoreState();
+                }
+                _workspace.WorkspaceControl.Show();
+                ((ConsoleViewBase)_workspace.WorkspaceControl).Activate(ChosenStations());
+            }
+            else if (_workspace != null && _workspace.WorkspaceControl.Visible)
+            {
+                ((ConsoleViewBase)_workspace.WorkspaceControl).Deactivate();
+                _workspace.WorkspaceControl.Hide();
+            }
+        }
+
+        /// <summary>
+        /// The processes button shows the tasks page, where the process list is.
+        /// </summary>
+        private void barButtonItem2_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            ribbonControl1.SelectedPage = ribbonPage2;
+        }
+
+        private void refreshAgentTaskList_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            if (_workspace != null)
+                ((ConsoleViewBase)_workspace.WorkspaceControl).RefreshView();
         }
 
         /// <summary>

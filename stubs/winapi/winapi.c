@@ -284,13 +284,14 @@ EXPORT int64_t WritePrivateProfileStringW(const WCHAR *section, const WCHAR *key
     return ok;
 }
 
-/* Plain: reports input as just now, in milliseconds since boot like Environment.TickCount. */
+/* Plain: reports input as a second ago, in milliseconds since boot like Environment.TickCount
+   (a second back, so that Mono's TickCount, read from its own clock, is never earlier). */
 EXPORT int GetLastInputInfo(LASTINPUTINFO *info)
 {
     struct timespec ts;
     if (!info || info->cbSize != sizeof(LASTINPUTINFO))
         return 0;
     clock_gettime(CLOCK_MONOTONIC, &ts);
-    info->dwTime = (uint32_t)((uint64_t)ts.tv_sec * 1000 + ts.tv_nsec / 1000000);
+    info->dwTime = (uint32_t)((uint64_t)ts.tv_sec * 1000 + ts.tv_nsec / 1000000 - 1000);
     return 1;
 }

@@ -120,7 +120,7 @@ namespace QuaroNor.Console.Forms.Views
             {
                 GetProcessList();
 
-                _refreshTimer.Enabled = _refreshTimer.Interval > 0;
+                _refreshTimer.Enabled = cbRefreshTime.EditValue.AsRepositoryRefreshTime() > 0;
 
                 // Terminate is offered only when the ProcManKill package is present. The handler
                 // itself does not check this again.
