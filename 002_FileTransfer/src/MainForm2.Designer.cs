@@ -184,6 +184,7 @@ namespace FileTransfer
             barButtonItem1.Caption = "Remote desktop";
             barButtonItem1.Id = 6;
             barButtonItem1.Name = "barButtonItem1";
+            barButtonItem1.ItemClick += new ItemClickEventHandler(barButtonItem1_ItemClick);
             // 
             // barButtonItem2
             // 

@@ -408,6 +408,11 @@ namespace FileTransfer
         /// </summary>
         private const int ScreenshotZoomTime = 500;
 
+        private void barButtonItem1_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            _windowService.ShowForm<MainWindow, StationItemList>(ChosenStations(), this, null);
+        }
+
         private void barButtonItem3_ItemClick(object sender, ItemClickEventArgs e)
         {
             _windowService.ShowForm<FileTransferForm, StationItemList>(ChosenStations(), this, null);

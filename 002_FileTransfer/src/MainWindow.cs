@@ -57,7 +57,12 @@ namespace FileTransfer
 
 		#endregion
 
-		public MainWindow(ApiSession webConsoleProxy, ClientSettings iniSettings)
+		/// <summary>
+		/// The port of the stations' VNC servers, unless the ini file gives another.
+		/// </summary>
+		private const int DefaultVncPort = 5900;
+
+		public MainWindow(ApiSession webConsoleProxy, ClientSettings iniSettings, StationItemList stations)
 		{
 			InitializeComponent();
 
@@ -79,6 +84,16 @@ namespace FileTransfer
 			{
 				// Any failure reading the setting falls back to aspect stretching.
 				_defaultStretchMode = ScreenStretchMode.SSM_ASPECT;
+			}
+
+			// One document per station, its viewer pointed at the station's host.
+			int vncPort = iniSettings.AppIniFile.GetSetting(GetType().Name, "VncPort", DefaultVncPort);
+			foreach (StationItem station in stations)
+			{
+				VncDockPanel panel = new VncDockPanel { Text = station.Name };
+				panel.VncControl.Host = station.Dto.IpAddr.Split(':')[0];
+				panel.VncControl.Port = vncPort;
+				this.tabbedView1.AddDocument(panel);
 			}
 
 			PendingItems.Add(this);

@@ -16,6 +16,8 @@ namespace FileTransfer
     public VncDockPanel( bool useVertScrollbar, DockingStyle style, DevExpress.XtraBars.Docking.DockManager dockManager )
       : base( useVertScrollbar, style, dockManager )
     {
+      VncControl = new VncViewer { Dock = System.Windows.Forms.DockStyle.Fill };
+      Controls.Add( VncControl );
     }
 
     public VncViewer VncControl { get; private set; }
