@@ -41,6 +41,20 @@ until grep -q ready "$run/server.log" 2>/dev/null; do
 done
 echo "server: $run/server.log; router events: echo 'status s-03 online' > $run/server.in"
 
+# The remote-desktop window's viewers connect to the server's VNC port: the console's ini file
+# (next to FileTransfer.exe, "#263") gets it under the window's section; other keys stay.
+python3 - "$(dirname "$console")/#263" "$vnc" <<'PY'
+import configparser, sys
+ini = configparser.ConfigParser(interpolation=None)
+ini.optionxform = str
+ini.read(sys.argv[1], encoding="utf-8")
+if not ini.has_section("MainWindow"):
+    ini.add_section("MainWindow")
+ini["MainWindow"]["VncPort"] = sys.argv[2]
+with open(sys.argv[1], "w", encoding="utf-8") as f:
+    ini.write(f, space_around_delimiters=False)
+PY
+
 display=""
 [ -z "${DISPLAY:-}" ] && display="xvfb-run -a"
 $display mono "$console" --apiUrl "http://127.0.0.1:$api/api/" --routerendpoint "tcp://127.0.0.1:$router" \
