@@ -54,8 +54,8 @@ namespace FileTransfer
         }
 
         /// <summary>
-        /// Signs in with the login and password kept, then runs the main window until it closes;
-        /// a refused sign-in is shown and no main window opens.
+        /// Signs in with the login and password kept, then runs the main window until it closes
+        /// and ends the session; a refused sign-in is shown and no main window opens.
         /// </summary>
         public void Run()
         {
@@ -67,6 +67,7 @@ namespace FileTransfer
                 return;
             }
             Application.Run(this.container.GetInstance<MainForm2>());
+            this.session.Dispose();
         }
 
         /// <summary>
