@@ -59,3 +59,5 @@ display=""
 [ -z "${DISPLAY:-}" ] && display="xvfb-run -a"
 $display mono "$console" --apiUrl "http://127.0.0.1:$api/api/" --routerendpoint "tcp://127.0.0.1:$router" \
   --login "${LOGIN:-admin@example.com}" --password "${PASSWORD:-admin123}"
+# A server script's restart flag starts the console again: the server stays while one runs.
+while pgrep -f "FileTransfer.exe --apiUrl http://127.0.0.1:$api/" >/dev/null; do sleep 1; done
