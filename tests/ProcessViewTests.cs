@@ -107,18 +107,5 @@ namespace Tests
                 Assert.Same(cookie, seen);
             }
         }
-
-        private static bool Pump(Func<bool> condition, int seconds = 15)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
-            while (!condition())
-            {
-                if (DateTime.UtcNow > end)
-                    return false;
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return true;
-        }
     }
 }

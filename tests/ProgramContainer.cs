@@ -74,16 +74,28 @@ namespace Tests
             };
             timer.Start();
             open();
-            DateTime end = DateTime.UtcNow.AddSeconds(10);
-            while (!seen && DateTime.UtcNow < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            Pump(() => seen, 10);
             timer.Dispose();
             if (failure != null)
                 ExceptionDispatchInfo.Capture(failure).Throw();
             Assert.True(seen, typeof(TForm).Name + " did not show");
+        }
+
+        /// <summary>
+        /// Handles the windows' messages until the condition holds; false when it does not within
+        /// the time.
+        /// </summary>
+        public static bool Pump(Func<bool> condition, int seconds = 15)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.UtcNow > end)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
         }
 
         /// <summary>

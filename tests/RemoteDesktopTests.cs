@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
-using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using DevExpress.XtraTreeList;
@@ -57,12 +55,7 @@ namespace Tests
             {
                 Assert.Equal(new[] { "CLASS-PC1", "CLASS-PC2" }, Field<TabbedView>(form, "tabbedView1").Documents.Select(document => document.Caption));
                 // The events come through each viewer's event provider, on this thread.
-                DateTime end = DateTime.UtcNow.AddSeconds(10);
-                while (viewers.Any(viewer => !viewer.IsConnected) && DateTime.UtcNow < end)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                Pump(() => viewers.All(viewer => viewer.IsConnected), 10);
                 Assert.All(viewers, viewer => Assert.True(viewer.IsConnected));
                 Assert.Equal((ScreenStretchMode)1, Field<ScreenStretchMode>(form, "_defaultStretchMode"));
             });

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraTreeList;
 using FileTransfer;
-using StructureMap;
 using Xunit;
 
 namespace Tests
@@ -48,15 +47,7 @@ namespace Tests
             using (var server = new StandInServer())
             {
                 ApiSession session = server.SignIn(dispatcher);
-                var container = new Container(x =>
-                {
-                    x.For<ClientSettings>().Use(new ClientSettings());
-                    x.For<ApiSession>().Use(session);
-                    x.For<IGenericHandler>().Use(dispatcher);
-                    x.For<IWindowService>().Use(windows);
-                    x.ForSingletonOf<StationItemList>().Use<StationItemList>();
-                    x.Policies.Interceptors(new InterceptorPolicy());
-                });
+                var container = ProgramContainer.For(session, dispatcher, windows);
                 using (MainForm2 form = container.GetInstance<MainForm2>())
                 {
                     StationItemList stations = container.GetInstance<StationItemList>();

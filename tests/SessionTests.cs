@@ -17,15 +17,7 @@ namespace Tests
     /// </summary>
     public class SessionTests
     {
-        class InlineContext : SynchronizationContext
-        {
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                d(state);
-            }
-        }
-
-        private readonly SyncEventDispatcher dispatcher = new SyncEventDispatcher(new InlineContext());
+        private readonly SyncEventDispatcher dispatcher = new SyncEventDispatcher(new QueueContext());
 
         [Fact]
         public void SignInIsAcceptedOnlyWithTheRightLoginAndPassword()
@@ -65,7 +57,7 @@ namespace Tests
                         Assert.EndsWith("(" + settings.HardwareHash + ")", form.Text);
                         Assert.Equal(11, AppearanceObject.DefaultFont.Size);
 
-                        TreeList tree = Find<TreeList>(form);
+                        TreeList tree = ProgramContainer.Field<TreeList>(form, "agentTreeList");
                         Assert.Equal(new[] { "g-office", "g-class" }, tree.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(node => ((StationItem)tree.GetDataRecordByNode(node)).Id));
                         var office = tree.Nodes[0];
                         Assert.Equal(0, office.ImageIndex);
@@ -129,17 +121,6 @@ namespace Tests
                 other.Terminate(true);
                 session.Terminate(true);
             }
-        }
-
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                T found = child as T ?? Find<T>(child);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
     }
 }

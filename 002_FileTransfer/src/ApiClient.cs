@@ -71,16 +71,9 @@ namespace FileTransfer
         /// </summary>
         public bool SignIn(string login, string password)
         {
-            HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(_baseUrl + "/auth");
-            webRequest.Method = "POST";
-            webRequest.ContentType = "application/json";
-            webRequest.CookieContainer = _cookies;
-            byte[] body = Encoding.UTF8.GetBytes(new Dictionary<string, string> { { "UserName", login }, { "Password", password } }.ToJson());
-            using (Stream stream = webRequest.GetRequestStream())
-                stream.Write(body, 0, body.Length);
             try
             {
-                webRequest.GetResponse().Close();
+                Execute(new Credentials { UserName = login, Password = password }).Close();
             }
             catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.Unauthorized)
             {
@@ -88,6 +81,13 @@ namespace FileTransfer
             }
             Session.IsInitialized = true;
             return true;
+        }
+
+        [Route("/auth", "POST")]
+        private class Credentials
+        {
+            public string UserName { get; set; }
+            public string Password { get; set; }
         }
 
         public Task<List<T>> Query<T>(IDataQuery<T> query, RequestResult result)

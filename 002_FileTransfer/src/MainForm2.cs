@@ -427,7 +427,7 @@ namespace FileTransfer
         /// </summary>
         private StationItemList ChosenStations()
         {
-            _selectedStation = (StationItem)agentTreeList.GetDataRecordByNode(agentTreeList.FocusedNode);
+            SelectedStation();
             _checkedStations = _stationList.Where(station => station.Dto != null && station.StationIsChecked).ToList();
             StationItemList chosen = new StationItemList();
             if (_checkedStations.Count > 0)
@@ -435,6 +435,14 @@ namespace FileTransfer
             else if (_selectedStation != null)
                 chosen.AddRange(_stationList.Where(station => station.Dto != null && (station == _selectedStation || station.ParentId == _selectedStation.Id)));
             return chosen;
+        }
+
+        /// <summary>
+        /// The item selected in the tree, a group or a station; null when none is.
+        /// </summary>
+        private StationItem SelectedStation()
+        {
+            return _selectedStation = (StationItem)agentTreeList.GetDataRecordByNode(agentTreeList.FocusedNode);
         }
 
         /// <summary>
@@ -482,8 +490,7 @@ namespace FileTransfer
         /// </summary>
         private void barButtonItem11_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ChosenStations();
-            if (_selectedStation == null)
+            if (SelectedStation() == null)
                 return;
             FormTextValueEditParams text = new FormTextValueEditParams(_selectedStation.Name, treeListColumnGroups.Caption, _selectedStation.Name);
             _windowService.IsFormOpen<TextValueEditForm, FormTextValueEditParams>(PermissionKind.Edit, text, out text);
@@ -499,8 +506,7 @@ namespace FileTransfer
         /// </summary>
         private void barButtonItem13_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ChosenStations();
-            if (_selectedStation != null)
+            if (SelectedStation() != null)
                 _windowService.IsFormOpen<FileOverrideConfirmForm, FormFileOverrideConfirmParams>(new FormFileOverrideConfirmParams(@"\" + _selectedStation.Name, false));
         }
 

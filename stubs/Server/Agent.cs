@@ -25,7 +25,6 @@ namespace Server
     ///   Files.ReadFile(StreamSegment) → DataResult
     ///   Files.CloseFile(CancelStatus) → SimpleResult
     ///   Files.ListFiles(SessionFileInfo folder) → OperationResult, FileStatInfoList
-    ///   Files.GetFileInfo(SessionFileInfo) → OperationResult, FileStatInfo
     /// File names are relative to the files folder, with '\' or '/'. A VNC listener on its own
     /// port accepts the viewers' connections (no VNC protocol).
     /// </summary>
@@ -156,12 +155,6 @@ namespace Server
                         return w => { Failure("Folder not found: " + file.FileName).Write(w); new FileStatInfoList(new FileStatInfo[0]).Write(w); };
                     FileStatInfo[] entries = new DirectoryInfo(folder).GetFileSystemInfos().OrderBy(entry => entry.Name).Select(Stat).ToArray();
                     return w => { Success().Write(w); new FileStatInfoList(entries).Write(w); };
-                case "Files.GetFileInfo":
-                    file.Read(input);
-                    string target = PathOf(file.FileName);
-                    FileSystemInfo info = Directory.Exists(target) ? (FileSystemInfo)new DirectoryInfo(target) : new FileInfo(target);
-                    OperationResult found = info.Exists ? Success() : Failure("Not found: " + file.FileName);
-                    return w => { found.Write(w); (info.Exists ? Stat(info) : new FileStatInfo { Name = info.Name }).Write(w); };
             }
             return null;
         }
