@@ -9,10 +9,10 @@ if [ ! -f "$console" ] || [ ! -f "$server" ]; then
   dotnet build Console.sln -c Release -nologo -v q -clp:ErrorsOnly || exit 1
 fi
 
-# Four free ports, the agents' one followed by room for a port per station.
+# One block of free ports: API, router, VNC, then room for a port per station's agent.
 read -r api router vnc agent < <(python3 - <<'PY'
 import socket
-def free(n=1):
+def free(n):
     while True:
         s = socket.socket(); s.bind(("127.0.0.1", 0)); base = s.getsockname()[1]; s.close()
         try:
@@ -21,7 +21,8 @@ def free(n=1):
             return base
         except OSError:
             pass
-print(free(), free(), free(), free(32))
+base = free(35)
+print(base, base + 1, base + 2, base + 3)
 PY
 )
 

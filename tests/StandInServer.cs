@@ -30,10 +30,12 @@ namespace Tests
         {
             Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"))).FullName;
             Files = Directory.CreateDirectory(Path.Combine(Folder, "files")).FullName;
-            ApiPort = before != null ? before.ApiPort : FreePort(1);
-            RouterPort = before != null ? before.RouterPort : FreePort(1);
-            VncPort = before != null ? before.VncPort : FreePort(1);
-            AgentPort = before != null ? before.AgentPort : FreePort(8);
+            // One block of free ports, so that no two of them meet: API, router, VNC, then the
+            // agents' ports.
+            ApiPort = before != null ? before.ApiPort : FreePort(11);
+            RouterPort = ApiPort + 1;
+            VncPort = ApiPort + 2;
+            AgentPort = ApiPort + 3;
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             process = new Process
             {
