@@ -32,6 +32,10 @@ namespace Tests
             Assert.Equal("127.0.0.1,192.168.10.21", info.IpDescription.TrimEnd());
             Assert.Equal("1920 x 1080 x 32", info.DisplayResolution);
             Assert.Equal("Windows 10 Pro 64-bit 10.0.19045", info.WindowsDescription);
+            // A few thousand bytes stay in bytes; a size past the last unit stays in terabytes.
+            var sizes = new StationSystemInfo(station, "memtotal=5000\nhddtotal=100000000000000000");
+            Assert.Equal(string.Format("{0:n2} B", 5000), sizes.MemoryTotal);
+            Assert.Equal(string.Format("{0:n2} TB", 90949.47), sizes.HddDescription);
 
             var blank = new StationSystemInfo(station, " ");
             Assert.Equal("OFFICE-PC1", blank.StationName);

@@ -133,7 +133,7 @@ namespace QuaroNor.Console.Api {
                            : ApiSystemInfoKeys.Thousand24;
             // place indexes suf, so it must stay within the five suffixes.
             if (bytes > (long)step) {
-                while (bytes / (long)step > ApiSystemInfoKeys.SixtyFour) {
+                while (bytes / (long)step > ApiSystemInfoKeys.SixtyFour && place < suf.Length - 1) {
                     num = trueKb
                               ? (double)bytes / ApiSystemInfoKeys.BytesPerThousand24
                               : (double)bytes / ApiSystemInfoKeys.BytesPerThousand;
