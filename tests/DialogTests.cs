@@ -187,11 +187,11 @@ namespace Tests
         {
             WhileShown<ScreenshotZoomForm>(() => program.Windows.ShowForm<ScreenshotZoomForm, FormScreenshotZoomParams>(new FormScreenshotZoomParams(1), null, null), form =>
             {
-                Assert.Equal(3, Field<Timer>(form, "timer").Interval);
+                Assert.Equal(3000, Field<Timer>(form, "timer").Interval);
                 Assert.Equal(FormStartPosition.CenterParent, form.StartPosition);
             });
-            WhileShown<ScreenshotZoomForm>(() => program.Windows.ShowForm<ScreenshotZoomForm, FormScreenshotZoomParams>(new FormScreenshotZoomParams(250), null, null),
-                form => Assert.Equal(250, Field<Timer>(form, "timer").Interval));
+            WhileShown<ScreenshotZoomForm>(() => program.Windows.ShowForm<ScreenshotZoomForm, FormScreenshotZoomParams>(new FormScreenshotZoomParams(5), null, null),
+                form => Assert.Equal(5000, Field<Timer>(form, "timer").Interval));
         }
 
         [Fact]

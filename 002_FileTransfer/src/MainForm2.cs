@@ -446,9 +446,9 @@ namespace FileTransfer
         }
 
         /// <summary>
-        /// Milliseconds between the steps of the screenshot zoom.
+        /// Seconds of the screenshot zoom, the zoom form's own default.
         /// </summary>
-        private const int ScreenshotZoomTime = 500;
+        private const int ScreenshotZoomTime = 3;
 
         private void barButtonItem1_ItemClick(object sender, ItemClickEventArgs e)
         {

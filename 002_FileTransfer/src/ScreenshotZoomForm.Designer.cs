@@ -26,7 +26,7 @@ namespace FileTransfer
             // 
             // timer
             // 
-            timer.Interval = 3;
+            timer.Interval = 3000;
             // 
             // ScreenshotZoomForm
             // 

@@ -29,10 +29,10 @@ namespace FileTransfer
             _formScreenshotZoomParams = formScreenshotZoomParams;
 
             FormHelper.CenterFormRelatedToContainer(this);
-            // Zoom times below 2 are replaced with 3, and larger values are used as they are. For
-            // example, 0 or 1 gives 3, 2 gives 2, and 5 gives 5. A Windows Forms timer interval is
-            // in milliseconds.
-            timer.Interval = formScreenshotZoomParams.GetZoomTime() >= 2 ? formScreenshotZoomParams.GetZoomTime() : 3;            
+            // Zoom times are in seconds; those below 2 are replaced with 3, and larger values are
+            // used as they are. For example, 0 or 1 gives 3, 2 gives 2, and 5 gives 5. A Windows
+            // Forms timer interval is in milliseconds, so the seconds are multiplied by 1000.
+            timer.Interval = (formScreenshotZoomParams.GetZoomTime() >= 2 ? formScreenshotZoomParams.GetZoomTime() : 3) * 1000;            
         }
       
         /// <summary>
