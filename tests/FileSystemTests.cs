@@ -48,6 +48,11 @@ namespace Tests
                     var buffer = new byte[4];
                     int read;
                     Assert.Equal(DokanResult.Success, operations.CreateFile(@"\CLASS-PC2\notes.txt", FileAccess.ReadData, FileShare.Read, FileMode.Open, FileOptions.None, FileAttributes.Normal, info));
+                    FileInformation about;
+                    Assert.Equal(DokanResult.Success, operations.GetFileInformation(@"\CLASS-PC2\notes.txt", out about, info));
+                    Assert.Equal(FileAttributes.Normal, about.Attributes);
+                    Assert.Equal(DokanResult.Success, operations.GetFileInformation(@"\CLASS-PC2", out about, new DokanFileInfo()));
+                    Assert.Equal(FileAttributes.Directory, about.Attributes);
                     Assert.Equal(DokanResult.Success, operations.ReadFile(@"\CLASS-PC2\notes.txt", buffer, out read, 3, info));
                     Assert.Equal("3456", Encoding.ASCII.GetString(buffer, 0, read));
                 }
@@ -66,6 +71,20 @@ namespace Tests
             var station = new StationDto { Name = "OFFICE-PC1" };
             var operations = new StationDokanOperations(log, new Dictionary<StationDto, TransferSession> { { station, null } });
             Assert.Equal(DokanResult.PathNotFound, operations.CreateFile(@"\OFFICE-PC9\notes.txt", FileAccess.ReadData, FileShare.Read, FileMode.Open, FileOptions.None, FileAttributes.Normal, new DokanFileInfo()));
+        }
+
+        [Fact]
+        public void AWriteWithNoOpenStreamOverwritesTheLocalFileAtItsOffset()
+        {
+            string local = Path.Combine(Path.GetTempPath(), "DummyDir");
+            Directory.CreateDirectory(local);
+            string name = "write-" + System.Guid.NewGuid().ToString("N") + ".txt";
+            File.WriteAllText(Path.Combine(local, name), "0123456789");
+            var operations = new StationDokanOperations(log, new Dictionary<StationDto, TransferSession>());
+            int written;
+            Assert.Equal(DokanResult.Success, operations.WriteFile(@"\" + name, Encoding.ASCII.GetBytes("ab"), out written, 3, new DokanFileInfo()));
+            Assert.Equal("012ab56789", File.ReadAllText(Path.Combine(local, name)));
+            File.Delete(Path.Combine(local, name));
         }
 
         [Fact]

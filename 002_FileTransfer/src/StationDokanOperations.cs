@@ -228,14 +228,12 @@ namespace FileTransfer {
         }
 
         /// <summary>
-        /// Single() throws InvalidOperationException unless exactly one fixed drive exists, and
-        /// that exception is rethrown. The figures come from that local drive, not from the
-        /// stations.
+        /// The figures come from the first local fixed drive, not from the stations.
         /// </summary>
         public NtStatus GetDiskFreeSpace(out long free, out long total, out long used, DokanFileInfo info) {
             DriveInfo di = null;
             try {
-                di = DriveInfo.GetDrives().Where(x => x.DriveType == DriveType.Fixed).Single();
+                di = DriveInfo.GetDrives().Where(x => x.DriveType == DriveType.Fixed).First();
                 used = di.TotalFreeSpace;
                 total = di.TotalSize;
                 free = di.AvailableFreeSpace;
@@ -251,8 +249,8 @@ namespace FileTransfer {
         }
 
         /// <summary>
-        /// Full and None entries report the Directory attribute here, while Partial entries report
-        /// FileNotFound. All timestamps are the current time, so they change on every query.
+        /// None and Partial entries report the Directory attribute here, and Full entries are task
+        /// files. All timestamps are the current time, so they change on every query.
         /// </summary>
         public NtStatus GetFileInformation(string fileName, out FileInformation fileInfo, DokanFileInfo info) {
             AgentCall resolvedStationFile = null;
@@ -273,10 +271,10 @@ namespace FileTransfer {
                 resolvedStationFile = Resolve(fileName);
                 if(resolvedStationFile != null) {
                     if(resolvedStationFile.FileLevel == AccessLevel.Full ||
-                        resolvedStationFile.FileLevel == AccessLevel.None) {
+                        resolvedStationFile.FileLevel == AccessLevel.None || resolvedStationFile.FileLevel == AccessLevel.Partial) {
                         fileInfo = new FileInformation();
                         fileInfo.FileName = fileName;
-                        fileInfo.Attributes = FileAttributes.Directory;
+                        fileInfo.Attributes = resolvedStationFile.FileLevel == AccessLevel.Full ? FileAttributes.Normal : FileAttributes.Directory;
                         fileInfo.CreationTime = DateTime.Now;
                         fileInfo.LastAccessTime = DateTime.Now;
                         fileInfo.LastWriteTime = DateTime.Now;
@@ -294,10 +292,10 @@ namespace FileTransfer {
         public NtStatus GetFileSecurity(string fileName, out FileSystemSecurity security, AccessControlSections sections, DokanFileInfo info) {
             try {
                 if(info.IsDirectory) {
-                    security = new DirectorySecurity(fileName, sections);
+                    security = new DirectorySecurity(normalize(fileName), sections);
                 }
                 else {
-                    security = new FileSecurity(fileName, sections);
+                    security = new FileSecurity(normalize(fileName), sections);
                 }
                 return Fail("GetFileSecurity", fileName, info, DokanResult.Success, "Sections: " + sections.ToString());
                 
@@ -578,9 +576,8 @@ namespace FileTransfer {
         }
 
         /// <summary>
-        /// With no open stream the local file is opened in Append mode, which rejects a Position
-        /// below the file's existing length with IOException. For example, a 100-byte file accepts
-        /// offset 100 or more but fails on offset 0. The stream is closed after each call.
+        /// With no open stream the local file is opened (or created) for writing at the offset,
+        /// overwriting what is there. The stream is closed after each call.
         /// </summary>
         public NtStatus WriteFile(string fileName, byte[] buffer, out int bytesWritten, long offset, DokanFileInfo info) {
             FileStream stream = null;
@@ -588,7 +585,7 @@ namespace FileTransfer {
             bool mustDispose = false;
             try {
                 if (info.Context == null) {
-                    stream = new FileStream(normalize(fileName), FileMode.Append, System.IO.FileAccess.Write);
+                    stream = new FileStream(normalize(fileName), FileMode.OpenOrCreate, System.IO.FileAccess.Write);
                     try {
                         stream.Position = offset;
                         stream.Write(buffer, 0, buffer.Length);

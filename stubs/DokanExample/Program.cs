@@ -54,6 +54,8 @@ namespace DokanExample
                 int read;
                 var info = new DokanFileInfo();
                 operations.CreateFile(path, FileAccess.ReadData, FileShare.Read, FileMode.Open, FileOptions.None, FileAttributes.Normal, info);
+                FileInformation about;
+                Console.WriteLine("GetFileInformation({0}) -> {1}, {2}", path, operations.GetFileInformation(path, out about, info), about.Attributes);
                 Console.WriteLine("ReadFile({0}, offset {1}) -> {2}, {3} bytes: \"{4}\"", path, first.Length / 2, operations.ReadFile(path, buffer, out read, first.Length / 2, info), read, Encoding.UTF8.GetString(buffer, 0, read));
                 operations.CloseFile(path, info);
             }
