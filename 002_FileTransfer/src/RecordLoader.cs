@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using QuaroNor.Dto.Dtos;
 using QuaroNor.Dto.Interface;
 using ServiceStack.OrmLite;
-using ServiceStack.OrmLite.Legacy;
 
 namespace FileTransfer
 {
@@ -102,11 +101,11 @@ namespace FileTransfer
 
 				var any = _dbConnectionLocal.CreateTableIfNotExists<T>();
 
-				// A record already stored for this day makes the remote query continue after its
-				// Id.
+				// The record stored for this day with the highest Id makes the remote query continue
+				// after it.
 				var last = _dbConnectionLocal
-					.SelectFmt<T>("OnlineTime BETWEEN @loadFromDate AND @loadToDate", loadFromDate, loadToDate)
-					.FirstOrDefault();
+					.Select<T>("OnlineTime BETWEEN @loadFromDate AND @loadToDate", new { loadFromDate, loadToDate })
+					.OrderByDescending(record => record.Id, StringComparer.Ordinal).FirstOrDefault();
 
 				var filter = _dataQueryFunc();
 				if (filter.Filters == null)

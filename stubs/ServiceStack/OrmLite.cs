@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
-using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 using ServiceStack.DataAnnotations;
 
@@ -309,26 +308,6 @@ namespace ServiceStack.OrmLite
             if (type == typeof(char))
                 return text[0];
             return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
-        }
-    }
-}
-
-namespace ServiceStack.OrmLite.Legacy
-{
-    public static class OrmLiteReadApiLegacy
-    {
-        /// <summary>
-        /// Rows matching a where text (or whole SELECT) kept as given; the arguments are bound, in
-        /// order, to the distinct @names as they first appear in the text.
-        /// </summary>
-        public static List<T> SelectFmt<T>(this IDbConnection db, string sqlFormat, params object[] filterParams)
-        {
-            var names = Regex.Matches(sqlFormat, @"@(\w+)").Cast<Match>().Select(m => m.Groups[1].Value).Distinct().ToList();
-            filterParams = filterParams ?? new object[0];
-            if (names.Count != filterParams.Length)
-                throw new ArgumentException(names.Count + " @names in the text but " + filterParams.Length + " arguments");
-            var args = names.Select((name, i) => Sql.Arg(name, filterParams[i])).ToList();
-            return Sql.Query<T>(db, Sql.FullSelect(TableDef.Of(typeof(T)), sqlFormat), args);
         }
     }
 }
