@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -118,6 +119,15 @@ namespace Tests
                 Assert.Null(roles.Find.SubItemById("u-oper"));
                 Assert.Null(roles.Find.SubItemById("u-w2"));
                 Assert.Equal("Pupils", pupils.Name);
+
+                // Another console removes a role: the refresh deletes its row where a grid hears it.
+                var deleted = new List<int>();
+                roles.ListChanged += (sender, e) => { if (e.ListChangedType == ListChangedType.ItemDeleted) deleted.Add(e.NewIndex); };
+                int operators = roles.IndexOf(roles.FindById("r-oper"));
+                other.RoleUsers.RemoveById("r-oper");
+                roles.Refresh();
+                Assert.Null(roles.FindById("r-oper"));
+                Assert.Equal(new[] { operators }, deleted);
                 other.Terminate(true);
                 session.Terminate(true);
             }

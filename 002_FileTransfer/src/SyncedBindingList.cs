@@ -282,7 +282,7 @@ namespace FileTransfer {
 				{
 					if (list.FirstOrDefault(item => item.GetId().Equals(this.Items[i].GetId())) == null)
 					{
-						this.Items.RemoveAt(i); // update list by removing items which where not found in the updated list
+						this.RemoveAt(i); // update list by removing items which where not found in the updated list
 					}
 				}
 
@@ -292,8 +292,8 @@ namespace FileTransfer {
 
 					if (storedItem == null)
 					{
-						// Writing to Items directly raises no ListChanged event for this add.
-						this.Items.Add(item);
+						// Adding through the list raises a ListChanged event, so bound rows follow.
+						this.Add(item);
 
 						continue;
 					}
