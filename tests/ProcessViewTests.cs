@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -85,6 +86,19 @@ namespace Tests
             Assert.False(timer.Enabled);
             view.Activate(new StationItemList());
             Assert.True(timer.Enabled);
+        }
+
+        [Fact]
+        public void ARefreshReplyUpdatesTheWindowTextOfAShownProcess()
+        {
+            var dispatcher = new SyncEventDispatcher(new QueueContext());
+            var view = ProgramContainer.For(new ApiSession(dispatcher, "session.log"), dispatcher).GetInstance<ProcessesView>();
+            var station = new StationItem(new QuaroNor.Dto.StationDto { Id = "s-01", IpAddr = "127.0.0.1:1" }, "g-office");
+            MethodInfo reply = typeof(ProcessesView).GetMethod("ResponseReceived", BindingFlags.NonPublic | BindingFlags.Instance);
+            reply.Invoke(view, new object[] { station, "{\"ProcessList\":[{\"pid\":7,\"WindowText\":\"Draft\"}]}", view.ViewCookie });
+            reply.Invoke(view, new object[] { station, "{\"ProcessList\":[{\"pid\":7,\"WindowText\":\"Saved\"}]}", view.ViewCookie });
+            object row = ((IList)Field<GridControl>(view, "gridProcessList").DataSource).Cast<object>().Single();
+            Assert.Equal("Saved", row.GetType().GetProperty("WindowText").GetValue(row));
         }
 
         /// <summary>

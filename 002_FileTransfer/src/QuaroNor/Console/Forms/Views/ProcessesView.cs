@@ -1157,10 +1157,12 @@ namespace QuaroNor.Console.Forms.Views
 
                 var processListResponse = response.FromJson<GetProcessListResponse>();
 
-                // A reply that parses to null empties the list and ends the merge.
+                // A reply that parses to null empties this station's rows and ends the merge.
                 if (processListResponse == null)
                 {
-                    _processList.Clear();
+                    foreach (ProcessInfo process in
+                        _processList.Where(x => IPAddress.AreEqual(x.Station.GetKey(), stationItem.GetKey())).ToList())
+                        result = _processList.Remove(process);
                     gridViewProcessList.RefreshData();
                     return;
                 }
@@ -1201,6 +1203,9 @@ namespace QuaroNor.Console.Forms.Views
                         matchingProcessInfo.mem = process.mem;
                         matchingProcessInfo.name = process.name;
                         matchingProcessInfo.user = process.user;
+                        matchingProcessInfo.WindowText = process.WindowText;
+                        matchingProcessInfo.flags = process.flags;
+                        matchingProcessInfo.hung = process.hung;
                     }
                 }
 
