@@ -32,7 +32,7 @@ namespace FileTransfer
             }
         }
 
-        public bool IsActive { get; }
+        public bool IsActive { get { return this.control != null; } }
 
         public string Title
         {
