@@ -85,9 +85,25 @@ namespace Tests
         }
 
         [Fact]
-        public void NotNullOnDatesNeverFails()
+        public void AMissingDateIsRefused()
         {
-            Assert.True(Check(new GetCrmClientsWithToManyStationsDtoValidator(), new GetCrmClientsWithToManyStationsDto()).IsValid);
+            Assert.Equal(new[] { "StartDate", "EndDate" }, Broken(new GetCrmClientsWithToManyStationsDtoValidator(), new GetCrmClientsWithToManyStationsDto()));
+            Assert.Equal(new[] { "EndDate" }, Broken(new GetCrmClientActiveStationsDtoValidator(), new GetCrmClientActiveStationsDto("stub", new DateTime(2026, 12, 1), default(DateTime))));
+        }
+
+        /// <summary>
+        /// Each request type has routes of its own, and each route's placeholders name its properties.
+        /// </summary>
+        [Fact]
+        public void RoutesAreDistinctAndBindTheirPlaceholders()
+        {
+            var routes = typeof(GetClientDto).Assembly.GetTypes()
+                .SelectMany(type => type.GetCustomAttributes(typeof(ServiceStack.RouteAttribute), false).Cast<ServiceStack.RouteAttribute>()
+                    .Select(route => new { type, route.Path, Verb = route.Verbs ?? "ANY" })).ToList();
+            Assert.Empty(routes.GroupBy(r => r.Verb + " " + r.Path.ToLowerInvariant()).Where(g => g.Select(r => r.type).Distinct().Count() > 1).Select(g => g.Key));
+            Assert.Empty(routes.SelectMany(r => System.Text.RegularExpressions.Regex.Matches(r.Path, @"\{(\w+)\}").Cast<System.Text.RegularExpressions.Match>()
+                .Where(m => r.type.GetProperty(m.Groups[1].Value, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase) == null)
+                .Select(m => r.type.Name + " " + r.Path)));
         }
 
         [Fact]

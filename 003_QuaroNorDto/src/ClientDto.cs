@@ -17,11 +17,11 @@ namespace QuaroNor.Dto {
     }
 
     /// <summary>
-    /// IdForCrm appears only in the route template, because the request type has no matching
-    /// property to bind it to.
+    /// Without IdForCrm the signed-in client is asked for; with it, the client of that CRM id.
     /// </summary>
     [Route("/client", "GET")]
     [Route("/client/{IdForCrm}", "GET")]
     public class GetClientDto : IReturn<ClientDto> {
+        public string IdForCrm { get; set; }
     }
 }

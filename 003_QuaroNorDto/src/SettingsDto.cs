@@ -31,9 +31,9 @@ namespace QuaroNor.Dto {
     }
 
     /// <summary>
-    /// Two request types are mapped to PUT /settings; this one changes a single key on one group.
+    /// PUT /settings/{Id} changes a single key on the group that Id names.
     /// </summary>
-    [Route("/settings", "PUT")]
+    [Route("/settings/{Id}", "PUT")]
     public class UpdateSettingsItemDto : ObjectWithId, IReturn<SettingsGroupDto> {
         public UpdateSettingsItemDto(string id, string key, string value) : base(id) {
             Key = key;
@@ -45,8 +45,7 @@ namespace QuaroNor.Dto {
     }
 
     /// <summary>
-    /// This shares PUT /settings with UpdateSettingsItemDto but applies one key and value to every
-    /// id in IdList.
+    /// PUT /settings applies one key and value to every id in IdList.
     /// </summary>
     [Route("/settings", "PUT")]
     public class UpdateSettingsItemListDto : IReturnItemList<SettingsGroupDto> {

@@ -42,6 +42,11 @@ namespace ServiceStack.FluentValidation
             return global::FluentValidation.DefaultValidatorExtensions.GreaterThan(ruleBuilder, valueToCompare);
         }
 
+        public static IRuleBuilderOptions<T, TProperty> IsInEnum<T, TProperty>(this IRuleBuilder<T, TProperty> ruleBuilder)
+        {
+            return global::FluentValidation.DefaultValidatorExtensions.IsInEnum(ruleBuilder);
+        }
+
         public static IRuleBuilderOptions<T, TProperty> Must<T, TProperty>(this IRuleBuilder<T, TProperty> ruleBuilder, Func<TProperty, bool> predicate)
         {
             return global::FluentValidation.DefaultValidatorExtensions.Must(ruleBuilder, predicate);

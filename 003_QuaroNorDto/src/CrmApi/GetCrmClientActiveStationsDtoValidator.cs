@@ -10,8 +10,8 @@ namespace QuaroNor.Dto.CrmApi
         public GetCrmClientActiveStationsDtoValidator()
         {
             RuleFor(r => r.RegKeyStub).NotEmpty();
-            RuleFor(x => x.StartDate).NotNull();
-            RuleFor(x => x.EndDate).NotNull();
+            RuleFor(x => x.StartDate).NotEmpty();
+            RuleFor(x => x.EndDate).NotEmpty();
         }
     }
 }

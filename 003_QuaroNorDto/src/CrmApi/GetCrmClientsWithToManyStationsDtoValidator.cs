@@ -9,8 +9,8 @@ namespace QuaroNor.Dto.CrmApi
     {
         public GetCrmClientsWithToManyStationsDtoValidator()
         {
-            RuleFor(x => x.StartDate).NotNull();
-            RuleFor(x => x.EndDate).NotNull();
+            RuleFor(x => x.StartDate).NotEmpty();
+            RuleFor(x => x.EndDate).NotEmpty();
         }
     }
 }
