@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using FluentValidation;
 using FluentValidation.Results;
 using QuaroNor.Dto;
@@ -101,8 +103,8 @@ namespace Tests
                 .SelectMany(type => type.GetCustomAttributes(typeof(ServiceStack.RouteAttribute), false).Cast<ServiceStack.RouteAttribute>()
                     .Select(route => new { type, route.Path, Verb = route.Verbs ?? "ANY" })).ToList();
             Assert.Empty(routes.GroupBy(r => r.Verb + " " + r.Path.ToLowerInvariant()).Where(g => g.Select(r => r.type).Distinct().Count() > 1).Select(g => g.Key));
-            Assert.Empty(routes.SelectMany(r => System.Text.RegularExpressions.Regex.Matches(r.Path, @"\{(\w+)\}").Cast<System.Text.RegularExpressions.Match>()
-                .Where(m => r.type.GetProperty(m.Groups[1].Value, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase) == null)
+            Assert.Empty(routes.SelectMany(r => Regex.Matches(r.Path, @"\{(\w+)\}").Cast<Match>()
+                .Where(m => r.type.GetProperty(m.Groups[1].Value, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase) == null)
                 .Select(m => r.type.Name + " " + r.Path)));
         }
 
