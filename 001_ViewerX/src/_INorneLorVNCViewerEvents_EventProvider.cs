@@ -15,14 +15,12 @@ namespace ViewerX
 		/// </summary>
 		private void Init()
 		{
-			IConnectionPoint pPoint = null;
 			// Interface ID of the outgoing event interface. It must match the source interface the
 			// component exposes, or the lookup below fails. Guid(byte[]) needs exactly 16 bytes.
 			Guid _INorneLorVNCViewerEvents = new Guid( new byte[] { 206, 56, 28, 48, 76, 88, 8, 78, 165, 69, 20, 10, 8, 137, 47, 176 } );
 			// Through this interop signature a failing HRESULT surfaces as an exception. The add
 			// accessor then exits before any helper is created, so the event stays unsubscribed.
-			m_ConnectionPointContainer.FindConnectionPoint(ref _INorneLorVNCViewerEvents, out pPoint);
-			m_ConnectionPoint = (IConnectionPoint)pPoint;
+			m_ConnectionPointContainer.FindConnectionPoint(ref _INorneLorVNCViewerEvents, out m_ConnectionPoint);
 			// A fresh list each time, since any earlier list was dropped together with the
 			// connection point it belonged to.
 			m_aEventSinkHelpers = new ArrayList();
@@ -49,11 +47,9 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
 					// Advise comes before the list entry. If it throws, nothing is recorded and no
 					// cookie is left to unadvise.
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					// Only this event's field is set. The helper's other delegate fields stay
 					// null, which is how remove tells helpers of different events apart.
 					helper.m_ConnectedDelegate = value;
@@ -114,9 +110,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_DisconnectedDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -161,9 +155,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_ServerDimensionDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -208,9 +200,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_ScreenUpdatedDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -255,9 +245,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_ConnectingDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -302,9 +290,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_RequestShowDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -349,9 +335,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_RequestHideDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -396,9 +380,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_ConnectionAcceptedDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -443,9 +425,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_AuthenticationFailedDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -490,9 +470,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_OnChatSessionStartedDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -537,9 +515,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_OnChatSessionEndedDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -584,9 +560,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_OnChatMessageSendDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -631,9 +605,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_OnChatMessageReceivedDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -678,9 +650,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_OnDisableRemoteInputChangedDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -725,9 +695,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_OnAutoReconnectingDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
@@ -772,9 +740,7 @@ namespace ViewerX
 						Init();
 
 					_INorneLorVNCViewerEvents_SinkHelper helper = new _INorneLorVNCViewerEvents_SinkHelper();
-					int cookie = 0;
-					m_ConnectionPoint.Advise(helper, out cookie);
-					helper.m_dwCookie = cookie;
+					m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 					helper.m_OnMouseMoveDelegate = value;
 					m_aEventSinkHelpers.Add(helper);
 				}
