@@ -63,7 +63,7 @@ namespace QuaroNor.Dto.CrmApi
         {
         }
 
-        protected override bool IsValid(ServiceStack.FluentValidation.Validators.PropertyValidatorContext context)
+        protected override bool IsValid(PropertyValidatorContext context)
         {
             // The "as" cast gives null for any value that is not an OpiekunClientType, and null
             // compares unequal to NONE, so such a value passes this check.

@@ -20,7 +20,7 @@ namespace QuaroNor.Dto.Validation
         {
             this._allowedValues = new List<string>(allowedValues.Split(','));
         }
-        protected override bool IsValid(ServiceStack.FluentValidation.Validators.PropertyValidatorContext context)
+        protected override bool IsValid(PropertyValidatorContext context)
         {
             // Non-string values turn into null and fail; matching ignores case under the current
             // culture.
@@ -40,7 +40,7 @@ namespace QuaroNor.Dto.Validation
         {
             this._allowedValues = new List<string>(allowedValues.Split(','));
         }
-        protected override bool IsValid(ServiceStack.FluentValidation.Validators.PropertyValidatorContext context)
+        protected override bool IsValid(PropertyValidatorContext context)
         {
             // The null check comes first, so an absent value is accepted before the list lookup.
             return context.PropertyValue == null || _allowedValues.Contains(context.PropertyValue as string, StringComparer.CurrentCultureIgnoreCase);
@@ -61,7 +61,7 @@ namespace QuaroNor.Dto.Validation
         {
             this._allowedValues = allowedValues;
         }
-        protected override bool IsValid(ServiceStack.FluentValidation.Validators.PropertyValidatorContext context)
+        protected override bool IsValid(PropertyValidatorContext context)
         {
             // Null returns before the cast, so the cast to char never sees null.
             return context.PropertyValue == null || _allowedValues.Contains((char)(context.PropertyValue as char?));
