@@ -34,7 +34,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -46,7 +46,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }
@@ -64,7 +64,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -76,7 +76,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }

@@ -39,7 +39,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -51,7 +51,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }
@@ -70,7 +70,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -82,7 +82,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }
@@ -97,7 +97,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -109,7 +109,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }

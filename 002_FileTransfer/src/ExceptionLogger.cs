@@ -36,16 +36,6 @@ namespace FileTransfer
             Attach(ex, context);
         }
 
-        public static void fjc(Exception ex, object owner)
-        {
-            Attach(ex, new[] { owner });
-        }
-
-        public static void fjk(Exception ex, object owner, object value)
-        {
-            Attach(ex, new[] { owner, value });
-        }
-
         public static void Log(Exception ex, object owner, object value)
         {
             Attach(ex, new[] { owner, value });

@@ -41,7 +41,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -53,7 +53,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }
@@ -68,7 +68,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -80,7 +80,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }
@@ -95,7 +95,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -107,7 +107,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }

@@ -46,9 +46,9 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    // Getter failures go to ExceptionLogger.fjc with this instance before the same
-                    // exception is rethrown.
-                    ExceptionLogger.fjc(ex, this);
+                    // Getter failures go to ExceptionLogger.DoException with this instance before the
+                    // same exception is rethrown.
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -60,7 +60,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }
@@ -75,7 +75,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -87,7 +87,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }
@@ -102,7 +102,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -114,7 +114,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }
@@ -132,7 +132,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -144,7 +144,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }

@@ -33,7 +33,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -45,7 +45,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }
@@ -63,7 +63,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjc(ex, this);
+                    ExceptionLogger.DoException(ex, this);
                     throw;
                 }
             }
@@ -75,7 +75,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    ExceptionLogger.fjk(ex, this, value);
+                    ExceptionLogger.DoException(ex, this, value);
                     throw;
                 }
             }
