@@ -68,7 +68,7 @@ namespace Tests
             SameResult(ok, download.Result);
             Assert.Equal(new object[] { 3, 123456789012L, "abc" }, new object[] { download.Handle, download.Size, download.Hash });
 
-            var result2 = RoundTrip(new OperationResult2(bad, -4), new OperationResult2());
+            var result2 = RoundTrip(new HandleResult(bad, -4), new HandleResult());
             SameResult(bad, result2.Result);
             Assert.Equal(-4, result2.Handle);
             SameResult(bad, RoundTrip(new SimpleResult(bad), new SimpleResult()).Result);

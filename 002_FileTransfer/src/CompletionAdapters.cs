@@ -392,14 +392,14 @@ namespace FileTransfer
             }
         }
         /// <summary>
-        /// The callback's int lines up with OperationResult2.Handle, and the task result is
-        /// OperationResult2.
+        /// The callback's int lines up with HandleResult.Handle, and the task result is
+        /// HandleResult.
         /// </summary>
-        private class HgOperation : TypedRpcCall<OperationResult2>
+        private class HgOperation : TypedRpcCall<HandleResult>
         {
             private System.Action<
             OperationResult, int, IOperationResult> callback;
-            private Tasks.TaskCompletionSource<OperationResult2> completionSource;
+            private Tasks.TaskCompletionSource<HandleResult> completionSource;
             public HgOperation(
                 System.Action<
                 OperationResult, int, IOperationResult> callback,
@@ -407,10 +407,10 @@ namespace FileTransfer
             ) : base(cookie)
             {
                 this.callback = callback;
-                completionSource = new Tasks.TaskCompletionSource<OperationResult2>();
+                completionSource = new Tasks.TaskCompletionSource<HandleResult>();
             }
             public HgOperation(
-                Tasks.TaskCompletionSource<OperationResult2> taskCompletionSource,
+                Tasks.TaskCompletionSource<HandleResult> taskCompletionSource,
                 object cookie
             ) : base(cookie)
             {

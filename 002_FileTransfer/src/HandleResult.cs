@@ -7,18 +7,18 @@ namespace FileTransfer
     /// Pairs an OperationResult with an int handle. HgOperation's callback takes the same two
     /// values plus an IOperationResult. Cookie stays null until set.
     /// </summary>
-    public class OperationResult2 : ICookieCallback, ICallbackRegistry
+    public class HandleResult : ICookieCallback, ICallbackRegistry
     {
         private object cookie;
         private OperationResult result;
         private int handle;
-        public OperationResult2()
+        public HandleResult()
         {
         }
         /// <summary>
         /// Runs the empty constructor first, then sets Result and Handle through their setters.
         /// </summary>
-        public OperationResult2(
+        public HandleResult(
             OperationResult result,
             int handle
         ) : this()
