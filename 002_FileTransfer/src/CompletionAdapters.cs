@@ -36,7 +36,7 @@ namespace FileTransfer
         public async Tasks.Task<ServiceDownloadResult> DownloadFileAsync(string computerName, string fileName, bool debug)
         {
             var download = new ServiceDownloadResult();
-            DownloadResult opened = await Call<DownloadResult>("DownloadFile", new SessionFileInfo(computerName, fileName, null, false), source => new HeOperation(source, null));
+            DownloadResult opened = await Call<DownloadResult>("DownloadFile", new SessionFileInfo(computerName, fileName, null, false), source => new DownloadOperation(source, null));
             download.ResultCode = opened.Result;
             if (!opened.Result.IsSuccess)
                 return download;
@@ -44,7 +44,7 @@ namespace FileTransfer
             for (long position = 0; position < blob.Length;)
             {
                 int length = (int)Math.Min(TransferSession.ChunkSize, blob.Length - position);
-                DataResult chunk = await Call<DataResult>("ReadFile", new StreamSegment(opened.Handle, position, length), source => new HiOperation(source, null));
+                DataResult chunk = await Call<DataResult>("ReadFile", new StreamSegment(opened.Handle, position, length), source => new DataOperation(source, null));
                 download.ResultCode = chunk.Result;
                 if (chunk.Result.IsSuccess && (chunk.Data.Count == 0 || chunk.Data.Count > length))
                     download.ResultCode = new OperationResult(ErrorCodes.failureCode, "Bad chunk");
@@ -53,7 +53,7 @@ namespace FileTransfer
                 Buffer.BlockCopy(chunk.Data.Items, 0, blob, (int)position, chunk.Data.Count);
                 position += chunk.Data.Count;
             }
-            await Call<SimpleResult>("CloseFile", new CancelStatus(opened.Handle, false), source => new HkOperation(source, null));
+            await Call<SimpleResult>("CloseFile", new CancelStatus(opened.Handle, false), source => new SimpleOperation(source, null));
             if (download.ResultCode.IsSuccess)
                 download.Blob = blob;
             return download;
@@ -84,7 +84,7 @@ namespace FileTransfer
         /// </summary>
         public Tasks.Task<FilesInfoCompletedArgs> ListFilesAsync(string computerName, string folder)
         {
-            return Call<FilesInfoCompletedArgs>("ListFiles", new SessionFileInfo(computerName, folder, null, false), source => new GsOperation(source, null));
+            return Call<FilesInfoCompletedArgs>("ListFiles", new SessionFileInfo(computerName, folder, null, false), source => new FilesInfoOperation(source, null));
         }
         /// <summary>
         /// Sends one request of the agent's file service through an operation made over a new
@@ -101,7 +101,7 @@ namespace FileTransfer
         /// The callback takes an OperationResult, an ItemTypeInfoList and an IOperationResult. The
         /// task side is typed DrivesCompletedArgs.
         /// </summary>
-        private class GoOperation : TypedRpcCall<DrivesCompletedArgs>
+        private class DrivesOperation : TypedRpcCall<DrivesCompletedArgs>
         {
             private System.Action<
             OperationResult, ItemTypeInfoList, IOperationResult> callback;
@@ -111,7 +111,7 @@ namespace FileTransfer
             /// even when the caller only supplied a callback. The cookie goes to the TypedRpcCall
             /// base.
             /// </summary>
-            public GoOperation(
+            public DrivesOperation(
                 System.Action<
                 OperationResult, ItemTypeInfoList, IOperationResult> callback,
                 object cookie
@@ -126,7 +126,7 @@ namespace FileTransfer
             /// Task form: the caller owns the TaskCompletionSource and observes its Task. An empty
             /// lambda stands in for the callback, so on this path the field is never null.
             /// </summary>
-            public GoOperation(
+            public DrivesOperation(
                 Tasks.TaskCompletionSource<DrivesCompletedArgs> taskCompletionSource,
                 object cookie
             ) : base(cookie)
@@ -145,12 +145,12 @@ namespace FileTransfer
         /// Same two-constructor pattern with an OperationResult and a FileStatInfo. The task type
         /// is FileInfoCompletedArgs.
         /// </summary>
-        private class GqOperation : TypedRpcCall<FileInfoCompletedArgs>
+        private class FileInfoOperation : TypedRpcCall<FileInfoCompletedArgs>
         {
             private System.Action<
             OperationResult, FileStatInfo, IOperationResult> callback;
             private Tasks.TaskCompletionSource<FileInfoCompletedArgs> completionSource;
-            public GqOperation(
+            public FileInfoOperation(
                 System.Action<
                 OperationResult, FileStatInfo, IOperationResult> callback,
                 object cookie
@@ -159,7 +159,7 @@ namespace FileTransfer
                 this.callback = callback;
                 completionSource = new Tasks.TaskCompletionSource<FileInfoCompletedArgs>();
             }
-            public GqOperation(
+            public FileInfoOperation(
                 Tasks.TaskCompletionSource<FileInfoCompletedArgs> taskCompletionSource,
                 object cookie
             ) : base(cookie)
@@ -175,12 +175,12 @@ namespace FileTransfer
         /// <summary>
         /// Same pattern for a FileStatInfoList. The task type is FilesInfoCompletedArgs.
         /// </summary>
-        private class GsOperation : TypedRpcCall<FilesInfoCompletedArgs>
+        private class FilesInfoOperation : TypedRpcCall<FilesInfoCompletedArgs>
         {
             private System.Action<
             OperationResult, FileStatInfoList, IOperationResult> callback;
             private Tasks.TaskCompletionSource<FilesInfoCompletedArgs> completionSource;
-            public GsOperation(
+            public FilesInfoOperation(
                 System.Action<
                 OperationResult, FileStatInfoList, IOperationResult> callback,
                 object cookie
@@ -189,7 +189,7 @@ namespace FileTransfer
                 this.callback = callback;
                 completionSource = new Tasks.TaskCompletionSource<FilesInfoCompletedArgs>();
             }
-            public GsOperation(
+            public FilesInfoOperation(
                 Tasks.TaskCompletionSource<FilesInfoCompletedArgs> taskCompletionSource,
                 object cookie
             ) : base(cookie)
@@ -214,16 +214,17 @@ namespace FileTransfer
             }
         }
         /// <summary>
-        /// GuOperation, GwOperation, GyOperation, HaOperation and HcOperation share the callback
-        /// type (OperationResult, IOperationResult). They differ only in task type: ResultArgs,
-        /// ResultStatusArgs, ResultNotifyArgs, ResultSignalArgs and CompletionArgs.
+        /// ResultOperation, ResultStatusOperation, ResultNotifyOperation, ResultSignalOperation and
+        /// CompletionOperation share the callback type (OperationResult, IOperationResult). They
+        /// differ only in task type: ResultArgs, ResultStatusArgs, ResultNotifyArgs,
+        /// ResultSignalArgs and CompletionArgs.
         /// </summary>
-        private class GuOperation : TypedRpcCall<ResultArgs>
+        private class ResultOperation : TypedRpcCall<ResultArgs>
         {
             private System.Action<
             OperationResult, IOperationResult> callback;
             private Tasks.TaskCompletionSource<ResultArgs> completionSource;
-            public GuOperation(
+            public ResultOperation(
                 System.Action<
                 OperationResult, IOperationResult> callback,
                 object cookie
@@ -232,7 +233,7 @@ namespace FileTransfer
                 this.callback = callback;
                 completionSource = new Tasks.TaskCompletionSource<ResultArgs>();
             }
-            public GuOperation(
+            public ResultOperation(
                 Tasks.TaskCompletionSource<ResultArgs> taskCompletionSource,
                 object cookie
             ) : base(cookie)
@@ -245,12 +246,12 @@ namespace FileTransfer
                 completionSource = taskCompletionSource;
             }
         }
-        private class GwOperation : TypedRpcCall<ResultStatusArgs>
+        private class ResultStatusOperation : TypedRpcCall<ResultStatusArgs>
         {
             private System.Action<
             OperationResult, IOperationResult> callback;
             private Tasks.TaskCompletionSource<ResultStatusArgs> completionSource;
-            public GwOperation(
+            public ResultStatusOperation(
                 System.Action<
                 OperationResult, IOperationResult> callback,
                 object cookie
@@ -259,7 +260,7 @@ namespace FileTransfer
                 this.callback = callback;
                 completionSource = new Tasks.TaskCompletionSource<ResultStatusArgs>();
             }
-            public GwOperation(
+            public ResultStatusOperation(
                 Tasks.TaskCompletionSource<ResultStatusArgs> taskCompletionSource,
                 object cookie
             ) : base(cookie)
@@ -272,12 +273,12 @@ namespace FileTransfer
                 completionSource = taskCompletionSource;
             }
         }
-        private class GyOperation : TypedRpcCall<ResultNotifyArgs>
+        private class ResultNotifyOperation : TypedRpcCall<ResultNotifyArgs>
         {
             private System.Action<
             OperationResult, IOperationResult> callback;
             private Tasks.TaskCompletionSource<ResultNotifyArgs> completionSource;
-            public GyOperation(
+            public ResultNotifyOperation(
                 System.Action<
                 OperationResult, IOperationResult> callback,
                 object cookie
@@ -286,7 +287,7 @@ namespace FileTransfer
                 this.callback = callback;
                 completionSource = new Tasks.TaskCompletionSource<ResultNotifyArgs>();
             }
-            public GyOperation(
+            public ResultNotifyOperation(
                 Tasks.TaskCompletionSource<ResultNotifyArgs> taskCompletionSource,
                 object cookie
             ) : base(cookie)
@@ -299,12 +300,12 @@ namespace FileTransfer
                 completionSource = taskCompletionSource;
             }
         }
-        private class HaOperation : TypedRpcCall<ResultSignalArgs>
+        private class ResultSignalOperation : TypedRpcCall<ResultSignalArgs>
         {
             private System.Action<
             OperationResult, IOperationResult> callback;
             private Tasks.TaskCompletionSource<ResultSignalArgs> completionSource;
-            public HaOperation(
+            public ResultSignalOperation(
                 System.Action<
                 OperationResult, IOperationResult> callback,
                 object cookie
@@ -313,7 +314,7 @@ namespace FileTransfer
                 this.callback = callback;
                 completionSource = new Tasks.TaskCompletionSource<ResultSignalArgs>();
             }
-            public HaOperation(
+            public ResultSignalOperation(
                 Tasks.TaskCompletionSource<ResultSignalArgs> taskCompletionSource,
                 object cookie
             ) : base(cookie)
@@ -326,12 +327,12 @@ namespace FileTransfer
                 completionSource = taskCompletionSource;
             }
         }
-        private class HcOperation : TypedRpcCall<CompletionArgs>
+        private class CompletionOperation : TypedRpcCall<CompletionArgs>
         {
             private System.Action<
             OperationResult, IOperationResult> callback;
             private Tasks.TaskCompletionSource<CompletionArgs> completionSource;
-            public HcOperation(
+            public CompletionOperation(
                 System.Action<
                 OperationResult, IOperationResult> callback,
                 object cookie
@@ -340,7 +341,7 @@ namespace FileTransfer
                 this.callback = callback;
                 completionSource = new Tasks.TaskCompletionSource<CompletionArgs>();
             }
-            public HcOperation(
+            public CompletionOperation(
                 Tasks.TaskCompletionSource<CompletionArgs> taskCompletionSource,
                 object cookie
             ) : base(cookie)
@@ -357,12 +358,12 @@ namespace FileTransfer
         /// The callback's int, long and string line up in order with DownloadResult's Handle, Size
         /// and Hash properties.
         /// </summary>
-        private class HeOperation : TypedRpcCall<DownloadResult>
+        private class DownloadOperation : TypedRpcCall<DownloadResult>
         {
             private System.Action<
             OperationResult, int, long, string, IOperationResult> callback;
             private Tasks.TaskCompletionSource<DownloadResult> completionSource;
-            public HeOperation(
+            public DownloadOperation(
                 System.Action<
                 OperationResult, int, long, string, IOperationResult> callback,
                 object cookie
@@ -371,7 +372,7 @@ namespace FileTransfer
                 this.callback = callback;
                 completionSource = new Tasks.TaskCompletionSource<DownloadResult>();
             }
-            public HeOperation(
+            public DownloadOperation(
                 Tasks.TaskCompletionSource<DownloadResult> taskCompletionSource,
                 object cookie
             ) : base(cookie)
@@ -395,12 +396,12 @@ namespace FileTransfer
         /// The callback's int lines up with HandleResult.Handle, and the task result is
         /// HandleResult.
         /// </summary>
-        private class HgOperation : TypedRpcCall<HandleResult>
+        private class HandleOperation : TypedRpcCall<HandleResult>
         {
             private System.Action<
             OperationResult, int, IOperationResult> callback;
             private Tasks.TaskCompletionSource<HandleResult> completionSource;
-            public HgOperation(
+            public HandleOperation(
                 System.Action<
                 OperationResult, int, IOperationResult> callback,
                 object cookie
@@ -409,7 +410,7 @@ namespace FileTransfer
                 this.callback = callback;
                 completionSource = new Tasks.TaskCompletionSource<HandleResult>();
             }
-            public HgOperation(
+            public HandleOperation(
                 Tasks.TaskCompletionSource<HandleResult> taskCompletionSource,
                 object cookie
             ) : base(cookie)
@@ -425,12 +426,12 @@ namespace FileTransfer
         /// <summary>
         /// The callback's ByteArray lines up with DataResult.Data.
         /// </summary>
-        private class HiOperation : TypedRpcCall<DataResult>
+        private class DataOperation : TypedRpcCall<DataResult>
         {
             private System.Action<
             OperationResult, ByteArray, IOperationResult> callback;
             private Tasks.TaskCompletionSource<DataResult> completionSource;
-            public HiOperation(
+            public DataOperation(
                 System.Action<
                 OperationResult, ByteArray, IOperationResult> callback,
                 object cookie
@@ -439,7 +440,7 @@ namespace FileTransfer
                 this.callback = callback;
                 completionSource = new Tasks.TaskCompletionSource<DataResult>();
             }
-            public HiOperation(
+            public DataOperation(
                 Tasks.TaskCompletionSource<DataResult> taskCompletionSource,
                 object cookie
             ) : base(cookie)
@@ -460,15 +461,15 @@ namespace FileTransfer
             }
         }
         /// <summary>
-        /// HkOperation and HmOperation take the same callback type. Only the task type,
+        /// SimpleOperation and ValueOperation take the same callback type. Only the task type,
         /// SimpleResult or ValueResult, tells them apart.
         /// </summary>
-        private class HkOperation : TypedRpcCall<SimpleResult>
+        private class SimpleOperation : TypedRpcCall<SimpleResult>
         {
             private System.Action<
             OperationResult, IOperationResult> callback;
             private Tasks.TaskCompletionSource<SimpleResult> completionSource;
-            public HkOperation(
+            public SimpleOperation(
                 System.Action<
                 OperationResult, IOperationResult> callback,
                 object cookie
@@ -477,7 +478,7 @@ namespace FileTransfer
                 this.callback = callback;
                 completionSource = new Tasks.TaskCompletionSource<SimpleResult>();
             }
-            public HkOperation(
+            public SimpleOperation(
                 Tasks.TaskCompletionSource<SimpleResult> taskCompletionSource,
                 object cookie
             ) : base(cookie)
@@ -497,12 +498,12 @@ namespace FileTransfer
                 completionSource.TrySetResult(Response);
             }
         }
-        private class HmOperation : TypedRpcCall<ValueResult>
+        private class ValueOperation : TypedRpcCall<ValueResult>
         {
             private System.Action<
             OperationResult, IOperationResult> callback;
             private Tasks.TaskCompletionSource<ValueResult> completionSource;
-            public HmOperation(
+            public ValueOperation(
                 System.Action<
                 OperationResult, IOperationResult> callback,
                 object cookie
@@ -511,7 +512,7 @@ namespace FileTransfer
                 this.callback = callback;
                 completionSource = new Tasks.TaskCompletionSource<ValueResult>();
             }
-            public HmOperation(
+            public ValueOperation(
                 Tasks.TaskCompletionSource<ValueResult> taskCompletionSource,
                 object cookie
             ) : base(cookie)

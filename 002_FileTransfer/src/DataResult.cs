@@ -4,7 +4,7 @@ using Tasks = System.Threading.Tasks;
 namespace FileTransfer
 {
     /// <summary>
-    /// Couples an OperationResult with a ByteArray payload. HiOperation's callback takes the same
+    /// Couples an OperationResult with a ByteArray payload. DataOperation's callback takes the same
     /// two values plus an IOperationResult.
     /// </summary>
     public class DataResult : ICookieCallback, ICallbackRegistry

@@ -4,7 +4,7 @@ using Tasks = System.Threading.Tasks;
 namespace FileTransfer
 {
     /// <summary>
-    /// Pairs an OperationResult with an int handle. HgOperation's callback takes the same two
+    /// Pairs an OperationResult with an int handle. HandleOperation's callback takes the same two
     /// values plus an IOperationResult. Cookie stays null until set.
     /// </summary>
     public class HandleResult : ICookieCallback, ICallbackRegistry

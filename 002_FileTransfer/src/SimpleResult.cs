@@ -4,7 +4,7 @@ using Tasks = System.Threading.Tasks;
 namespace FileTransfer
 {
     /// <summary>
-    /// Holds only an OperationResult and a Cookie. HkOperation's callback carries the same
+    /// Holds only an OperationResult and a Cookie. SimpleOperation's callback carries the same
     /// OperationResult plus an IOperationResult.
     /// </summary>
     public class SimpleResult : ICookieCallback, ICallbackRegistry

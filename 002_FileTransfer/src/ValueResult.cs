@@ -5,8 +5,8 @@ namespace FileTransfer
 {
     /// <summary>
     /// Has the same members as SimpleResult, an OperationResult plus Cookie. Because it is a
-    /// separate type, HmOperation's TypedRpcCall&lt;ValueResult&gt; is a different closed generic
-    /// from HkOperation's TypedRpcCall&lt;SimpleResult&gt;.
+    /// separate type, ValueOperation's TypedRpcCall&lt;ValueResult&gt; is a different closed generic
+    /// from SimpleOperation's TypedRpcCall&lt;SimpleResult&gt;.
     /// </summary>
     public class ValueResult : ICookieCallback, ICallbackRegistry
     {
