@@ -217,16 +217,16 @@ namespace Tests
         }
 
         [Fact]
-        public void Message2GoesOverSocketsAndBack()
+        public void ZProtoMessageGoesOverSocketsAndBack()
         {
             using (var sender = new PairSocket())
             using (var receiver = new PairSocket())
             {
                 receiver.Bind("inproc://wire-format-tests");
                 sender.Connect("inproc://wire-format-tests");
-                var inbox = new Message2();
+                var inbox = new ZProtoMessage();
 
-                var call = new Message2 { Id = Message2.MessageType.RpcCall2 };
+                var call = new ZProtoMessage { Id = ZProtoMessage.MessageType.RpcCall2 };
                 call.RpcCall.RequestId = "r1";
                 call.RpcCall.CallerId = "console";
                 call.RpcCall.DestinationId = "station-7";
@@ -235,14 +235,14 @@ namespace Tests
                 call.RpcCall.Content.Append(new byte[] { 0, 1, 2 });
                 call.Send(sender);
                 inbox.Receive(receiver);
-                Assert.Equal(Message2.MessageType.RpcCall2, inbox.Id);
+                Assert.Equal(ZProtoMessage.MessageType.RpcCall2, inbox.Id);
                 Assert.Equal(call.TypeName, inbox.TypeName);
                 Assert.Equal(new[] { "r1", "console", "station-7" }, new[] { inbox.RpcCall.RequestId, inbox.RpcCall.CallerId, inbox.RpcCall.DestinationId });
                 Assert.Equal(2, inbox.RpcCall.Content.FrameCount);
                 Assert.Equal("payload", inbox.RpcCall.Content[0].ConvertToString());
                 Assert.Equal(new byte[] { 0, 1, 2 }, inbox.RpcCall.Content[1].ToByteArray());
 
-                var hello = new Message2 { Id = Message2.MessageType.Hello2 };
+                var hello = new ZProtoMessage { Id = ZProtoMessage.MessageType.Hello2 };
                 hello.Hello.Protocol = "ZPROTO";
                 hello.Hello.Version = 65535;
                 hello.Hello.Role = 2;
@@ -252,23 +252,23 @@ namespace Tests
                 hello.Hello.SessionId = "x";
                 hello.Send(sender);
                 inbox.Receive(receiver);
-                Assert.Equal(Message2.MessageType.Hello2, inbox.Id);
+                Assert.Equal(ZProtoMessage.MessageType.Hello2, inbox.Id);
                 var h = inbox.Hello;
                 Assert.Equal(new object[] { "ZPROTO", (ushort)65535, (byte)2, "2.1", "c", "s", "x" }, new object[] { h.Protocol, h.Version, h.Role, h.Appver, h.ClientId, h.StationId, h.SessionId });
                 Assert.Null(h.Content);
 
-                var error = new Message2 { Id = Message2.MessageType.Error2 };
+                var error = new ZProtoMessage { Id = ZProtoMessage.MessageType.Error2 };
                 error.Error.ErrorCode = 40000;
                 error.Error.ErrorReason = "brak dostępu";
                 error.Send(sender);
-                new Message2 { Id = Message2.MessageType.Ping2 }.Send(sender);
+                new ZProtoMessage { Id = ZProtoMessage.MessageType.Ping2 }.Send(sender);
                 inbox.Receive(receiver);
-                Assert.Equal(new object[] { Message2.MessageType.Error2, (ushort)40000, "brak dostępu" }, new object[] { inbox.Id, inbox.Error.ErrorCode, inbox.Error.ErrorReason });
+                Assert.Equal(new object[] { ZProtoMessage.MessageType.Error2, (ushort)40000, "brak dostępu" }, new object[] { inbox.Id, inbox.Error.ErrorCode, inbox.Error.ErrorReason });
                 inbox.Receive(receiver);
-                Assert.Equal(Message2.MessageType.Ping2, inbox.Id);
+                Assert.Equal(ZProtoMessage.MessageType.Ping2, inbox.Id);
 
                 sender.SendFrame("\"not-a-type\"");
-                Assert.Throws<Message2.ProtocolException>(() => inbox.Receive(receiver));
+                Assert.Throws<ZProtoMessage.ProtocolException>(() => inbox.Receive(receiver));
             }
         }
     }

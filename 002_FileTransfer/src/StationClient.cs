@@ -88,7 +88,7 @@ namespace FileTransfer
         protected override void ProcessStep02() { Open(frame.address); }
 
         /// <summary>Connect: says Hello.</summary>
-        protected override void ProcessStep03() { Send(Message2.MessageType.Hello2); }
+        protected override void ProcessStep03() { Send(ZProtoMessage.MessageType.Hello2); }
 
         /// <summary>BadEndpoint: the router's address cannot be used.</summary>
         protected override void ProcessStep04() { log.Warn("Bad router endpoint {0}: {1}", frame.address, Reason); }
@@ -105,7 +105,7 @@ namespace FileTransfer
             foreach (string topic in topics)
             {
                 outbox.Subscribe.Topic = topic;
-                Send(Message2.MessageType.Subscribe2);
+                Send(ZProtoMessage.MessageType.Subscribe2);
             }
         }
 
@@ -138,7 +138,7 @@ namespace FileTransfer
             outbox.RpcResult.RequestId = frame.identity;
             outbox.RpcResult.Result = (ushort)frame.flags;
             outbox.RpcResult.Content = frame.payload;
-            Send(Message2.MessageType.RpcResult2);
+            Send(ZProtoMessage.MessageType.RpcResult2);
         }
 
         /// <summary>RpcResult: completes its call.</summary>
@@ -170,7 +170,7 @@ namespace FileTransfer
             outbox.RpcCall.CallerId = sessionId;
             outbox.RpcCall.DestinationId = frame.token;
             outbox.RpcCall.Content = frame.payload;
-            Send(Message2.MessageType.RpcCall2);
+            Send(ZProtoMessage.MessageType.RpcCall2);
         }
 
         /// <summary>Event: becomes the program's message for its topic.</summary>
@@ -202,7 +202,7 @@ namespace FileTransfer
         protected override void ProcessStep20()
         {
             outbox.Subscribe.Topic = frame.subject;
-            Send(Message2.MessageType.Subscribe2);
+            Send(ZProtoMessage.MessageType.Subscribe2);
         }
 
         /// <summary>Publish: gives the message its id.</summary>
@@ -214,14 +214,14 @@ namespace FileTransfer
             outbox.Publish.PublishId = frame.identity;
             outbox.Publish.Topic = frame.subject;
             outbox.Publish.Content = frame.payload;
-            Send(Message2.MessageType.Publish2);
+            Send(ZProtoMessage.MessageType.Publish2);
         }
 
         /// <summary>CloseConnection: says goodbye to the router.</summary>
         protected override void ProcessStep23()
         {
             if (Connected2)
-                Send(Message2.MessageType.Down2);
+                Send(ZProtoMessage.MessageType.Down2);
         }
 
         /// <summary>The calls still waiting fail: the connection is gone.</summary>
@@ -236,7 +236,7 @@ namespace FileTransfer
         }
 
         /// <summary>Heartbeat: pings the router.</summary>
-        protected override void ProcessStep25() { Send(Message2.MessageType.Ping2); }
+        protected override void ProcessStep25() { Send(ZProtoMessage.MessageType.Ping2); }
 
         /// <summary>Heartbeat: the calls waiting longer than CallTimeout fail.</summary>
         protected override void ProcessStep26()
@@ -274,7 +274,7 @@ namespace FileTransfer
                 log.Trace("Event ignored: {0}", frame.signature);
         }
 
-        private void Send(Message2.MessageType id)
+        private void Send(ZProtoMessage.MessageType id)
         {
             outbox.Id = id;
             outbox.Send(dealerSocket);

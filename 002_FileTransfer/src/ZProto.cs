@@ -1238,7 +1238,7 @@ namespace FileTransfer
         #region Fields
         protected ZProtoFrame frame;
         protected DealerSocket dealerSocket;
-        protected Message2 outbox;
+        protected ZProtoMessage outbox;
         protected NetMQPoller poller;
         private List<IAsyncOperation> pendingOperations;
         private NetMQTimer heartbeatTimer;
@@ -1309,7 +1309,7 @@ namespace FileTransfer
             // field zero.
             frame = default(ZProtoFrame);
             pendingOperations = new List<IAsyncOperation>();
-            outbox = new Message2();
+            outbox = new ZProtoMessage();
             // Each timer's interval and initial Enable state come from configuration. A timer
             // created disabled does not raise Elapsed until Enable is set to true.
             heartbeatTimer = new NetMQTimer(ConfigValues.Get(17920));
@@ -1686,12 +1686,12 @@ namespace FileTransfer
         /// </summary>
         private void OnReceiveReady(object sender, NetMQSocketEventArgs e)
         {
-            Message2 inbox = new Message2();
+            ZProtoMessage inbox = new ZProtoMessage();
             try
             {
                 inbox.Receive(dealerSocket);
             }
-            catch (Message2.ProtocolException ex)
+            catch (ZProtoMessage.ProtocolException ex)
             {
                 Status = ErrorCodes.internalErrorCode;
                 Reason = ex.Message;
@@ -1703,45 +1703,45 @@ namespace FileTransfer
             ZProtoEvent @event = ZProtoEvent.NULL;
             switch (inbox.Id)
             {
-                case Message2.MessageType.Welcome2:
+                case ZProtoMessage.MessageType.Welcome2:
                     frame.body = inbox.Welcome.YourIp;
                     @event = ZProtoEvent.Welcome;
                     break;
-                case Message2.MessageType.Reject2:
+                case ZProtoMessage.MessageType.Reject2:
                     @event = ZProtoEvent.Reject;
                     break;
-                case Message2.MessageType.Pong2:
+                case ZProtoMessage.MessageType.Pong2:
                     @event = ZProtoEvent.Pong;
                     break;
-                case Message2.MessageType.Subscribed2:
+                case ZProtoMessage.MessageType.Subscribed2:
                     frame.subject = inbox.Subscribed.Topic;
                     @event = ZProtoEvent.Subscribed;
                     break;
-                case Message2.MessageType.Event2:
+                case ZProtoMessage.MessageType.Event2:
                     frame.sender = inbox.Event.StationId;
                     frame.identity = inbox.Event.PublishId;
                     frame.subject = inbox.Event.Topic;
                     frame.payload = inbox.Event.Content;
                     @event = ZProtoEvent.Event;
                     break;
-                case Message2.MessageType.RpcCall2:
+                case ZProtoMessage.MessageType.RpcCall2:
                     frame.identity = inbox.RpcCall.RequestId;
                     frame.sender = inbox.RpcCall.CallerId;
                     frame.payload = inbox.RpcCall.Content;
                     @event = ZProtoEvent.RpcCall;
                     break;
-                case Message2.MessageType.RpcResult2:
+                case ZProtoMessage.MessageType.RpcResult2:
                     frame.identity = inbox.RpcResult.RequestId;
                     frame.flags = inbox.RpcResult.Result;
                     frame.payload = inbox.RpcResult.Content;
                     @event = ZProtoEvent.RpcResult;
                     break;
-                case Message2.MessageType.Error2:
+                case ZProtoMessage.MessageType.Error2:
                     Status = inbox.Error.ErrorCode;
                     Reason = inbox.Error.ErrorReason;
                     @event = ZProtoEvent.Error;
                     break;
-                case Message2.MessageType.Down2:
+                case ZProtoMessage.MessageType.Down2:
                     @event = ZProtoEvent.Down;
                     break;
             }

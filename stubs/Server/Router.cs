@@ -1,5 +1,5 @@
 // Stand-in for the router that relays calls and events between consoles and agents (ZProto over
-// NetMQ, the console's Message2).
+// NetMQ, the console's ZProtoMessage).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -91,7 +91,7 @@ namespace Server
             NetMQFrame identity = message.Pop();
             string key = identity.ConvertToString();
             var frames = new Frames(message);
-            var m = new Message2();
+            var m = new ZProtoMessage();
             try
             {
                 m.Receive(frames);
@@ -104,26 +104,26 @@ namespace Server
             Program.Log("router " + key.GetHashCode().ToString("x8") + " " + m.Id);
             Peer peer;
             peers.TryGetValue(key, out peer);
-            var reply = new Message2();
+            var reply = new ZProtoMessage();
             switch (m.Id)
             {
-                case Message2.MessageType.Hello2:
+                case ZProtoMessage.MessageType.Hello2:
                     if (m.Hello.ClientId != data.Client.Id)
                     {
-                        reply.Id = Message2.MessageType.Reject2;
+                        reply.Id = ZProtoMessage.MessageType.Reject2;
                         break;
                     }
                     peers[key] = new Peer(identity);
-                    reply.Id = Message2.MessageType.Welcome2;
+                    reply.Id = ZProtoMessage.MessageType.Welcome2;
                     reply.Welcome.YourIp = "127.0.0.1";
                     break;
-                case Message2.MessageType.Down2:
+                case ZProtoMessage.MessageType.Down2:
                     peers.Remove(key);
                     return;
                 default:
                     if (peer == null)
                     {
-                        reply.Id = Message2.MessageType.Error2;
+                        reply.Id = ZProtoMessage.MessageType.Error2;
                         reply.Error.ErrorCode = 401;
                         reply.Error.ErrorReason = "Hello first";
                     }
@@ -132,33 +132,33 @@ namespace Server
                     break;
             }
             Send(identity, reply);
-            if (m.Id == Message2.MessageType.Subscribe2 && m.Subscribe.Topic == StationClient.StatusTopic)
+            if (m.Id == ZProtoMessage.MessageType.Subscribe2 && m.Subscribe.Topic == StationClient.StatusTopic)
                 foreach (StationDto station in Stations())
                     SendStatus(peer, station.Id);
         }
 
-        private void Answer(Peer peer, Message2 m, Message2 reply)
+        private void Answer(Peer peer, ZProtoMessage m, ZProtoMessage reply)
         {
             switch (m.Id)
             {
-                case Message2.MessageType.Ping2:
-                    reply.Id = Message2.MessageType.Pong2;
+                case ZProtoMessage.MessageType.Ping2:
+                    reply.Id = ZProtoMessage.MessageType.Pong2;
                     break;
-                case Message2.MessageType.Subscribe2:
+                case ZProtoMessage.MessageType.Subscribe2:
                     peer.Topics.Add(m.Subscribe.Topic);
-                    reply.Id = Message2.MessageType.Subscribed2;
+                    reply.Id = ZProtoMessage.MessageType.Subscribed2;
                     reply.Subscribed.Topic = m.Subscribe.Topic;
                     break;
-                case Message2.MessageType.RpcCall2:
+                case ZProtoMessage.MessageType.RpcCall2:
                     StationDto station = Station(m.RpcCall.DestinationId);
-                    reply.Id = Message2.MessageType.RpcResult2;
+                    reply.Id = ZProtoMessage.MessageType.RpcResult2;
                     reply.RpcResult.RequestId = m.RpcCall.RequestId;
                     reply.RpcResult.Result = (ushort)(station == null || m.RpcCall.Content == null ? 1 : 0);
                     if (reply.RpcResult.Result == 0)
                         reply.RpcResult.Content = agent.Handle(station, m.RpcCall.Content);
                     break;
                 default:
-                    reply.Id = Message2.MessageType.Error2;
+                    reply.Id = ZProtoMessage.MessageType.Error2;
                     reply.Error.ErrorCode = 400;
                     reply.Error.ErrorReason = "Unexpected " + m.Id;
                     break;
@@ -180,7 +180,7 @@ namespace Server
                 return;
             var content = new MessageFrame(new NetMQMessage());
             write(content);
-            var m = new Message2 { Id = Message2.MessageType.Event2 };
+            var m = new ZProtoMessage { Id = ZProtoMessage.MessageType.Event2 };
             m.Event.StationId = stationId ?? "";
             m.Event.PublishId = (++publishId).ToString();
             m.Event.Topic = topic;
@@ -188,13 +188,13 @@ namespace Server
             Send(peer.Identity, m);
         }
 
-        private void Send(NetMQFrame identity, Message2 m)
+        private void Send(NetMQFrame identity, ZProtoMessage m)
         {
             var frames = new Frames(new NetMQMessage());
             m.Send(frames);
             frames.Message.Push(identity);
             socket.SendMultipartMessage(frames.Message);
-            Program.Log("router " + identity.ConvertToString().GetHashCode().ToString("x8") + " <- " + m.Id + (m.Id == Message2.MessageType.Event2 ? " " + m.Event.Topic + " " + m.Event.StationId : ""));
+            Program.Log("router " + identity.ConvertToString().GetHashCode().ToString("x8") + " <- " + m.Id + (m.Id == ZProtoMessage.MessageType.Event2 ? " " + m.Event.Topic + " " + m.Event.StationId : ""));
         }
 
         private IEnumerable<StationDto> Stations()
@@ -220,8 +220,8 @@ namespace Server
         }
 
         /// <summary>
-        /// The frames of one message as the socket Message2 reads from or writes to (a router
-        /// socket's messages carry the peer's identity first, which Message2 does not know).
+        /// The frames of one message as the socket ZProtoMessage reads from or writes to (a router
+        /// socket's messages carry the peer's identity first, which ZProtoMessage does not know).
         /// </summary>
         private sealed class Frames : IReceivingSocket, IOutgoingSocket
         {

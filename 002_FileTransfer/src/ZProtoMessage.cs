@@ -7,7 +7,7 @@ namespace FileTransfer
     /// One reusable instance of every message kind, with Id saying which one is current. Nothing
     /// here clears the others, so they keep whatever they last held.
     /// </summary>
-    public class Message2
+    public class ZProtoMessage
     {
         private IReceivingSocket receivingSocket;
         private bool hasMore;
@@ -18,7 +18,7 @@ namespace FileTransfer
         /// Every sub-message is created up front. The kind properties are therefore never null and
         /// can be filled in place without allocating.
         /// </summary>
-        public Message2()
+        public ZProtoMessage()
         {
             this.Hello = new HelloMessage();
             this.Welcome = new WelcomeMessage();
@@ -387,7 +387,7 @@ namespace FileTransfer
         }
 
         /// <summary>
-        /// Defaults to 0, which is not a MessageType member. A new Message2 reports the fallback
+        /// Defaults to 0, which is not a MessageType member. A new ZProtoMessage reports the fallback
         /// TypeName until Id is set.
         /// </summary>
         public MessageType Id { get; set; }
