@@ -24,15 +24,15 @@ namespace Tests
             {
                 client.Connect(server.RouterEndpoint);
                 stranger.Connect(server.RouterEndpoint);
-                Assert.True(context.RunUntil(() => states.Count == 1 && client.Connected2));
+                Assert.True(context.RunUntil(() => states.Count == 1 && client.IsConnected));
 
                 server.Dispose();
-                Assert.True(context.RunUntil(() => states.Count == 2 && !client.Connected2));
+                Assert.True(context.RunUntil(() => states.Count == 2 && !client.IsConnected));
 
                 using (server = new StandInServer(server))
                     Assert.True(context.RunUntil(() => states.Count == 3));
                 Assert.Equal(new[] { true, false, true }, states);
-                Assert.False(stranger.Connected2);
+                Assert.False(stranger.IsConnected);
             }
         }
 

@@ -90,7 +90,7 @@ namespace FileTransfer
             get
             {
                 if (_stationClient != null)
-                    return _stationClient.Connected2;
+                    return _stationClient.IsConnected;
                 return ConfigValues.Get(19388) != 0;
             }
         }

@@ -7,7 +7,7 @@ namespace FileTransfer
 	/// <summary>
 	/// Handler shape for events raised with OperationEventArgs.
 	/// </summary>
-	internal delegate void ConfigEntry2(object sender, OperationEventArgs e);
+	internal delegate void OperationEventHandler(object sender, OperationEventArgs e);
 
 	internal delegate void ValuesEventHandler(object sender, ValuesEventArgs e);
 

@@ -8,7 +8,7 @@ namespace FileTransfer
     {
         Thread workerThread;
         public StatusEventArgs statusReporter;
-        ConfigEntry2 topEntry, bottomEntry;
+        OperationEventHandler topEntry, bottomEntry;
         System.ComponentModel.IContainer components;
         Button button1, button2, button3;
         Panel panel1, panel2;

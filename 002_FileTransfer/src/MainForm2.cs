@@ -27,7 +27,7 @@ namespace FileTransfer
     public partial class MainForm2 : RibbonFormBase,
         IEventHandler<StationListChange>,
         IEventHandler<ConnectionState>,
-        IEventHandler<ScriptRequest2>
+        IEventHandler<ScriptRequest>
     {
         private partial class InstallerInfo
         {
@@ -278,7 +278,7 @@ namespace FileTransfer
         /// split on the value separator. Unknown commands and commands without an argument are
         /// ignored.
         /// </summary>
-        public void HandleEvent(ScriptRequest2 @event)
+        public void HandleEvent(ScriptRequest @event)
         {
             // The line separator is passed to Regex.Split, so it is read as a regular expression
             // pattern, not as literal text.

@@ -13,7 +13,7 @@ namespace FileTransfer
     /// <summary>
     /// The console's session with the router: the ZProto client whose steps say Hello with the
     /// session's ids, subscribe to the router's topics and turn its events into the program's
-    /// messages (StationListChange, ScriptRequest2, ApiSession.VersionEvent, ConnectionState).
+    /// messages (StationListChange, ScriptRequest, ApiSession.VersionEvent, ConnectionState).
     /// </summary>
     public class StationClient : ZProtoClient
     {
@@ -121,7 +121,7 @@ namespace FileTransfer
         /// <summary>The program learns the connection ended.</summary>
         protected override void ProcessStep11()
         {
-            if (Connected2)
+            if (IsConnected)
                 handler.ShowMessage(new ConnectionState(false));
         }
 
@@ -184,7 +184,7 @@ namespace FileTransfer
                     handler.ShowMessage(new StationListChange(StationChangeType.Changed, new List<StationItem> { station }));
                     break;
                 case ScriptTopic:
-                    handler.ShowMessage(new ScriptRequest2(content.ReadText(), content.ReadBool()));
+                    handler.ShowMessage(new ScriptRequest(content.ReadText(), content.ReadBool()));
                     break;
                 case SettingsTopic:
                     handler.ShowMessage(new ApiSession.VersionEvent(content.ReadInt()));
@@ -220,7 +220,7 @@ namespace FileTransfer
         /// <summary>CloseConnection: says goodbye to the router.</summary>
         protected override void ProcessStep23()
         {
-            if (Connected2)
+            if (IsConnected)
                 Send(ZProtoMessage.MessageType.Down2);
         }
 

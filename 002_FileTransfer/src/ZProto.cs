@@ -1517,7 +1517,7 @@ namespace FileTransfer
         /// <summary>
         /// True while the router has welcomed this client.
         /// </summary>
-        public bool Connected2
+        public bool IsConnected
         {
             get { return connected; }
         }

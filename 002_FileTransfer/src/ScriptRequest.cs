@@ -3,11 +3,11 @@ namespace FileTransfer {
     /// Pairs a script with a flag saying whether to terminate the app; both stay settable after
     /// construction.
     /// </summary>
-    public class ScriptRequest2 {
+    public class ScriptRequest {
         private string _script;
         private bool _terminateApp;
 
-        public ScriptRequest2(string script, bool terminateApp) {
+        public ScriptRequest(string script, bool terminateApp) {
             Script = script;
             TerminateApp = terminateApp;
         }
