@@ -74,7 +74,7 @@ namespace FileTransfer
         /// <summary>
         /// Sets the Hello's identity: this console of the organisation, in this session.
         /// </summary>
-        protected override void ProcessStep01()
+        protected override void SetHelloIdentity()
         {
             outbox.Hello.Protocol = "ZPROTO";
             outbox.Hello.Version = (ushort)ProtocolConstants.protocolVersion;
@@ -85,22 +85,22 @@ namespace FileTransfer
         }
 
         /// <summary>Connect: opens the socket to the router.</summary>
-        protected override void ProcessStep02() { Open(frame.address); }
+        protected override void OpenSocket() { Open(frame.address); }
 
         /// <summary>Connect: says Hello.</summary>
-        protected override void ProcessStep03() { Send(ZProtoMessage.MessageType.Hello2); }
+        protected override void SendHello() { Send(ZProtoMessage.MessageType.Hello2); }
 
         /// <summary>BadEndpoint: the router's address cannot be used.</summary>
-        protected override void ProcessStep04() { log.Warn("Bad router endpoint {0}: {1}", frame.address, Reason); }
+        protected override void LogBadEndpoint() { log.Warn("Bad router endpoint {0}: {1}", frame.address, Reason); }
 
         /// <summary>Welcome: notes the address the router saw.</summary>
-        protected override void ProcessStep05() { log.Info("Connected to {0} as {1}", frame.address, frame.body); }
+        protected override void LogWelcome() { log.Info("Connected to {0} as {1}", frame.address, frame.body); }
 
         /// <summary>Welcome: the program learns it is connected.</summary>
-        protected override void ProcessStep06() { handler.ShowMessage(new ConnectionState(true)); }
+        protected override void ReportConnected() { handler.ShowMessage(new ConnectionState(true)); }
 
         /// <summary>Welcome: subscribes to the topics.</summary>
-        protected override void ProcessStep07()
+        protected override void SubscribeTopics()
         {
             foreach (string topic in topics)
             {
@@ -110,30 +110,30 @@ namespace FileTransfer
         }
 
         /// <summary>Reject: the router does not take this console.</summary>
-        protected override void ProcessStep08() { log.Warn("The router at {0} refused this console", frame.address); }
+        protected override void LogRejected() { log.Warn("The router at {0} refused this console", frame.address); }
 
         /// <summary>Closes the socket.</summary>
-        protected override void ProcessStep09() { Close(); }
+        protected override void CloseSocket() { Close(); }
 
         /// <summary>Expired: the router stopped answering.</summary>
-        protected override void ProcessStep10() { log.Warn("The router at {0} stopped answering", frame.address); }
+        protected override void LogExpired() { log.Warn("The router at {0} stopped answering", frame.address); }
 
         /// <summary>The program learns the connection ended.</summary>
-        protected override void ProcessStep11()
+        protected override void ReportDisconnected()
         {
             if (IsConnected)
                 handler.ShowMessage(new ConnectionState(false));
         }
 
         /// <summary>RpcCall: the console serves no calls, so the result says it failed.</summary>
-        protected override void ProcessStep12()
+        protected override void RefuseCall()
         {
             frame.flags = 1;
             frame.payload = null;
         }
 
         /// <summary>Sends the call's result.</summary>
-        protected override void ProcessStep13()
+        protected override void SendCallResult()
         {
             outbox.RpcResult.RequestId = frame.identity;
             outbox.RpcResult.Result = (ushort)frame.flags;
@@ -142,7 +142,7 @@ namespace FileTransfer
         }
 
         /// <summary>RpcResult: completes its call.</summary>
-        protected override void ProcessStep14()
+        protected override void CompleteCall()
         {
             ApiCallTask<NetMQMessage> call;
             if (!calls.TryGetValue(frame.identity, out call))
@@ -156,7 +156,7 @@ namespace FileTransfer
         }
 
         /// <summary>SendRpcCall: gives the call its id and keeps it until its result.</summary>
-        protected override void ProcessStep15()
+        protected override void RegisterCall()
         {
             frame.identity = (++lastRequestId).ToString();
             calls[frame.identity] = calling;
@@ -164,7 +164,7 @@ namespace FileTransfer
         }
 
         /// <summary>SendRpcCall: sends it to the station.</summary>
-        protected override void ProcessStep16()
+        protected override void SendCallToStation()
         {
             outbox.RpcCall.RequestId = frame.identity;
             outbox.RpcCall.CallerId = sessionId;
@@ -174,7 +174,7 @@ namespace FileTransfer
         }
 
         /// <summary>Event: becomes the program's message for its topic.</summary>
-        protected override void ProcessStep17()
+        protected override void DeliverEvent()
         {
             MessageFrame content = new MessageFrame(frame.payload ?? new NetMQMessage());
             switch (frame.subject)
@@ -193,23 +193,23 @@ namespace FileTransfer
         }
 
         /// <summary>Subscribed: the router confirmed the topic.</summary>
-        protected override void ProcessStep18() { log.Debug("Subscribed to {0}", frame.subject); }
+        protected override void LogSubscribed() { log.Debug("Subscribed to {0}", frame.subject); }
 
         /// <summary>Subscribe: the topic is kept, so it is subscribed again after a reconnect.</summary>
-        protected override void ProcessStep19() { topics.Add(frame.subject); }
+        protected override void KeepTopic() { topics.Add(frame.subject); }
 
         /// <summary>Subscribes to the frame's topic.</summary>
-        protected override void ProcessStep20()
+        protected override void SendSubscribe()
         {
             outbox.Subscribe.Topic = frame.subject;
             Send(ZProtoMessage.MessageType.Subscribe2);
         }
 
         /// <summary>Publish: gives the message its id.</summary>
-        protected override void ProcessStep21() { frame.identity = (++lastPublishId).ToString(); }
+        protected override void NumberPublish() { frame.identity = (++lastPublishId).ToString(); }
 
         /// <summary>Sends the frame's message on its topic.</summary>
-        protected override void ProcessStep22()
+        protected override void SendPublish()
         {
             outbox.Publish.PublishId = frame.identity;
             outbox.Publish.Topic = frame.subject;
@@ -218,14 +218,14 @@ namespace FileTransfer
         }
 
         /// <summary>CloseConnection: says goodbye to the router.</summary>
-        protected override void ProcessStep23()
+        protected override void SendDown()
         {
             if (IsConnected)
                 Send(ZProtoMessage.MessageType.Down2);
         }
 
         /// <summary>The calls still waiting fail: the connection is gone.</summary>
-        protected override void ProcessStep24()
+        protected override void FailPendingCalls()
         {
             foreach (ApiCallTask<NetMQMessage> call in calls.Values)
             {
@@ -236,10 +236,10 @@ namespace FileTransfer
         }
 
         /// <summary>Heartbeat: pings the router.</summary>
-        protected override void ProcessStep25() { Send(ZProtoMessage.MessageType.Ping2); }
+        protected override void SendPing() { Send(ZProtoMessage.MessageType.Ping2); }
 
         /// <summary>Heartbeat: the calls waiting longer than CallTimeout fail.</summary>
-        protected override void ProcessStep26()
+        protected override void ExpireCalls()
         {
             foreach (KeyValuePair<string, ApiCallTask<NetMQMessage>> call in calls.Where(pair => DateTime.UtcNow - pair.Value.StartTime > CallTimeout).ToList())
             {
@@ -250,25 +250,25 @@ namespace FileTransfer
         }
 
         /// <summary>Pong: the router is alive (the driver already restarted the expiry).</summary>
-        protected override void ProcessStep27() { log.Trace("Pong"); }
+        protected override void LogPong() { log.Trace("Pong"); }
 
         /// <summary>Down: the router is going down.</summary>
-        protected override void ProcessStep28() { log.Warn("The router at {0} is going down", frame.address); }
+        protected override void LogDown() { log.Warn("The router at {0} is going down", frame.address); }
 
         /// <summary>Error: the router reported an error.</summary>
-        protected override void ProcessStep29() { log.Warn("Router error {0}: {1}", Status, Reason); }
+        protected override void LogError() { log.Warn("Router error {0}: {1}", Status, Reason); }
 
         /// <summary>ResetToStart: back to the default topics.</summary>
-        protected override void ProcessStep30() { topics = DefaultTopics(); }
+        protected override void ResetTopics() { topics = DefaultTopics(); }
 
         /// <summary>Connect again after the connection was lost.</summary>
-        protected override void ProcessStep31() { log.Info("Reconnecting to {0}", frame.address); }
+        protected override void LogReconnecting() { log.Info("Reconnecting to {0}", frame.address); }
 
         /// <summary>Expired while connecting: no Welcome came.</summary>
-        protected override void ProcessStep32() { log.Warn("No welcome from the router at {0}", frame.address); }
+        protected override void LogNoWelcome() { log.Warn("No welcome from the router at {0}", frame.address); }
 
         /// <summary>An event with nothing to do in this state.</summary>
-        protected override void ProcessStep33()
+        protected override void IgnoreEvent()
         {
             if (Verbose)
                 log.Trace("Event ignored: {0}", frame.signature);

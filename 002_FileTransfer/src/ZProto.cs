@@ -1267,39 +1267,39 @@ namespace FileTransfer
         /// <summary>
         /// A concrete client must override all 33 steps. This class declares only their signatures.
         /// </summary>
-        protected abstract void ProcessStep01();
-        protected abstract void ProcessStep02();
-        protected abstract void ProcessStep03();
-        protected abstract void ProcessStep04();
-        protected abstract void ProcessStep05();
-        protected abstract void ProcessStep06();
-        protected abstract void ProcessStep07();
-        protected abstract void ProcessStep08();
-        protected abstract void ProcessStep09();
-        protected abstract void ProcessStep10();
-        protected abstract void ProcessStep11();
-        protected abstract void ProcessStep12();
-        protected abstract void ProcessStep13();
-        protected abstract void ProcessStep14();
-        protected abstract void ProcessStep15();
-        protected abstract void ProcessStep16();
-        protected abstract void ProcessStep17();
-        protected abstract void ProcessStep18();
-        protected abstract void ProcessStep19();
-        protected abstract void ProcessStep20();
-        protected abstract void ProcessStep21();
-        protected abstract void ProcessStep22();
-        protected abstract void ProcessStep23();
-        protected abstract void ProcessStep24();
-        protected abstract void ProcessStep25();
-        protected abstract void ProcessStep26();
-        protected abstract void ProcessStep27();
-        protected abstract void ProcessStep28();
-        protected abstract void ProcessStep29();
-        protected abstract void ProcessStep30();
-        protected abstract void ProcessStep31();
-        protected abstract void ProcessStep32();
-        protected abstract void ProcessStep33();
+        protected abstract void SetHelloIdentity();
+        protected abstract void OpenSocket();
+        protected abstract void SendHello();
+        protected abstract void LogBadEndpoint();
+        protected abstract void LogWelcome();
+        protected abstract void ReportConnected();
+        protected abstract void SubscribeTopics();
+        protected abstract void LogRejected();
+        protected abstract void CloseSocket();
+        protected abstract void LogExpired();
+        protected abstract void ReportDisconnected();
+        protected abstract void RefuseCall();
+        protected abstract void SendCallResult();
+        protected abstract void CompleteCall();
+        protected abstract void RegisterCall();
+        protected abstract void SendCallToStation();
+        protected abstract void DeliverEvent();
+        protected abstract void LogSubscribed();
+        protected abstract void KeepTopic();
+        protected abstract void SendSubscribe();
+        protected abstract void NumberPublish();
+        protected abstract void SendPublish();
+        protected abstract void SendDown();
+        protected abstract void FailPendingCalls();
+        protected abstract void SendPing();
+        protected abstract void ExpireCalls();
+        protected abstract void LogPong();
+        protected abstract void LogDown();
+        protected abstract void LogError();
+        protected abstract void ResetTopics();
+        protected abstract void LogReconnecting();
+        protected abstract void LogNoWelcome();
+        protected abstract void IgnoreEvent();
         #endregion
 
         #region Constructor
@@ -1525,7 +1525,7 @@ namespace FileTransfer
         /// <summary>
         /// What an event does in a state: its steps in order, then the state it moves to (0: it
         /// stays). An event with no row in the current state takes its Defaults row; one with
-        /// neither runs step 33.
+        /// neither runs IgnoreEvent.
         /// </summary>
         private struct Transition
         {
@@ -1540,34 +1540,34 @@ namespace FileTransfer
             table = new Dictionary<ZProtoState, Dictionary<ZProtoEvent, Transition>>();
             foreach (ZProtoState s in Enum.GetValues(typeof(ZProtoState)))
                 table[s] = new Dictionary<ZProtoEvent, Transition>();
-            Row(ZProtoState.Start, ZProtoEvent.SetIdentityParams, 0, ProcessStep01);
-            Row(ZProtoState.Start, ZProtoEvent.Connect, ZProtoState.Connecting, ProcessStep02, ProcessStep03);
-            Row(ZProtoState.Reconnecting, ZProtoEvent.Connect, ZProtoState.Connecting, ProcessStep31, ProcessStep02, ProcessStep03);
-            Row(ZProtoState.Defaults, ZProtoEvent.BadEndpoint, ZProtoState.Start, ProcessStep04);
-            Row(ZProtoState.Connecting, ZProtoEvent.Welcome, ZProtoState.Connected, ProcessStep05, ProcessStep06, ProcessStep07);
-            Row(ZProtoState.Connecting, ZProtoEvent.Reject, ZProtoState.Start, ProcessStep08, ProcessStep09);
-            Row(ZProtoState.Connecting, ZProtoEvent.Expired, ZProtoState.Reconnecting, ProcessStep32, ProcessStep09);
-            Row(ZProtoState.Connected, ZProtoEvent.Expired, ZProtoState.Reconnecting, ProcessStep10, ProcessStep09, ProcessStep11, ProcessStep24);
-            Row(ZProtoState.Connected, ZProtoEvent.Heartbeat, 0, ProcessStep25, ProcessStep26);
-            Row(ZProtoState.Connected, ZProtoEvent.Pong, 0, ProcessStep27);
-            Row(ZProtoState.Connected, ZProtoEvent.Subscribe, 0, ProcessStep19, ProcessStep20);
-            Row(ZProtoState.Defaults, ZProtoEvent.Subscribe, 0, ProcessStep19);
-            Row(ZProtoState.Connected, ZProtoEvent.SendSubscribeMessageDirectly, 0, ProcessStep20);
-            Row(ZProtoState.Connected, ZProtoEvent.Subscribed, 0, ProcessStep18);
-            Row(ZProtoState.Connected, ZProtoEvent.Event, 0, ProcessStep17);
-            Row(ZProtoState.Connected, ZProtoEvent.SendRpcCall, 0, ProcessStep15, ProcessStep16);
-            Row(ZProtoState.Defaults, ZProtoEvent.SendRpcCall, 0, ProcessStep15, ProcessStep24);
-            Row(ZProtoState.Connected, ZProtoEvent.RpcResult, 0, ProcessStep14);
-            Row(ZProtoState.Connected, ZProtoEvent.RpcCall, 0, ProcessStep12, ProcessStep13);
-            Row(ZProtoState.Connected, ZProtoEvent.SendRpcResult, 0, ProcessStep13);
-            Row(ZProtoState.Connected, ZProtoEvent.SendRpcResultDirectly, 0, ProcessStep13);
-            Row(ZProtoState.Connected, ZProtoEvent.Publish, 0, ProcessStep21, ProcessStep22);
-            Row(ZProtoState.Connected, ZProtoEvent.SendPublishMessageDirectly, 0, ProcessStep22);
-            Row(ZProtoState.Connected, ZProtoEvent.Down, ZProtoState.Reconnecting, ProcessStep28, ProcessStep09, ProcessStep11, ProcessStep24);
-            Row(ZProtoState.Connected, ZProtoEvent.Error, ZProtoState.Reconnecting, ProcessStep29, ProcessStep09, ProcessStep11, ProcessStep24);
-            Row(ZProtoState.Defaults, ZProtoEvent.Error, 0, ProcessStep29);
-            Row(ZProtoState.Defaults, ZProtoEvent.CloseConnection, ZProtoState.Start, ProcessStep23, ProcessStep09, ProcessStep11, ProcessStep24);
-            Row(ZProtoState.Defaults, ZProtoEvent.ResetToStart, ZProtoState.Start, ProcessStep30, ProcessStep09, ProcessStep11, ProcessStep24);
+            Row(ZProtoState.Start, ZProtoEvent.SetIdentityParams, 0, SetHelloIdentity);
+            Row(ZProtoState.Start, ZProtoEvent.Connect, ZProtoState.Connecting, OpenSocket, SendHello);
+            Row(ZProtoState.Reconnecting, ZProtoEvent.Connect, ZProtoState.Connecting, LogReconnecting, OpenSocket, SendHello);
+            Row(ZProtoState.Defaults, ZProtoEvent.BadEndpoint, ZProtoState.Start, LogBadEndpoint);
+            Row(ZProtoState.Connecting, ZProtoEvent.Welcome, ZProtoState.Connected, LogWelcome, ReportConnected, SubscribeTopics);
+            Row(ZProtoState.Connecting, ZProtoEvent.Reject, ZProtoState.Start, LogRejected, CloseSocket);
+            Row(ZProtoState.Connecting, ZProtoEvent.Expired, ZProtoState.Reconnecting, LogNoWelcome, CloseSocket);
+            Row(ZProtoState.Connected, ZProtoEvent.Expired, ZProtoState.Reconnecting, LogExpired, CloseSocket, ReportDisconnected, FailPendingCalls);
+            Row(ZProtoState.Connected, ZProtoEvent.Heartbeat, 0, SendPing, ExpireCalls);
+            Row(ZProtoState.Connected, ZProtoEvent.Pong, 0, LogPong);
+            Row(ZProtoState.Connected, ZProtoEvent.Subscribe, 0, KeepTopic, SendSubscribe);
+            Row(ZProtoState.Defaults, ZProtoEvent.Subscribe, 0, KeepTopic);
+            Row(ZProtoState.Connected, ZProtoEvent.SendSubscribeMessageDirectly, 0, SendSubscribe);
+            Row(ZProtoState.Connected, ZProtoEvent.Subscribed, 0, LogSubscribed);
+            Row(ZProtoState.Connected, ZProtoEvent.Event, 0, DeliverEvent);
+            Row(ZProtoState.Connected, ZProtoEvent.SendRpcCall, 0, RegisterCall, SendCallToStation);
+            Row(ZProtoState.Defaults, ZProtoEvent.SendRpcCall, 0, RegisterCall, FailPendingCalls);
+            Row(ZProtoState.Connected, ZProtoEvent.RpcResult, 0, CompleteCall);
+            Row(ZProtoState.Connected, ZProtoEvent.RpcCall, 0, RefuseCall, SendCallResult);
+            Row(ZProtoState.Connected, ZProtoEvent.SendRpcResult, 0, SendCallResult);
+            Row(ZProtoState.Connected, ZProtoEvent.SendRpcResultDirectly, 0, SendCallResult);
+            Row(ZProtoState.Connected, ZProtoEvent.Publish, 0, NumberPublish, SendPublish);
+            Row(ZProtoState.Connected, ZProtoEvent.SendPublishMessageDirectly, 0, SendPublish);
+            Row(ZProtoState.Connected, ZProtoEvent.Down, ZProtoState.Reconnecting, LogDown, CloseSocket, ReportDisconnected, FailPendingCalls);
+            Row(ZProtoState.Connected, ZProtoEvent.Error, ZProtoState.Reconnecting, LogError, CloseSocket, ReportDisconnected, FailPendingCalls);
+            Row(ZProtoState.Defaults, ZProtoEvent.Error, 0, LogError);
+            Row(ZProtoState.Defaults, ZProtoEvent.CloseConnection, ZProtoState.Start, SendDown, CloseSocket, ReportDisconnected, FailPendingCalls);
+            Row(ZProtoState.Defaults, ZProtoEvent.ResetToStart, ZProtoState.Start, ResetTopics, CloseSocket, ReportDisconnected, FailPendingCalls);
         }
 
         private void Row(ZProtoState s, ZProtoEvent e, ZProtoState next, params Action[] steps)
@@ -1653,7 +1653,7 @@ namespace FileTransfer
                 nextEvent = ZProtoEvent.NULL;
                 Transition transition;
                 if (!table[state].TryGetValue(currentEvent, out transition) && !table[ZProtoState.Defaults].TryGetValue(currentEvent, out transition))
-                    transition = new Transition { Steps = new Action[] { ProcessStep33 } };
+                    transition = new Transition { Steps = new Action[] { IgnoreEvent } };
                 exceptionRaised = false;
                 foreach (Action step in transition.Steps)
                 {
