@@ -22,10 +22,6 @@ namespace FileTransfer
             this.InitializeComponent();
         }
         /// <summary>
-        /// Designer components are freed only on an explicit Dispose. The base call still runs on
-        /// both paths.
-        /// </summary>
-        /// <summary>
         /// BaseForm2's Dispose; derived forms call it in place of base.Dispose.
         /// </summary>
         internal new void BaseDispose(bool disposing)
@@ -33,6 +29,10 @@ namespace FileTransfer
             base.Dispose(disposing);
         }
 
+        /// <summary>
+        /// Designer components are freed only on an explicit Dispose. The base call still runs on
+        /// both paths.
+        /// </summary>
         protected override void Dispose(bool disposing)
         {
             try

@@ -22,7 +22,7 @@ namespace FileTransfer
         }
 
         /// <summary>
-        /// Components are disposed only when disposing is true, while DisposeForm runs either way.
+        /// Components are disposed only when disposing is true, while BaseDispose runs either way.
         /// Errors are logged and rethrown.
         /// </summary>
         protected override void Dispose(bool disposing)
@@ -33,10 +33,10 @@ namespace FileTransfer
                 {
                     if (this.components != null)
                     {
-                        Marker056.DisposeContainer(this.components);
+                        this.components.Dispose();
                     }
                 }
-                Marker209.DisposeForm(this, disposing);
+                this.BaseDispose(disposing);
             }
             catch (Exception ex)
             {

@@ -64,7 +64,7 @@ namespace FileTransfer
         }
 
         /// <summary>
-        /// Components are disposed only when disposing is true, while DisposeForm runs in both
+        /// Components are disposed only when disposing is true, while BaseDispose runs in both
         /// cases. Exceptions are logged with the flag and rethrown.
         /// </summary>
         protected override void Dispose(bool disposing)
@@ -75,10 +75,10 @@ namespace FileTransfer
                 {
                     if (this.components != null)
                     {
-                        Marker056.DisposeContainer(this.components);
+                        this.components.Dispose();
                     }
                 }
-                MossyCanyon.DisposeForm(this, disposing);
+                this.BaseDispose(disposing);
             }
             catch (Exception ex)
             {

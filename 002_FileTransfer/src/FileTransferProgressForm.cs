@@ -39,10 +39,10 @@ namespace FileTransfer
                 {
                     if (this.components != null)
                     {
-                        Marker056.DisposeContainer(this.components);
+                        this.components.Dispose();
                     }
                 }
-                Marker209.DisposeForm(this, disposing);
+                this.BaseDispose(disposing);
             }
             catch (Exception ex)
             {

@@ -24,7 +24,7 @@ namespace FileTransfer
         }
 
         /// <summary>
-        /// Components are disposed only when disposing is true, while DisposeForm runs in both
+        /// Components are disposed only when disposing is true, while BaseDispose runs in both
         /// cases. Any exception is logged with the flag and rethrown.
         /// </summary>
         protected override void Dispose(bool disposing)
@@ -35,10 +35,10 @@ namespace FileTransfer
                 {
                     if (this.components != null)
                     {
-                        Marker056.DisposeContainer(this.components);
+                        this.components.Dispose();
                     }
                 }
-                Marker209.DisposeForm(this, disposing);
+                this.BaseDispose(disposing);
             }
             catch (Exception ex)
             {

@@ -174,11 +174,6 @@ namespace FileTransfer
         public static string GetId() { return Environment.MachineName; }
     }
 
-    internal static class Marker056
-    {
-        public static void DisposeContainer(IContainer container) { container.Dispose(); }
-    }
-
     internal static class Marker072
     {
         public static byte[] Unpack(byte[] data)
@@ -214,19 +209,9 @@ namespace FileTransfer
         public static IEnumerable<StationItem> ToList(StationItemList stations) { return stations.Items; }
     }
 
-    internal static class Marker209
-    {
-        public static void DisposeForm(BaseForm2 form, bool disposing) { form.BaseDispose(disposing); }
-    }
-
     internal static class Marker217
     {
         public static void Register(List<object> items, Control control) { items.Add(control); }
-    }
-
-    internal static class MossyCanyon
-    {
-        public static void DisposeForm(BaseForm form, bool disposing) { form.BaseDispose(disposing); }
     }
 
     internal static class MossyOrchard
