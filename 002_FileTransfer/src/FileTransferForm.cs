@@ -22,7 +22,7 @@ namespace FileTransfer
         public FileTransferForm(IWindowService windowService, ApiSession session, StationItemList stations)
         {
             this.windowService = windowService;
-            this.basePath = EagerGate.GetBasePath(session);
+            this.basePath = session.ApiUrl;
             // The grids and combo boxes are created here, so DataSource and item setup must come
             // after this call.
             this.InitializeComponent();
@@ -36,31 +36,28 @@ namespace FileTransfer
             this.stationParams = new FormStationSelectorParams();
             // The grid below is bound to this same SelectedStations list, so changes made through
             // stationParams appear in the grid.
-            this.stationParams.SelectedStations.AddRange(Marker189.ToList(stations));
+            this.stationParams.SelectedStations.AddRange(stations.Items);
             this.stationsGrid.DataSource = this.stationParams.SelectedStations;
             // Dictionary keys are unique, so the five option keys added below must differ or fewer
             // combo items appear.
             this.targetOptions = new Dictionary<string, string>();
-            TidalHarbor.Add(this.targetOptions, ResourceLookup.GetString(11130), ResourceLookup.GetString(11157));
-            TidalHarbor.Add(this.targetOptions, ResourceLookup.GetString(11216), ResourceLookup.GetString(11247));
-            TidalHarbor.Add(this.targetOptions, ResourceLookup.GetString(11322), ResourceLookup.GetString(11351));
-            TidalHarbor.Add(this.targetOptions, ResourceLookup.GetString(11424), ResourceLookup.GetString(11443));
-            TidalHarbor.Add(this.targetOptions, ResourceLookup.GetString(11474), ResourceLookup.GetString(11493));
+            this.targetOptions.Add(ResourceLookup.GetString(11130), ResourceLookup.GetString(11157));
+            this.targetOptions.Add(ResourceLookup.GetString(11216), ResourceLookup.GetString(11247));
+            this.targetOptions.Add(ResourceLookup.GetString(11322), ResourceLookup.GetString(11351));
+            this.targetOptions.Add(ResourceLookup.GetString(11424), ResourceLookup.GetString(11443));
+            this.targetOptions.Add(ResourceLookup.GetString(11474), ResourceLookup.GetString(11493));
             // Dictionary enumeration order is not guaranteed. A combo index should therefore not
             // be assumed to follow the order of the Add calls above.
             foreach (KeyValuePair<string, string> entry in this.targetOptions)
             {
-                // GetText takes the pair by ref, and a foreach iteration variable cannot be passed
-                // by ref, hence the local copy.
-                KeyValuePair<string, string> option = entry;
-                int num = this.targetComboBox.Properties.Items.Add(QuietBeacon.GetText(ref option));
+                this.targetComboBox.Properties.Items.Add(entry.Value);
             }
-            Marker217.Register(this.PendingItems, this.targetComboBox);
-            Marker217.Register(this.PendingItems, this.optionComboBox);
+            this.PendingItems.Add(this.targetComboBox);
+            this.PendingItems.Add(this.optionComboBox);
             // The header flag is cast to DefaultBoolean, so the configured value must be one of
             // that enum's values. The start tab index must exist in tabControl.
-            InstanceHolder171.SetShowHeader(this.tabControl, (DefaultBoolean)ConfigValues.GetInt(3380));
-            InstanceHolder222.SetSelectedIndex(this.tabControl, ConfigValues.GetInt(3384));
+            this.tabControl.ShowTabHeader = (DefaultBoolean)ConfigValues.GetInt(3380);
+            this.tabControl.SelectedTabPageIndex = ConfigValues.GetInt(3384);
         }
 
         /// <summary>
@@ -200,14 +197,14 @@ namespace FileTransfer
         {
             public TransferItem(StationItem station, List<string> files, string targetPath, string sourcePath, object userState)
             {
-                MullionCache.SetStation(this, station);
-                GlacierCache.SetWriter(this, new UploadTransfer(StationIds.GetId(station), sourcePath, targetPath, files, userState, AnchorCache.GetMetadata(station)));
+                this.StationItem = station;
+                this.FilesWriter = new UploadTransfer(station.Id, sourcePath, targetPath, files, userState, station.Dto);
                 // Log starts as an empty list and ErrorText as an empty string rather than null.
-                RegistryEntry378.SetLog(this, new List<string>());
-                FernHarbor.SetError(this, string.Empty);
+                this.Log = new List<string>();
+                this.ErrorText = string.Empty;
                 // The config integer is cast straight to TransferStatus. Both configured values
                 // must lie in 0 to 4 (Waiting to Cancelled) to map to a named status.
-                LunarReef.SetStatus(this, (TransferStatus)(Marker172.IsNightly(station) ? ConfigValues.GetInt(21708) : ConfigValues.GetInt(21704)));
+                this.Status = (TransferStatus)(!station.IsOnline ? ConfigValues.GetInt(21708) : ConfigValues.GetInt(21704));
             }
 
             /// <summary>

@@ -15,7 +15,7 @@ namespace FileTransfer
         {
             this.InitializeComponent();
             this.parameters = parameters;
-            this.basePath = EagerGate.GetBasePath(session);
+            this.basePath = session.ApiUrl;
             this.resolver = resolver;
             string text;
             if (GoldenLantern.IsIncremental(this.parameters))

@@ -18,9 +18,9 @@ namespace FileTransfer
             // The text edits are created here, so registering them must follow this call, or null
             // controls would be registered.
             this.InitializeComponent();
-            Marker217.Register(this.PendingItems, this.textEdit1);
+            this.PendingItems.Add(this.textEdit1);
             // Only textEdit1 and textEdit3 are registered; textEdit2 is not.
-            Marker217.Register(this.PendingItems, this.textEdit3);
+            this.PendingItems.Add(this.textEdit3);
         }
 
         /// <summary>

@@ -19,11 +19,6 @@ namespace FileTransfer
 {
     // One-line helpers that the forms, settings and session call in place of the plain calls.
 
-    internal static class AnchorCache
-    {
-        public static object GetMetadata(StationItem station) { return station.Dto; }
-    }
-
     internal static class ArrayFactory
     {
         public static string[] NewStrings(int length) { return new string[length]; }
@@ -61,29 +56,14 @@ namespace FileTransfer
         public static string Format(ref DateTime date, string format) { return date.ToString(format); }
     }
 
-    internal static class EagerGate
-    {
-        public static string GetBasePath(ApiSession session) { return session.ApiUrl; }
-    }
-
     internal static class ErrorFormatter2
     {
         public static string Combine(string path1, string path2) { return Path.Combine(path1, path2); }
     }
 
-    internal static class FernHarbor
-    {
-        public static void SetError(FileTransferForm.TransferItem item, string error) { item.ErrorText = error; }
-    }
-
     internal static class GalleryTextSetter
     {
         public static void SetText(Control control, string text) { control.Text = text; }
-    }
-
-    internal static class GlacierCache
-    {
-        public static void SetWriter(FileTransferForm.TransferItem item, UploadTransfer writer) { item.FilesWriter = writer; }
     }
 
     internal static class GoldenLantern
@@ -128,16 +108,6 @@ namespace FileTransfer
         public static string Format(string format, string arg0, string arg1) { return string.Format(format, arg0, arg1); }
     }
 
-    internal static class InstanceHolder171
-    {
-        public static void SetShowHeader(XtraTabControl tab, DefaultBoolean value) { tab.ShowTabHeader = value; }
-    }
-
-    internal static class InstanceHolder222
-    {
-        public static void SetSelectedIndex(XtraTabControl tab, int index) { tab.SelectedTabPageIndex = index; }
-    }
-
     /// <summary>
     /// Puts the given certificate policy in force for the web requests when the flag is set.
     /// </summary>
@@ -162,11 +132,6 @@ namespace FileTransfer
     internal static class LabelCache
     {
         public static string Label { get { return string.Empty; } }
-    }
-
-    internal static class LunarReef
-    {
-        public static void SetStatus(FileTransferForm.TransferItem item, FileTransferForm.TransferItem.TransferStatus status) { item.Status = status; }
     }
 
     internal static class MachineIdSource
@@ -199,29 +164,9 @@ namespace FileTransfer
         public static string GetDetails(Exception ex) { return ExceptionLogger.Details(ex); }
     }
 
-    internal static class Marker172
-    {
-        public static bool IsNightly(StationItem station) { return !station.IsOnline; }
-    }
-
-    internal static class Marker189
-    {
-        public static IEnumerable<StationItem> ToList(StationItemList stations) { return stations.Items; }
-    }
-
-    internal static class Marker217
-    {
-        public static void Register(List<object> items, Control control) { items.Add(control); }
-    }
-
     internal static class MossyOrchard
     {
         public static DateTime GetDate(ClientSettings settings) { return settings.CreateTime; }
-    }
-
-    internal static class MullionCache
-    {
-        public static void SetStation(FileTransferForm.TransferItem item, StationItem station) { item.StationItem = station; }
     }
 
     internal static class NetworkSetup
@@ -244,11 +189,6 @@ namespace FileTransfer
         public static IHasId GetBackendViewUpdateStatus(string label) { return new DeleteUserDto(label); }
     }
 
-    internal static class QuietBeacon
-    {
-        public static object GetText(ref KeyValuePair<string, string> pair) { return pair.Value; }
-    }
-
     internal static class RegistryEntry051
     {
         public static IReturnItemList<UrlCategoryDto> GetViewStatus(UrlCategoryType? categoryType) { return new GetUrlCategoryListDto(categoryType); }
@@ -267,11 +207,6 @@ namespace FileTransfer
     internal static class RegistryEntry353
     {
         public static IReturnItemList<SettingsGroupDto> GetViewStatus() { return new GetAllStationSettingsDto(); }
-    }
-
-    internal static class RegistryEntry378
-    {
-        public static void SetLog(FileTransferForm.TransferItem item, List<string> log) { item.Log = log; }
     }
 
     internal static class RoleKeyProvider
@@ -312,16 +247,6 @@ namespace FileTransfer
     internal static class StationFrontendStatus
     {
         public static IHasId GetFrontendViewUpdateStatus(string label) { return new DeleteStationGroupDto(label); }
-    }
-
-    internal static class StationIds
-    {
-        public static string GetId(StationItem station) { return station.Id; }
-    }
-
-    internal static class TidalHarbor
-    {
-        public static void Add(Dictionary<string, string> dictionary, string key, string value) { dictionary.Add(key, value); }
     }
 
     internal static class Tracer
