@@ -59,7 +59,7 @@ namespace Tests
             Assert.Equal(new object[] { "form", "True", "while saving" }, ex.Data.Values.Cast<object>());
 
             ExceptionLogger.SessionDescription = "session 42";
-            string details = Marker126.GetDetails(ex);
+            string details = ExceptionLogger.Details(ex);
             Assert.StartsWith(ex.ToString(), details);
             Assert.Contains("session 42", details);
             Assert.Contains("Context 3: while saving", details);

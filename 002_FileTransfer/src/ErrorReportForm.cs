@@ -15,27 +15,24 @@ namespace FileTransfer
             this.InitializeComponent();
             this.session = session;
             this.windowService = windowService;
-            string text = settings.BackupDir;
-            DateTime date = ClockSource.Now();
             // No separator is added between BackupDir and the time-stamped part, so the directory
             // setting must end with one for the report to land inside it.
-            this.reportFilePath = text + CrimsonTunnel.Format(ref date, ResourceLookup.GetString(8493)) + settings.HardwareHash + ResourceLookup.GetString(8532);
+            this.reportFilePath = settings.BackupDir + DateTime.Now.ToString(ResourceLookup.GetString(8493)) + settings.HardwareHash + ResourceLookup.GetString(8532);
             // SessionDescription is set before the Note and Capture calls below, so it is already
             // in place when they run.
-            ExceptionLogger.SessionDescription = SessionFormatter.Describe(this.session);
+            ExceptionLogger.SessionDescription = string.Join(" ", this.session.ApiUrl, this.session.UserLogin, this.session.SessionId);
             ExceptionLogger.Note(exception, ResourceLookup.GetString(8545));
-            date = MossyOrchard.GetDate(settings);
-            ExceptionLogger.Capture(exception, ResourceLookup.GetString(8566), CrimsonTunnel.Format(ref date, ResourceLookup.GetString(8585)));
-            // When GetUser returns null, a fixed resource string is recorded in place of a role
-            // key.
-            ExceptionLogger.Capture(exception, ResourceLookup.GetString(8624), (OpalGate.GetUser(session) != null) ? RoleKeyProvider.GetKey(OpalGate.GetUser(session)) : ResourceLookup.GetString(8641));
+            ExceptionLogger.Capture(exception, ResourceLookup.GetString(8566), settings.CreateTime.ToString(ResourceLookup.GetString(8585)));
+            // When no user has signed in, a fixed resource string is recorded in place of the
+            // login.
+            ExceptionLogger.Capture(exception, ResourceLookup.GetString(8624), (session.UserLogin != null) ? session.UserLogin : ResourceLookup.GetString(8641));
             ExceptionLogger.Capture(exception, this.reportFilePath);
             // The array length and the slot that receives the details both come from ConfigValues.
             // The index must stay below the length, or the assignment throws
             // IndexOutOfRangeException.
-            string[] lines = ArrayFactory.NewStrings(ConfigValues.GetInt(2300));
-            lines[ConfigValues.GetInt(2304)] = Marker126.GetDetails(exception);
-            InstanceHolder016.SetLines(this.messageMemo, lines);
+            string[] lines = new string[ConfigValues.GetInt(2300)];
+            lines[ConfigValues.GetInt(2304)] = ExceptionLogger.Details(exception);
+            this.messageMemo.Lines = lines;
         }
 
         /// <summary>

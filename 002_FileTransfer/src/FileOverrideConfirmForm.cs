@@ -15,10 +15,10 @@ namespace FileTransfer
         {
             this.InitializeComponent();
             this.parameters = parameters;
-            string action = Slot138.IsNewItem(parameters) ? ResourceLookup.GetString(11872) : ResourceLookup.GetString(11859);
+            string action = parameters.IsNewItem ? ResourceLookup.GetString(11872) : ResourceLookup.GetString(11859);
             // The action word and the path are passed to the template in that order, so the
             // template must take both.
-            GalleryTextSetter.SetText(this.messageLabel, InstanceHolder132.Format(ResourceLookup.GetString(11887), action, Slot147.GetPath(parameters)));
+            this.messageLabel.Text = string.Format(ResourceLookup.GetString(11887), action, parameters.Path);
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace FileTransfer
             this.basePath = session.ApiUrl;
             this.resolver = resolver;
             string text;
-            if (GoldenLantern.IsIncremental(this.parameters))
+            if (this.parameters.IsIncremental)
             {
                 text = ResourceLookup.GetString(12821);
             }
@@ -28,7 +28,7 @@ namespace FileTransfer
             }
             // Set after InitializeComponent, so this title replaces whatever the designer code
             // assigned.
-            GalleryTextSetter.SetText(this, text);
+            this.Text = text;
         }
 
         protected override void Dispose(bool disposing)

@@ -19,11 +19,6 @@ namespace FileTransfer
 {
     // One-line helpers that the forms, settings and session call in place of the plain calls.
 
-    internal static class ArrayFactory
-    {
-        public static string[] NewStrings(int length) { return new string[length]; }
-    }
-
     internal static class AssemblyLocator
     {
         public static string GetDirectory(object owner) { return Path.GetDirectoryName(owner.GetType().Assembly.Location); }
@@ -42,8 +37,6 @@ namespace FileTransfer
     internal static class ClockSource
     {
         public static DateTime GetTime() { return DateTime.Now; }
-
-        public static DateTime Now() { return DateTime.Now; }
     }
 
     internal static class ConfigReader
@@ -51,24 +44,9 @@ namespace FileTransfer
         public static string Read(string fileName) { return Path.GetFullPath(fileName); }
     }
 
-    internal static class CrimsonTunnel
-    {
-        public static string Format(ref DateTime date, string format) { return date.ToString(format); }
-    }
-
     internal static class ErrorFormatter2
     {
         public static string Combine(string path1, string path2) { return Path.Combine(path1, path2); }
-    }
-
-    internal static class GalleryTextSetter
-    {
-        public static void SetText(Control control, string text) { control.Text = text; }
-    }
-
-    internal static class GoldenLantern
-    {
-        public static bool IsIncremental(FormFileTransferParams parameters) { return parameters.IsIncremental; }
     }
 
     internal static class HashSource
@@ -96,16 +74,6 @@ namespace FileTransfer
     internal static class IdentifiedCache
     {
         public static IHasId Identified { get { return new GetSettingsGroupDto(LabelCache.Label); } }
-    }
-
-    internal static class InstanceHolder016
-    {
-        public static void SetLines(MemoEdit memo, string[] lines) { memo.Lines = lines; }
-    }
-
-    internal static class InstanceHolder132
-    {
-        public static string Format(string format, string arg0, string arg1) { return string.Format(format, arg0, arg1); }
     }
 
     /// <summary>
@@ -164,19 +132,9 @@ namespace FileTransfer
         public static string GetDetails(Exception ex) { return ExceptionLogger.Details(ex); }
     }
 
-    internal static class MossyOrchard
-    {
-        public static DateTime GetDate(ClientSettings settings) { return settings.CreateTime; }
-    }
-
     internal static class NetworkSetup
     {
         public static void Apply(int value) { ServicePointManager.SecurityProtocol = (SecurityProtocolType)value; }
-    }
-
-    internal static class OpalGate
-    {
-        public static object GetUser(ApiSession session) { return session.UserLogin; }
     }
 
     internal static class PathCombiner
@@ -209,29 +167,9 @@ namespace FileTransfer
         public static IReturnItemList<SettingsGroupDto> GetViewStatus() { return new GetAllStationSettingsDto(); }
     }
 
-    internal static class RoleKeyProvider
-    {
-        public static string GetKey(object user) { return Convert.ToString(user); }
-    }
-
-    internal static class SessionFormatter
-    {
-        public static string Describe(ApiSession session) { return string.Join(" ", session.ApiUrl, session.UserLogin, session.SessionId); }
-    }
-
     internal static class Slot128
     {
         public static IHasId GetBackendViewUpdateStatus(string label) { return new DeleteUrlDto(label); }
-    }
-
-    internal static class Slot138
-    {
-        public static bool IsNewItem(FormFileOverrideConfirmParams parameters) { return parameters.IsNewItem; }
-    }
-
-    internal static class Slot147
-    {
-        public static string GetPath(FormFileOverrideConfirmParams parameters) { return parameters.Path; }
     }
 
     internal static class SpecialFolderPaths
