@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using System.Windows.Forms;
 
 namespace FileTransfer
 {
@@ -19,15 +22,13 @@ namespace FileTransfer
 
         public ClientSettings()
         {
-            // Tracer.Apply and Marker111.Apply receive this before dataDir and appIniFile are
-            // assigned, so those fields are still null when they run.
-            Tracer.Apply(this, HostOptions.GetValue());
-            string folder = SpecialFolderPaths.GetPath((Environment.SpecialFolder)ConfigValues.GetInt(20));
-            char[] separators = CharBuffers.Create(ConfigValues.GetInt(24));
+            AppDir = Application.StartupPath;
+            string folder = Environment.GetFolderPath((Environment.SpecialFolder)ConfigValues.GetInt(20));
+            char[] separators = new char[ConfigValues.GetInt(24)];
             separators[ConfigValues.GetInt(28)] = (char)ConfigValues.GetInt(32);
-            dataDir = ErrorFormatter2.Combine(PathCombiner.Trim(folder, separators), ResourceLookup.GetString(238));
+            dataDir = Path.Combine(folder.TrimEnd(separators), ResourceLookup.GetString(238));
 
-            Marker111.Apply(this, ClockSource.GetTime());
+            CreateTime = DateTime.Now;
             // Both folders are created before the settings file is opened. CreateDirectory does
             // nothing on an existing folder, so the Exists check only skips the call.
             if (!Directory.Exists(BackupDir))
@@ -35,13 +36,13 @@ namespace FileTransfer
             if (!Directory.Exists(CacheDir))
                 Directory.CreateDirectory(CacheDir);
 
-            appIniFile = new IniFile(ErrorFormatter2.Combine(AssemblyLocator.GetDirectory(this), ResourceLookup.GetString(263)), ResourceLookup.GetString(190));
+            appIniFile = new IniFile(Path.Combine(AssemblyLocator.GetDirectory(this), ResourceLookup.GetString(263)), ResourceLookup.GetString(190));
         }
 
         public string AppDir
         {
             get { return appDir; }
-            internal set { appDir = value; }
+            private set { appDir = value; }
         }
 
         public IniFile AppIniFile
@@ -52,7 +53,7 @@ namespace FileTransfer
         public DateTime CreateTime
         {
             get { return createTime; }
-            internal set { createTime = value; }
+            private set { createTime = value; }
         }
 
         public string DataDir
@@ -70,7 +71,7 @@ namespace FileTransfer
         {
             get
             {
-                return ErrorFormatter2.Combine(AssemblyLocator.GetDirectory(this), ResourceLookup.GetString(1));
+                return Path.Combine(AssemblyLocator.GetDirectory(this), ResourceLookup.GetString(1));
             }
         }
 
@@ -86,7 +87,7 @@ namespace FileTransfer
         {
             get
             {
-                return ErrorFormatter2.Combine(AssemblyLocator.GetDirectory(this), ResourceLookup.GetString(49));
+                return Path.Combine(AssemblyLocator.GetDirectory(this), ResourceLookup.GetString(49));
             }
         }
 
@@ -94,7 +95,7 @@ namespace FileTransfer
         {
             get
             {
-                return ErrorFormatter2.Combine(AssemblyLocator.GetDirectory(this), ResourceLookup.GetString(78));
+                return Path.Combine(AssemblyLocator.GetDirectory(this), ResourceLookup.GetString(78));
             }
         }
 
@@ -117,7 +118,8 @@ namespace FileTransfer
         {
             get
             {
-                return Marker126.Encode(HashSource.Compute(ByteSource.GetBytes(MachineIdSource.GetId())));
+                using (SHA256 sha = SHA256.Create())
+                    return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(Environment.MachineName))).Replace("-", string.Empty);
             }
         }
     }

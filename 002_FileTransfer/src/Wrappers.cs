@@ -24,40 +24,13 @@ namespace FileTransfer
         public static string GetDirectory(object owner) { return Path.GetDirectoryName(owner.GetType().Assembly.Location); }
     }
 
-    internal static class ByteSource
-    {
-        public static byte[] GetBytes(string text) { return Encoding.UTF8.GetBytes(text); }
-    }
-
-    internal static class CharBuffers
-    {
-        public static char[] Create(int length) { return new char[length]; }
-    }
-
-    internal static class ClockSource
-    {
-        public static DateTime GetTime() { return DateTime.Now; }
-    }
-
     internal static class ConfigReader
     {
         public static string Read(string fileName) { return Path.GetFullPath(fileName); }
     }
 
-    internal static class ErrorFormatter2
-    {
-        public static string Combine(string path1, string path2) { return Path.Combine(path1, path2); }
-    }
-
-    internal static class HashSource
-    {
-        public static byte[] Compute(byte[] data) { using (SHA256 sha = SHA256.Create()) return sha.ComputeHash(data); }
-    }
-
     internal static class HostOptions
     {
-        public static object GetValue() { return Application.StartupPath; }
-
         public static string ToDescription(Enum value)
         {
             DescriptionAttribute attribute = (DescriptionAttribute)Attribute.GetCustomAttribute(
@@ -102,11 +75,6 @@ namespace FileTransfer
         public static string Label { get { return string.Empty; } }
     }
 
-    internal static class MachineIdSource
-    {
-        public static string GetId() { return Environment.MachineName; }
-    }
-
     internal static class Marker072
     {
         public static byte[] Unpack(byte[] data)
@@ -120,26 +88,9 @@ namespace FileTransfer
         }
     }
 
-    internal static class Marker111
-    {
-        public static void Apply(ClientSettings target, DateTime time) { target.CreateTime = time; }
-    }
-
-    internal static class Marker126
-    {
-        public static string Encode(byte[] data) { return BitConverter.ToString(data).Replace("-", string.Empty); }
-
-        public static string GetDetails(Exception ex) { return ExceptionLogger.Details(ex); }
-    }
-
     internal static class NetworkSetup
     {
         public static void Apply(int value) { ServicePointManager.SecurityProtocol = (SecurityProtocolType)value; }
-    }
-
-    internal static class PathCombiner
-    {
-        public static string Trim(string path, char[] chars) { return path.TrimEnd(chars); }
     }
 
     internal static class QuagmireCache
@@ -172,11 +123,6 @@ namespace FileTransfer
         public static IHasId GetBackendViewUpdateStatus(string label) { return new DeleteUrlDto(label); }
     }
 
-    internal static class SpecialFolderPaths
-    {
-        public static string GetPath(Environment.SpecialFolder folder) { return Environment.GetFolderPath(folder); }
-    }
-
     internal static class StationBackendStatus
     {
         public static IHasId GetBackendViewUpdateStatus(string label) { return new DeleteStationDto(label); }
@@ -185,11 +131,6 @@ namespace FileTransfer
     internal static class StationFrontendStatus
     {
         public static IHasId GetFrontendViewUpdateStatus(string label) { return new DeleteStationGroupDto(label); }
-    }
-
-    internal static class Tracer
-    {
-        public static void Apply(ClientSettings target, object value) { target.AppDir = (string)value; }
     }
 
     internal static class UrlFrontendStatus
