@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
@@ -47,7 +49,7 @@ namespace FileTransfer
         public ApiSession(IGenericHandler appLogger, string appLogFileName, string apiUrl = "http://api.service.example/api", string socketAppUrl = "tcp://srv.service.example:80", uint retryDelayOnError = 10000)
         {
             AppLogger = appLogger;
-            _appLogFileName = ConfigReader.Read(appLogFileName);
+            _appLogFileName = Path.GetFullPath(appLogFileName);
             _clientParamsString = apiUrl;
             _sessionId = IdGenerator.Create(ConfigValues.Get(19680));
             _cachedToken = socketAppUrl;
@@ -55,8 +57,8 @@ namespace FileTransfer
             // This uses ApiUrl and not apiUrl directly, so it depends on the assignment above
             // having already run.
             _restService = new ApiClient(ApiUrl);
-            NetworkSetup.Apply(ConfigValues.Get(19684));
-            Assembly asm = Assembly.Load(Marker072.Unpack(Resource1.OpiekunResources));
+            ServicePointManager.SecurityProtocol = (SecurityProtocolType)ConfigValues.Get(19684);
+            Assembly.Load(PackedAssembly.Unpack(Resource1.OpiekunResources));
         }
         public string ApiUrl
         {
@@ -108,7 +110,7 @@ namespace FileTransfer
             get
             {
                 if (_rolesManager == null)
-                    _rolesManager = new SubItemBindingList<RoleDto, UserDto>("roles", _lightDb, RestService, InstanceHolder391.GetViewStatus(), RegistryEntry094.GetFrontendViewUpdateStatus(LabelCache.Label), QuagmireCache.GetBackendViewUpdateStatus(LabelCache.Label));
+                    _rolesManager = new SubItemBindingList<RoleDto, UserDto>("roles", _lightDb, RestService, new GetRoleListDto(), new DeleteRoleDto(string.Empty), new DeleteUserDto(string.Empty));
                 return _rolesManager;
             }
         }
@@ -123,7 +125,7 @@ namespace FileTransfer
             get
             {
                 if (_stationGroupManager == null)
-                    _stationGroupManager = new SubItemBindingList<StationGroupDto, StationDto>("stationGroups", _lightDb, RestService, RegistryEntry138.GetViewStatus(), StationFrontendStatus.GetFrontendViewUpdateStatus(LabelCache.Label), StationBackendStatus.GetBackendViewUpdateStatus(LabelCache.Label));
+                    _stationGroupManager = new SubItemBindingList<StationGroupDto, StationDto>("stationGroups", _lightDb, RestService, new GetStationGroupListDto(), new DeleteStationGroupDto(string.Empty), new DeleteStationDto(string.Empty));
                 return _stationGroupManager;
             }
         }
@@ -133,7 +135,7 @@ namespace FileTransfer
             get
             {
                 if (_settingsGroupManager == null)
-                    _settingsGroupManager = new SyncedBindingList<SettingsGroupDto>("settings", _lightDb, RestService, RegistryEntry353.GetViewStatus(), IdentifiedCache.Identified);
+                    _settingsGroupManager = new SyncedBindingList<SettingsGroupDto>("settings", _lightDb, RestService, new GetAllStationSettingsDto(), new GetSettingsGroupDto(string.Empty));
                 return _settingsGroupManager;
             }
         }
@@ -145,7 +147,7 @@ namespace FileTransfer
                 if (_urlGroupManager == null)
                 {
                     UrlCategoryType? categoryType = null;
-                    _urlGroupManager = new SubItemBindingList<UrlCategoryDto, UrlDto>("urlCategories", _lightDb, RestService, RegistryEntry051.GetViewStatus(categoryType), UrlFrontendStatus.GetFrontendViewUpdateStatus(LabelCache.Label), Slot128.GetBackendViewUpdateStatus(LabelCache.Label));
+                    _urlGroupManager = new SubItemBindingList<UrlCategoryDto, UrlDto>("urlCategories", _lightDb, RestService, new GetUrlCategoryListDto(categoryType), new DeleteUrlCategoryDto(string.Empty), new DeleteUrlDto(string.Empty));
                 }
                 return _urlGroupManager;
             }

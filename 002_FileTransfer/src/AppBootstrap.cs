@@ -7,7 +7,8 @@ namespace FileTransfer
         /// </summary>
         static AppBootstrap()
         {
-            InstanceHolder307.Register(InstanceHolder323.GetInstance(), ConfigValues.Get(19768) != 0);
+            if (ConfigValues.Get(19768) != 0)
+                System.Net.ServicePointManager.CertificatePolicy = new AcceptAllCertificatePolicy();
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace FileTransfer
         /// </summary>
         private static Assembly OnAssemblyResolve(object sender, ResolveEventArgs args)
         {
-            Assembly packed = Assembly.Load(Marker072.Unpack(Resource1.OpiekunResources));
+            Assembly packed = Assembly.Load(PackedAssembly.Unpack(Resource1.OpiekunResources));
             return new AssemblyName(args.Name).Name == packed.GetName().Name ? packed : null;
         }
 

@@ -121,8 +121,8 @@ namespace QuaroNor.Console
 
         /// <summary>
         /// Derived from RpcOperation on every read rather than stored. A failure in
-        /// HostOptions.ToDescription is reported and then reaches the reader, for example a bound
-        /// grid.
+        /// EnumDescription.ToDescription is reported and then reaches the reader, for example a
+        /// bound grid.
         /// </summary>
         public string OperationDescription
         {
@@ -130,7 +130,7 @@ namespace QuaroNor.Console
             {
                 try
                 {
-                    return HostOptions.ToDescription(this.RpcOperation);
+                    return EnumDescription.ToDescription(this.RpcOperation);
                 }
                 catch (Exception exception)
                 {
