@@ -69,7 +69,7 @@ namespace FileTransfer {
         private static FileAccess DataAccess = FileAccess.ReadData | FileAccess.WriteData | FileAccess.AppendData | FileAccess.Execute | FileAccess.GenericExecute | FileAccess.GenericWrite | FileAccess.GenericRead;
         private static FileAccess DataWriteAccess = FileAccess.WriteData | FileAccess.AppendData | FileAccess.Delete | FileAccess.GenericWrite;
         private Dictionary<StationDto, TransferSession> rpcConnectionsDictionary;
-        private FileStatInfoList messagesWindow;
+        private FileStatInfoList folderEntries;
         private ILogger log;
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace FileTransfer {
         public void Cleanup(string fileName, DokanFileInfo info) {
             try {
                 info.Context = null;
-                Fail("Cleanup", fileName, info, DokanResult.Success);
+                Trace("Cleanup", fileName, info, DokanResult.Success);
             } catch (Exception) {
                 throw;
             }
@@ -95,7 +95,7 @@ namespace FileTransfer {
         public void CloseFile(string fileName, DokanFileInfo info) {
             try {
                     info.Context = null;
-                Fail("CloseFile", fileName, info, DokanResult.Success);
+                Trace("CloseFile", fileName, info, DokanResult.Success);
             } catch (Exception) {
                 throw;
             }
@@ -113,29 +113,29 @@ namespace FileTransfer {
                 log.Trace(dir);
                 if(fileName.Equals(@"\")) {
                     if (access == FileAccess.ReadData) {
-                        return Fail("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.Success);
+                        return Trace("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.Success);
                     }
                 }
 
                 if (fileName.Equals(Dummy)) {
                         info.IsDirectory = true;
-                    return Fail("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.Success);
+                    return Trace("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.Success);
                 }
                 resolvedStationFile = Resolve(fileName);
                 if(resolvedStationFile == null) {
-                        return Fail("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.PathNotFound);
+                        return Trace("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.PathNotFound);
                 }
                 if(resolvedStationFile.FileLevel == AccessLevel.None ||
                     resolvedStationFile.FileLevel == AccessLevel.Partial) {
                     info.IsDirectory = true;
-                    return Fail("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.Success);
+                    return Trace("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.Success);
                 }
                 else if(resolvedStationFile.FileLevel == AccessLevel.Full) {
-                    return Fail("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.Success);
+                    return Trace("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.Success);
                 }
 
                 // This is reached only by an AccessLevel value outside the three named members.
-                return Fail("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.PathNotFound);
+                return Trace("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.PathNotFound);
             } catch (Exception) {
                 throw;
             }
@@ -147,11 +147,11 @@ namespace FileTransfer {
         /// </summary>
         public NtStatus DeleteDirectory(string fileName, DokanFileInfo info) {
             try {
-                return  Fail(
+                return  Trace(
                     "DeleteDirectory",
                     fileName,
                     info,
-                    Directory.EnumerateFileSystemEntries(normalize(fileName)).Any() ? DokanResult.DirectoryNotEmpty : DokanResult.Success);
+                    Directory.EnumerateFileSystemEntries(GetLocalPath(fileName)).Any() ? DokanResult.DirectoryNotEmpty : DokanResult.Success);
             } catch (Exception) {
                 throw;                  
             }
@@ -160,18 +160,18 @@ namespace FileTransfer {
         public NtStatus DeleteFile(string fileName, DokanFileInfo info) {
             string path = null;
             try {
-                path = normalize(fileName);
+                path = GetLocalPath(fileName);
                 // File.Exists is false for a directory, so a directory path already returns
                 // FileNotFound here.
                 if(!File.Exists(path)) {
-                    return Fail("DeleteFile", fileName, info, DokanResult.FileNotFound);
+                    return Trace("DeleteFile", fileName, info, DokanResult.FileNotFound);
                 }
                 FileAttributes attr = File.GetAttributes(path);
                 bool isDir = (attr & FileAttributes.Directory) == FileAttributes.Directory;
                 if (isDir) {
-                    return Fail("DeleteFile", fileName, info, DokanResult.FileNotFound);
+                    return Trace("DeleteFile", fileName, info, DokanResult.FileNotFound);
                 }
-                return Fail("DeleteFile", fileName, info, DokanResult.Success);
+                return Trace("DeleteFile", fileName, info, DokanResult.Success);
             } catch (Exception) {
                 throw;
             }
@@ -184,7 +184,7 @@ namespace FileTransfer {
                 filesDokan = GetFindFilesResults(fileName, "*");
                 files = filesDokan;
                 files = filesDokan;
-                return Fail("FindFiles", fileName, info, DokanResult.Success);
+                return Trace("FindFiles", fileName, info, DokanResult.Success);
             } catch (Exception) {
                 throw;
             }
@@ -209,7 +209,7 @@ namespace FileTransfer {
         public NtStatus FindStreams(string fileName, out IList<FileInformation> streams, DokanFileInfo info) {
             try {
                 streams = new FileInformation[] { };
-                return Fail("FindStream", fileName, info, DokanResult.NotImplemented);
+                return Trace("FindStream", fileName, info, DokanResult.NotImplemented);
             } catch (Exception) {
                 throw;
             }
@@ -218,9 +218,9 @@ namespace FileTransfer {
         public NtStatus FlushFileBuffers(string fileName, DokanFileInfo info) {
             try {
                 try {
-                    return Fail("FlushFileBuffers", fileName, info, DokanResult.Success);
+                    return Trace("FlushFileBuffers", fileName, info, DokanResult.Success);
                 } catch (IOException) {
-                    return Fail("FlushFileBuffers", fileName, info, DokanResult.DiskFull);
+                    return Trace("FlushFileBuffers", fileName, info, DokanResult.DiskFull);
                 }
             } catch (Exception) {
                 throw;
@@ -238,7 +238,7 @@ namespace FileTransfer {
                 total = di.TotalSize;
                 free = di.AvailableFreeSpace;
 
-                return Fail("GetDiskFreeSpace", null, info, DokanResult.Success, new[]{
+                return Trace("GetDiskFreeSpace", null, info, DokanResult.Success, new[]{
 				    string.Format("FreeBytesAvailable: {0}", free),
 				    string.Format("TotalBytes: {0}", total),
 				    string.Format("TotalUsedBytes: {0}", used)
@@ -292,16 +292,16 @@ namespace FileTransfer {
         public NtStatus GetFileSecurity(string fileName, out FileSystemSecurity security, AccessControlSections sections, DokanFileInfo info) {
             try {
                 if(info.IsDirectory) {
-                    security = new DirectorySecurity(normalize(fileName), sections);
+                    security = new DirectorySecurity(GetLocalPath(fileName), sections);
                 }
                 else {
-                    security = new FileSecurity(normalize(fileName), sections);
+                    security = new FileSecurity(GetLocalPath(fileName), sections);
                 }
-                return Fail("GetFileSecurity", fileName, info, DokanResult.Success, "Sections: " + sections.ToString());
+                return Trace("GetFileSecurity", fileName, info, DokanResult.Success, "Sections: " + sections.ToString());
                 
             } catch(UnauthorizedAccessException) {
                 security = null;
-                return Fail("GetFileSecurity", fileName, info, DokanResult.AccessDenied, "Sections: " + sections.ToString());
+                return Trace("GetFileSecurity", fileName, info, DokanResult.AccessDenied, "Sections: " + sections.ToString());
             } catch(Exception) {
                 throw;
             }
@@ -314,7 +314,7 @@ namespace FileTransfer {
                 // Zero advertises no optional file-system features to Windows.
                 features = 0;
 
-                return Fail("GetVolumeInformation", null, info, DokanResult.Success, new[]{
+                return Trace("GetVolumeInformation", null, info, DokanResult.Success, new[]{
                     string.Format("VolumeLabel: {0}", volumeLabel), 
                     string.Format("FileSystemFeatures: {0}", features), 
                     string.Format("FileSystemName: {0}", fileSystemName)
@@ -331,12 +331,12 @@ namespace FileTransfer {
         public NtStatus LockFile(string fileName, long offset, long length, DokanFileInfo info) {
             try {
                     ((FileStream)info.Context).Lock(offset, length);
-                return Fail("LockFile", fileName, info, DokanResult.Success, offset.ToString(CultureInfo.InvariantCulture), length.ToString(CultureInfo.InvariantCulture));
+                return Trace("LockFile", fileName, info, DokanResult.Success, offset.ToString(CultureInfo.InvariantCulture), length.ToString(CultureInfo.InvariantCulture));
                 
             } catch(IOException) {
                 // FileStream.Lock throws IOException when the range is already locked elsewhere,
                 // and that is reported as AccessDenied.
-                return Fail("LockFile", fileName, info, DokanResult.AccessDenied, offset.ToString(CultureInfo.InvariantCulture), length.ToString(CultureInfo.InvariantCulture));
+                return Trace("LockFile", fileName, info, DokanResult.AccessDenied, offset.ToString(CultureInfo.InvariantCulture), length.ToString(CultureInfo.InvariantCulture));
             } catch(Exception) {
                 throw;
             }
@@ -344,7 +344,7 @@ namespace FileTransfer {
 
         public NtStatus Mounted(DokanFileInfo info) {
             try {
-                return Fail("Mounted", null, info, DokanResult.Success);
+                return Trace("Mounted", null, info, DokanResult.Success);
             } catch(Exception) {
                 throw;
             }
@@ -359,8 +359,8 @@ namespace FileTransfer {
             string newpath = null;
             bool exist = false;
             try {
-                oldpath = normalize(oldName);
-                newpath = normalize(newName);
+                oldpath = GetLocalPath(oldName);
+                newpath = GetLocalPath(newName);
 
                 if(info.Context != null && info.Context as FileStream != null) {
                     (info.Context as FileStream).Dispose();
@@ -373,20 +373,20 @@ namespace FileTransfer {
                         Directory.Move(oldpath, newpath);
                     else
                         File.Move(oldpath, newpath);
-                    return Fail("MoveFile", oldName, info, DokanResult.Success, newName, replace.ToString(CultureInfo.InvariantCulture));
+                    return Trace("MoveFile", oldName, info, DokanResult.Success, newName, replace.ToString(CultureInfo.InvariantCulture));
                 } else if(replace) {
                     info.Context = null;
                     // An existing directory target is never replaced, even when replace is true.
                     if(info.IsDirectory) //Cannot replace directory destination - See MOVEFILE_REPLACE_EXISTING
-                        return Fail("MoveFile", oldName, info, DokanResult.AccessDenied, newName, replace.ToString(CultureInfo.InvariantCulture));
+                        return Trace("MoveFile", oldName, info, DokanResult.AccessDenied, newName, replace.ToString(CultureInfo.InvariantCulture));
                     // Replacing a file deletes the target and then moves the source, as two
                     // separate steps.
                     File.Delete(newpath);
                     File.Move(oldpath, newpath);
-                    return Fail("MoveFile", oldName, info, DokanResult.Success, newName, replace.ToString(CultureInfo.InvariantCulture));
+                    return Trace("MoveFile", oldName, info, DokanResult.Success, newName, replace.ToString(CultureInfo.InvariantCulture));
                 }
 
-                return Fail("MoveFile", oldName, info, DokanResult.FileExists, newName, replace.ToString(CultureInfo.InvariantCulture));
+                return Trace("MoveFile", oldName, info, DokanResult.FileExists, newName, replace.ToString(CultureInfo.InvariantCulture));
             } catch(Exception) {
                 throw;
             }
@@ -462,9 +462,9 @@ namespace FileTransfer {
             try {
                 try {
                     ((FileStream)info.Context).SetLength(length);
-                    return Fail("SetAllocationSize", fileName, info, DokanResult.Success, length.ToString(CultureInfo.InvariantCulture));
+                    return Trace("SetAllocationSize", fileName, info, DokanResult.Success, length.ToString(CultureInfo.InvariantCulture));
                 } catch(IOException) {
-                    return Fail("SetAllocationSize", fileName, info, DokanResult.DiskFull, length.ToString(CultureInfo.InvariantCulture));
+                    return Trace("SetAllocationSize", fileName, info, DokanResult.DiskFull, length.ToString(CultureInfo.InvariantCulture));
                 }
             } catch(Exception) {
                 throw;
@@ -475,9 +475,9 @@ namespace FileTransfer {
             try {
                 try {
                     ((FileStream)info.Context).SetLength(length);
-                    return Fail("SetEndOfFile", fileName, info, DokanResult.Success, length.ToString(CultureInfo.InvariantCulture));
+                    return Trace("SetEndOfFile", fileName, info, DokanResult.Success, length.ToString(CultureInfo.InvariantCulture));
                 } catch(IOException) {
-                    return Fail("SetEndOfFile", fileName, info, DokanResult.DiskFull, length.ToString(CultureInfo.InvariantCulture));
+                    return Trace("SetEndOfFile", fileName, info, DokanResult.DiskFull, length.ToString(CultureInfo.InvariantCulture));
                 }
             } catch(Exception) {
                 throw;
@@ -491,14 +491,14 @@ namespace FileTransfer {
         public NtStatus SetFileAttributes(string fileName, FileAttributes attributes, DokanFileInfo info) {
             try {
                 try {
-                    File.SetAttributes(normalize(fileName), attributes);
-                    return Fail("SetFileAttributes", fileName, info, DokanResult.Success, attributes.ToString());
+                    File.SetAttributes(GetLocalPath(fileName), attributes);
+                    return Trace("SetFileAttributes", fileName, info, DokanResult.Success, attributes.ToString());
                 } catch(UnauthorizedAccessException) {
-                    return Fail("SetFileAttributes", fileName, info, DokanResult.AccessDenied, attributes.ToString());
+                    return Trace("SetFileAttributes", fileName, info, DokanResult.AccessDenied, attributes.ToString());
                 } catch(FileNotFoundException) {
-                    return Fail("SetFileAttributes", fileName, info, DokanResult.FileNotFound, attributes.ToString());
+                    return Trace("SetFileAttributes", fileName, info, DokanResult.FileNotFound, attributes.ToString());
                 } catch(DirectoryNotFoundException) {
-                    return Fail("SetFileAttributes", fileName, info, DokanResult.PathNotFound, attributes.ToString());
+                    return Trace("SetFileAttributes", fileName, info, DokanResult.PathNotFound, attributes.ToString());
                 }
             } catch(Exception) {
                 throw;
@@ -509,13 +509,13 @@ namespace FileTransfer {
             try {
                 try {
                     if (info.IsDirectory) {
-                        Directory.SetAccessControl(normalize(fileName), (DirectorySecurity) security);
+                        Directory.SetAccessControl(GetLocalPath(fileName), (DirectorySecurity) security);
                     } else {
-                        File.SetAccessControl(normalize(fileName), (FileSecurity) security);
+                        File.SetAccessControl(GetLocalPath(fileName), (FileSecurity) security);
                     }
-                    return Fail("SetSecurity", fileName, info, DokanResult.Success, "Sections: " + sections.ToString());
+                    return Trace("SetSecurity", fileName, info, DokanResult.Success, "Sections: " + sections.ToString());
                 } catch (UnauthorizedAccessException) {
-                    return Fail("SetSecurity", fileName, info, DokanResult.AccessDenied, "Sections: " + sections.ToString());
+                    return Trace("SetSecurity", fileName, info, DokanResult.AccessDenied, "Sections: " + sections.ToString());
                 }
             } catch (Exception) {
                 throw;
@@ -530,7 +530,7 @@ namespace FileTransfer {
         public NtStatus SetFileTime(string fileName, DateTime? creationTime, DateTime? lastAccessTime, DateTime? lastWriteTime, DokanFileInfo info) {
             string path = null;
             try {
-                path = normalize(fileName);
+                path = GetLocalPath(fileName);
                 bool hasCreateTime = creationTime.HasValue;
                 if (hasCreateTime) {
                     File.SetCreationTime(path, creationTime.Value);
@@ -546,22 +546,22 @@ namespace FileTransfer {
                     File.SetLastWriteTime(path, lastWriteTime.Value);
                 }
 
-                return Fail("SetFileTime", fileName, info, DokanResult.Success);
+                return Trace("SetFileTime", fileName, info, DokanResult.Success);
 
             } catch (UnauthorizedAccessException) {
-                return Fail("SetFileTime", fileName, info, DokanResult.AccessDenied);
+                return Trace("SetFileTime", fileName, info, DokanResult.AccessDenied);
             } catch (FileNotFoundException) {
-                return Fail("SetFileTime", fileName, info, DokanResult.FileNotFound);
+                return Trace("SetFileTime", fileName, info, DokanResult.FileNotFound);
             }
         }
 
         public NtStatus UnlockFile(string fileName, long offset, long length, DokanFileInfo info) {
             try {
                 ((FileStream)info.Context).Unlock(offset, length);
-                return Fail("UnlockFile", fileName, info, DokanResult.Success, offset.ToString(CultureInfo.InvariantCulture), length.ToString(CultureInfo.InvariantCulture));
+                return Trace("UnlockFile", fileName, info, DokanResult.Success, offset.ToString(CultureInfo.InvariantCulture), length.ToString(CultureInfo.InvariantCulture));
                 
             } catch(IOException) {
-                return Fail("UnlockFile", fileName, info, DokanResult.AccessDenied, offset.ToString(CultureInfo.InvariantCulture), length.ToString(CultureInfo.InvariantCulture));
+                return Trace("UnlockFile", fileName, info, DokanResult.AccessDenied, offset.ToString(CultureInfo.InvariantCulture), length.ToString(CultureInfo.InvariantCulture));
             } catch(Exception) {
                 throw;
             }
@@ -569,7 +569,7 @@ namespace FileTransfer {
 
         public NtStatus Unmounted(DokanFileInfo info) {
             try {
-                return Fail("Unmounted", null, info, DokanResult.Success);
+                return Trace("Unmounted", null, info, DokanResult.Success);
             } catch(Exception) {
                 throw;
             }
@@ -585,7 +585,7 @@ namespace FileTransfer {
             bool mustDispose = false;
             try {
                 if (info.Context == null) {
-                    stream = new FileStream(normalize(fileName), FileMode.OpenOrCreate, System.IO.FileAccess.Write);
+                    stream = new FileStream(GetLocalPath(fileName), FileMode.OpenOrCreate, System.IO.FileAccess.Write);
                     try {
                         stream.Position = offset;
                         stream.Write(buffer, 0, buffer.Length);
@@ -615,7 +615,7 @@ namespace FileTransfer {
                 }
                 // bytesWritten is always the full buffer length. Partial writes are never
                 // reported.
-                return Fail("WriteFile", fileName, info, DokanResult.Success, bytesWritten.ToString(CultureInfo.InvariantCulture), offset.ToString(CultureInfo.InvariantCulture));
+                return Trace("WriteFile", fileName, info, DokanResult.Success, bytesWritten.ToString(CultureInfo.InvariantCulture), offset.ToString(CultureInfo.InvariantCulture));
             } catch (Exception) {
                 throw;
             }

@@ -14,13 +14,13 @@ namespace FileTransfer
         /// <summary>
         /// Traces one operation with its arguments and returns its result.
         /// </summary>
-        private NtStatus Fail(string method, string fileName, DokanFileInfo info, NtStatus result, params string[] parameters)
+        private NtStatus Trace(string method, string fileName, DokanFileInfo info, NtStatus result, params string[] parameters)
         {
             log.Trace("{0}('{1}', {2}) -> {3}", method, fileName, string.Join(", ", parameters), result);
             return result;
         }
 
-        private NtStatus Fail(string method, string fileName, DokanFileInfo info, FileAccess access, FileShare share, FileMode mode, FileOptions options, FileAttributes attributes, NtStatus result)
+        private NtStatus Trace(string method, string fileName, DokanFileInfo info, FileAccess access, FileShare share, FileMode mode, FileOptions options, FileAttributes attributes, NtStatus result)
         {
             log.Trace("{0}('{1}', {2}, {3}, {4}, {5}, {6}) -> {7}", method, fileName, access, share, mode, options, attributes, result);
             return result;
@@ -29,7 +29,7 @@ namespace FileTransfer
         /// <summary>
         /// The local path of a file name: under a folder named Dummy in the temporary folder.
         /// </summary>
-        private string normalize(string fileName)
+        private string GetLocalPath(string fileName)
         {
             return Path.Combine(Path.GetTempPath(), Dummy, fileName.TrimStart('\\').Replace('\\', Path.DirectorySeparatorChar));
         }
@@ -50,7 +50,7 @@ namespace FileTransfer
         }
 
         /// <summary>
-        /// The root lists one folder per station; a station's path lists messagesWindow, that
+        /// The root lists one folder per station; a station's path lists folderEntries, that
         /// folder's entries as its agent lists them (none when the call fails). The driver applies
         /// searchPattern.
         /// </summary>
@@ -61,10 +61,10 @@ namespace FileTransfer
             AgentCall folder = Resolve(fileName);
             if (folder == null || folder.AgentRpc == null)
                 return new List<FileInformation>();
-            messagesWindow = folder.AgentRpc.Rpc<IOpiekunTellefenService>().ListFilesAsync(folder.ComputerName, folder.FileName).Result.Data;
-            if (messagesWindow == null)
+            folderEntries = folder.AgentRpc.Rpc<IOpiekunTellefenService>().ListFilesAsync(folder.ComputerName, folder.FileName).Result.Data;
+            if (folderEntries == null)
                 return new List<FileInformation>();
-            return messagesWindow.Items.Select(f => new FileInformation
+            return folderEntries.Items.Select(f => new FileInformation
             {
                 FileName = f.Name,
                 Attributes = f.IsDirectory ? FileAttributes.Directory : FileAttributes.Normal,
