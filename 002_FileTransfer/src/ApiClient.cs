@@ -25,7 +25,7 @@ namespace FileTransfer
         private static readonly Regex Placeholder = new Regex(@"\{(\w+)\}");
         private readonly string _baseUrl;
         private readonly CookieContainer _cookies = new CookieContainer();
-        private readonly Dictionary<string, int> _senderIds = new Dictionary<string, int>();
+        private readonly Dictionary<string, int> _versions = new Dictionary<string, int>();
 
         public ApiClient(string baseUrl)
         {
@@ -99,19 +99,19 @@ namespace FileTransfer
         /// The entity's version as last answered by the server; asked for when not yet known,
         /// 0 when the server has none.
         /// </summary>
-        public int GetSenderId(string entityName)
+        public int GetVersion(string entityName)
         {
             int version;
-            lock (_senderIds)
+            lock (_versions)
             {
-                if (_senderIds.TryGetValue(entityName, out version))
+                if (_versions.TryGetValue(entityName, out version))
                     return version;
             }
             foreach (VersionDto entity in GetResponse(new GetVersionListDto()))
                 Remember(entity.Name, entity.Version);
-            lock (_senderIds)
+            lock (_versions)
             {
-                _senderIds.TryGetValue(entityName, out version);
+                _versions.TryGetValue(entityName, out version);
             }
             return version;
         }
@@ -173,8 +173,8 @@ namespace FileTransfer
 
         private void Remember(string entityName, int version)
         {
-            lock (_senderIds)
-                _senderIds[entityName] = version;
+            lock (_versions)
+                _versions[entityName] = version;
         }
 
         /// <summary>

@@ -310,7 +310,7 @@ namespace FileTransfer
         /// </summary>
         public void HandleEvent(VersionEvent @event)
         {
-            if (_lightDb.GetSenderId("settings") != @event.Version)
+            if (_lightDb.GetVersion("settings") != @event.Version)
                 UpdateConfigurationFiles();
         }
 

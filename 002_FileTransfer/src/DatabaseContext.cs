@@ -48,7 +48,7 @@ namespace FileTransfer
         /// <summary>
         /// The version the named list was stored with; 0 when it was never stored.
         /// </summary>
-        public int GetSenderId(string name)
+        public int GetVersion(string name)
         {
             LoadVersions();
             VersionDto version = _versions.FirstOrDefault(v => v.Name == name);
@@ -66,13 +66,13 @@ namespace FileTransfer
         /// <summary>
         /// Stores the value as JSON under the name, together with the version it belongs to.
         /// </summary>
-        public void Save(string name, object value, int senderId)
+        public void Save(string name, object value, int version)
         {
             LoadVersions();
             Db.CreateTableIfNotExists<DbEntityRecord>();
             Db.Save(new DbEntityRecord(name, value));
             _versions.RemoveAll(v => v.Name == name);
-            _versions.Add(new VersionDto(name, senderId));
+            _versions.Add(new VersionDto(name, version));
             Db.Save(new DbEntityRecord(VersionsRecordId, _versions));
         }
 

@@ -120,11 +120,11 @@ namespace FileTransfer
 
 	public interface IRegistryAccessor
 	{
-		int GetSenderId(string name);
+		int GetVersion(string name);
 
 		T Load<T>(string name);
 
-		void Save(string name, object value, int kind);
+		void Save(string name, object value, int version);
 	}
 
 	public interface IGenericHandler

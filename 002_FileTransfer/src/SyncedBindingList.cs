@@ -33,11 +33,11 @@ namespace FileTransfer {
 			listRequest = itemListProvider;
 			ownerItem = reloadItemRequest;
 
-			// A stored id of 0 means nothing was cached. A stored id that differs from the
-			// server's means the cache is stale.
-			var currentSenderId = store.GetSenderId(EntityName);
+			// A stored version of 0 means nothing was cached. A stored version that differs from
+			// the server's means the cache is stale.
+			var currentVersion = store.GetVersion(EntityName);
 
-			if (currentSenderId == 0 || currentSenderId != client.GetSenderId(entityName))
+			if (currentVersion == 0 || currentVersion != client.GetVersion(entityName))
 			{
 				ReloadData();
 			}
@@ -140,12 +140,12 @@ namespace FileTransfer {
 		/// <param name="doThis">Action to apply locally after the change is confirmed.</param>
 		protected void SyncWith(Action SendThis, Action doThis) {
 
-			int oldSenderId = default(Int32);
-			int senderId = default(Int32);
+			int oldVersion = default(Int32);
+			int version = default(Int32);
 
 			try
 			{
-				oldSenderId = store.GetSenderId(EntityName);
+				oldVersion = store.GetVersion(EntityName);
 
 				SendThis();
 				
@@ -153,14 +153,14 @@ namespace FileTransfer {
 				// reloaded.
 				if (client.Session.IsInitialized)
 				{
-					senderId = client.GetSenderId(EntityName);
+					version = client.GetVersion(EntityName);
 					
-					if (oldSenderId > 0 && oldSenderId + 1 == senderId)
+					if (oldVersion > 0 && oldVersion + 1 == version)
 					{
 						doThis();
 
-						// Saving with the new id keeps the cache current for the next constructor.
-						store.Save(EntityName, Items, senderId);
+						// Saving with the new version keeps the cache current for the next constructor.
+						store.Save(EntityName, Items, version);
 						
 						return;
 					}
@@ -336,9 +336,9 @@ namespace FileTransfer {
 				{
 					MergeItems(list);
 
-					// The cache is stamped with the server's current id so the next start can use
-					// it.
-					store.Save(EntityName, Items, client.GetSenderId(EntityName));
+					// The cache is stamped with the server's current version so the next start can
+					// use it.
+					store.Save(EntityName, Items, client.GetVersion(EntityName));
 				}
 
 				Source = ListSource.Server;
