@@ -85,19 +85,19 @@ namespace FileTransfer
             repositoryItemImageComboBox4.Items.Clear();
             repositoryItemImageComboBox4.Items.AddRange(new[]
             {
-                new ImageComboBoxItem(ApplicationConstants.PermissionValueNotSetDescription, (object)ApplicationConstants.PermissionValueNotSet, 0),
-                new ImageComboBoxItem(ApplicationConstants.PermissionValueAllowedDescription, (object)true, 1),
-                new ImageComboBoxItem(ApplicationConstants.PermissionValueFirstLevelDescription, (object)0, 2),
-                new ImageComboBoxItem(ApplicationConstants.PermissionValueSecondLevelDescription, (object)1, 3)
+                new ImageComboBoxItem(ApplicationConstants.PermissionValueNotSetDescription, ApplicationConstants.PermissionValueNotSet, 0),
+                new ImageComboBoxItem(ApplicationConstants.PermissionValueAllowedDescription, true, 1),
+                new ImageComboBoxItem(ApplicationConstants.PermissionValueFirstLevelDescription, 0, 2),
+                new ImageComboBoxItem(ApplicationConstants.PermissionValueSecondLevelDescription, 1, 3)
             });
             repositoryItemImageComboBox6.Items.Clear();
             // This editor offers three choices: true, level 0 and false. The last argument maps
             // them to images 0, 1 and 2.
             repositoryItemImageComboBox6.Items.AddRange(new[]
             {
-                new ImageComboBoxItem(ApplicationConstants.PermissionValueGrantedDescription, (object)true, 0),
-                new ImageComboBoxItem(ApplicationConstants.PermissionValueLevelDescription, (object)0, 1),
-                new ImageComboBoxItem(ApplicationConstants.PermissionValueDeniedDescription, (object)false, 2)
+                new ImageComboBoxItem(ApplicationConstants.PermissionValueGrantedDescription, true, 0),
+                new ImageComboBoxItem(ApplicationConstants.PermissionValueLevelDescription, 0, 1),
+                new ImageComboBoxItem(ApplicationConstants.PermissionValueDeniedDescription, false, 2)
             });
             // The permission list is fetched once and split by principal type. Group entries go to
             // the first catalog and User entries to the second. An entry of any other principal

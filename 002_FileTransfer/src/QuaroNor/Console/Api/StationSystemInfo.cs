@@ -29,7 +29,7 @@ namespace QuaroNor.Console.Api {
                 // The upper bound is inclusive: keys run from IpAddressIndex up to IpCount,
                 // stepping by IpAddressIncrement.
                 while (num <= IpCount) {
-                    string ipAddress = si.SafeValue(string.Format("{0}{1}", (object)ApiSystemInfoKeys.IpAddressPrefix, (object)num));
+                    string ipAddress = si.SafeValue(string.Format("{0}{1}", ApiSystemInfoKeys.IpAddressPrefix, num));
                     // Blank or absent entries are skipped, so IpList may hold fewer than IpCount
                     // addresses.
                     if (!ipAddress.IsBlank()) {
@@ -39,13 +39,13 @@ namespace QuaroNor.Console.Api {
                     num += ApiSystemInfoKeys.IpAddressIncrement;
                 }
 
-                IpDescription = string.Format(ApiSystemInfoKeys.IpDescriptionFormat, (object)IpList.ToCsv());
+                IpDescription = string.Format(ApiSystemInfoKeys.IpDescriptionFormat, IpList.ToCsv());
                 DisplayWidth = si.SafeValue(ApiSystemInfoKeys.DisplayWidth);
                 DisplayHeight = si.SafeValue(ApiSystemInfoKeys.DisplayHeight);
                 DisplayBitsPerPixel = si.SafeValue(ApiSystemInfoKeys.DisplayBpp);
                 MonitorName = si.SafeValue(ApiSystemInfoKeys.MonitorName);
                 // Built from the three raw display values even when some are null.
-                DisplayResolution = string.Format(ApiSystemInfoKeys.DisplayResolutionFormat, (object)DisplayWidth, (object)DisplayHeight, (object)DisplayBitsPerPixel);
+                DisplayResolution = string.Format(ApiSystemInfoKeys.DisplayResolutionFormat, DisplayWidth, DisplayHeight, DisplayBitsPerPixel);
                 Cpu = si.SafeValue(ApiSystemInfoKeys.Cpu);
                 HddDescription = this.FormatAsBytes(si.SafeValue(ApiSystemInfoKeys.HddTotal), true);
                 Is64Bit = si.SafeValue(ApiSystemInfoKeys.Is64Bit).EqualsIgnoreCase(ApiSystemInfoKeys.Is64BitValue);
@@ -127,18 +127,18 @@ namespace QuaroNor.Console.Api {
                                         };
 
             int place = 0;
-            double num = (double)bytes;
+            double num = bytes;
             int step = !trueKb
                            ? ApiSystemInfoKeys.Thousand
                            : ApiSystemInfoKeys.Thousand24;
             // place indexes suf, so it must stay within the five suffixes.
-            if (bytes > (long)step) {
-                while (bytes / (long)step > ApiSystemInfoKeys.SixtyFour && place < suf.Length - 1) {
+            if (bytes > step) {
+                while (bytes / step > ApiSystemInfoKeys.SixtyFour && place < suf.Length - 1) {
                     num = trueKb
-                              ? (double)bytes / ApiSystemInfoKeys.BytesPerThousand24
-                              : (double)bytes / ApiSystemInfoKeys.BytesPerThousand;
+                              ? bytes / ApiSystemInfoKeys.BytesPerThousand24
+                              : bytes / ApiSystemInfoKeys.BytesPerThousand;
                     ++place;
-                    bytes /= (long)step;
+                    bytes /= step;
                 }
             }
 

@@ -105,7 +105,7 @@ namespace QuaroNor.Console.Forms.Views
             try
             {
                 // The restored refresh-time choice is applied to the timer here.
-                SetRefreshTimer((int) cbRefreshTime.EditValue.AsRepositoryRefreshTime());
+                SetRefreshTimer(cbRefreshTime.EditValue.AsRepositoryRefreshTime());
             }
             catch (Exception ex)
             {
@@ -372,7 +372,7 @@ namespace QuaroNor.Console.Forms.Views
         {
             try
             {
-                SetRefreshTimer((int) sender.AsRepositoryRefreshTime());
+                SetRefreshTimer(sender.AsRepositoryRefreshTime());
             }
             catch (Exception ex)
             {
