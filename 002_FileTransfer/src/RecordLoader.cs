@@ -99,7 +99,7 @@ namespace FileTransfer
 				var loadFromDate = nextDay.ToUniversalTime();
 				var loadToDate = loadFromDate.AddDays(1).AddMilliseconds(-1).ToUniversalTime();
 
-				var any = _dbConnectionLocal.CreateTableIfNotExists<T>();
+				_dbConnectionLocal.CreateTableIfNotExists<T>();
 
 				// The record stored for this day with the highest Id makes the remote query continue
 				// after it.

@@ -109,8 +109,7 @@ namespace FileTransfer {
         public NtStatus CreateFile(string fileName, FileAccess access, FileShare share, FileMode mode, FileOptions options, FileAttributes attributes, DokanFileInfo info) {
             AgentCall resolvedStationFile = null;
             try {
-                var dir = String.Format("CreateFile: {0}, access: {1}, isDirectory: {2}, mode: {3}.", fileName, access, info.IsDirectory, mode);
-                log.Trace(dir);
+                log.Trace(String.Format("CreateFile: {0}, access: {1}, isDirectory: {2}, mode: {3}.", fileName, access, info.IsDirectory, mode));
                 if(fileName.Equals(@"\")) {
                     if (access == FileAccess.ReadData) {
                         return Trace("CreateFile", fileName, info, access, share, mode, options, attributes, DokanResult.Success);
@@ -178,12 +177,9 @@ namespace FileTransfer {
         }
 
         public NtStatus FindFiles(string fileName, out IList<FileInformation> files, DokanFileInfo info) {
-            IList<FileInformation> filesDokan = null;
             try {
                 log.TraceFileName("FindFiles", fileName);
-                filesDokan = GetFindFilesResults(fileName, "*");
-                files = filesDokan;
-                files = filesDokan;
+                files = GetFindFilesResults(fileName, "*");
                 return Trace("FindFiles", fileName, info, DokanResult.Success);
             } catch (Exception) {
                 throw;
@@ -531,18 +527,15 @@ namespace FileTransfer {
             string path = null;
             try {
                 path = GetLocalPath(fileName);
-                bool hasCreateTime = creationTime.HasValue;
-                if (hasCreateTime) {
+                if (creationTime.HasValue) {
                     File.SetCreationTime(path, creationTime.Value);
                 }
 
-                bool hasAccessTime = lastAccessTime.HasValue;
-                if (hasAccessTime) {
+                if (lastAccessTime.HasValue) {
                     File.SetLastAccessTime(path, lastAccessTime.Value);
                 }
 
-                bool hasLastWriteTime = lastWriteTime.HasValue;
-                if (hasLastWriteTime) {
+                if (lastWriteTime.HasValue) {
                     File.SetLastWriteTime(path, lastWriteTime.Value);
                 }
 
@@ -582,7 +575,7 @@ namespace FileTransfer {
         public NtStatus WriteFile(string fileName, byte[] buffer, out int bytesWritten, long offset, DokanFileInfo info) {
             FileStream stream = null;
             FileStream fileStreamRaw = null;
-            bool mustDispose = false;
+            bool lockTaken = false;
             try {
                 if (info.Context == null) {
                     stream = new FileStream(GetLocalPath(fileName), FileMode.OpenOrCreate, System.IO.FileAccess.Write);
@@ -597,18 +590,18 @@ namespace FileTransfer {
                 } else {
                     fileStreamRaw = info.Context as FileStream;
                     stream = fileStreamRaw;
-                    mustDispose = false;
+                    lockTaken = false;
                     try {
                         // The lock overload with a ref flag calls Exit only when the lock was
                         // actually taken. Holding it keeps Position and Write from interleaving
                         // when several writes share one handle. This branch needs Context to be a
                         // FileStream; any other object becomes null through "as", and
                         // Monitor.Enter then throws ArgumentNullException.
-                        Monitor.Enter(stream, ref mustDispose);
+                        Monitor.Enter(stream, ref lockTaken);
                         fileStreamRaw.Position = offset;
                         fileStreamRaw.Write(buffer, 0, buffer.Length);
                     } finally {
-                        if (mustDispose)
+                        if (lockTaken)
                             Monitor.Exit(stream);
                     }
                     bytesWritten = buffer.Length;

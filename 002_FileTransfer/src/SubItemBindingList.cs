@@ -73,7 +73,7 @@ namespace FileTransfer {
 
         private void Reload()
         {
-			HttpWebResponse webResponse = client.GetResponse(m_GetSubitemsItemRequest);
+			client.GetResponse(m_GetSubitemsItemRequest);
         }
 
         protected void AddSubItem(T1 subitem, string parentId)
@@ -113,7 +113,7 @@ namespace FileTransfer {
 						return false;
 					}
 
-					var result = item.SubItems.Remove(subitem);
+					item.SubItems.Remove(subitem);
 				}
 
 				return true;
@@ -133,7 +133,7 @@ namespace FileTransfer {
 
 				// Copies values onto the stored instance so existing references see the update. No
 				// list change event is raised here.
-				var propertyScan = AppBootstrap.BasicPropertiesUpdate<T1>(subitem, storedSubitem);
+				AppBootstrap.BasicPropertiesUpdate<T1>(subitem, storedSubitem);
 				
 				return storedSubitem;
             }

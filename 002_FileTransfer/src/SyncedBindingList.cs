@@ -252,7 +252,7 @@ namespace FileTransfer {
 
 				if (!verbatimComporision.AreEqual)
 				{
-					var updated = AppBootstrap.BasicPropertiesUpdate<T0>(updatedItem, storedItem);
+					AppBootstrap.BasicPropertiesUpdate<T0>(updatedItem, storedItem);
 					// The stored instance keeps its place in the list, since values are copied
 					// into it. Its index stays valid for the notices below.
 					storedItemIndex = this.Items.IndexOf(storedItem);
@@ -352,7 +352,7 @@ namespace FileTransfer {
         {
             try
             {
-                HttpWebResponse result = client.GetResponse(ownerItem);
+                client.GetResponse(ownerItem);
             }
             catch(Exception ex) {
                 throw;

@@ -1148,7 +1148,7 @@ namespace QuaroNor.Console.Forms.Views
                 // The station is released before the cookie check, so a reply that is then ignored
                 // still frees it for the next request. Without this, a station whose reply arrived
                 // after the view changed would be skipped by GetProcessList forever.
-                bool result = _stationInProgress.Remove(stationItem.GetKey());
+                _stationInProgress.Remove(stationItem.GetKey());
 
                 // A cookie other than the current ViewCookie marks a reply to a request sent under
                 // an earlier view state, so its data is dropped.
@@ -1162,7 +1162,7 @@ namespace QuaroNor.Console.Forms.Views
                 {
                     foreach (ProcessInfo process in
                         _processList.Where(x => IPAddress.AreEqual(x.Station.GetKey(), stationItem.GetKey())).ToList())
-                        result = _processList.Remove(process);
+                        _processList.Remove(process);
                     gridViewProcessList.RefreshData();
                     return;
                 }
@@ -1176,7 +1176,7 @@ namespace QuaroNor.Console.Forms.Views
                             x =>
                                 !processListResponse.ProcessList.Any(
                                     y => y.pid == x.pid)).ToList())
-                    result = _processList.Remove(process);
+                    _processList.Remove(process);
 
                 // Existing rows are updated in place rather than replaced, so the grid keeps the
                 // same objects and the operator's selection survives a refresh. Station plus pid
@@ -1226,7 +1226,7 @@ namespace QuaroNor.Console.Forms.Views
             {
                 // Same rule as in ResponseReceived: any reply frees the station for the next
                 // request, even one that is then ignored.
-                bool result = _stationInProgress.Remove(stationItem.GetKey());
+                _stationInProgress.Remove(stationItem.GetKey());
 
                 if (!Equals(cookie, ViewCookie))
                     return;
@@ -1237,7 +1237,7 @@ namespace QuaroNor.Console.Forms.Views
                 {
                     foreach (ProcessInfo process in
                         _processList.Where(x => IPAddress.AreEqual(x.Station.GetKey(), stationItem.GetKey())).ToList())
-                        result = _processList.Remove(process);
+                        _processList.Remove(process);
                 }
             }
             catch (Exception ex)
