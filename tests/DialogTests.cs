@@ -247,7 +247,7 @@ namespace Tests
                 WhileShown<SettingsForm>(() => click("barButtonItem7"), form => { });
                 WhileShown<WindowsLogonForm>(() => click("impersonateButton"), form => { });
                 WhileShown<MessageToSendForm>(() => click("chatMessageButton"), form => { });
-                WhileShown<MainForm>(() => click("barButtonItem14"), form => { });
+                WhileShown<OperationStatusForm>(() => click("barButtonItem14"), form => { });
                 WhileShown<RoleSelectionForm>(() => click("barButtonItem5"),
                     form => Assert.Equal(StandInServer.Login, Field<TextEdit>(form, "dteLoginFrom3").Text));
                 Field<TreeList>(main, "agentTreeList").FocusedNode = Field<TreeList>(main, "agentTreeList").FindNodeByKeyID("g-class");

@@ -512,7 +512,7 @@ namespace FileTransfer
 
         private void barButtonItem14_ItemClick(object sender, ItemClickEventArgs e)
         {
-            _windowService.ShowForm<MainForm>(this);
+            _windowService.ShowForm<OperationStatusForm>(this);
         }
 
         private void barButtonItem4_ItemClick(object sender, ItemClickEventArgs e)

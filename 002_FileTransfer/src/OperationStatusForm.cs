@@ -4,7 +4,7 @@ using System.Threading;
 
 namespace FileTransfer
 {
-    partial class MainForm : Form
+    partial class OperationStatusForm : Form
     {
         Thread workerThread;
         public StatusEventArgs statusReporter;
@@ -23,7 +23,7 @@ namespace FileTransfer
         /// The control fields above are not assigned here, so they stay null until
         /// InitializeComponent creates them.
         /// </summary>
-        public MainForm()
+        public OperationStatusForm()
         {
             InitializeComponent();
         }

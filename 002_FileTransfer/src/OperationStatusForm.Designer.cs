@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace FileTransfer
 {
-    partial class MainForm
+    partial class OperationStatusForm
     {
         private void InitializeComponent()
         {
@@ -167,7 +167,7 @@ namespace FileTransfer
             button3.Text = "Close";
             button3.UseVisualStyleBackColor = true;
             // 
-            // MainForm
+            // OperationStatusForm
             // 
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
@@ -179,7 +179,7 @@ namespace FileTransfer
             Controls.Add(panel4);
             Controls.Add(panel2);
             MinimumSize = new Size(400, 300);
-            Name = "MainForm";
+            Name = "OperationStatusForm";
             StartPosition = FormStartPosition.CenterScreen;
             Text = "Operation status";
             panel1.ResumeLayout(false);
