@@ -241,7 +241,7 @@ namespace Tests
         public void TheMainWindowsButtonsOpenTheirForms()
         {
             program.Session.RoleUsers.ToList();
-            using (MainForm2 main = program.Container.GetInstance<MainForm2>())
+            using (MainForm main = program.Container.GetInstance<MainForm>())
             {
                 Action<string> click = name => Field<BarButtonItem>(main, name).PerformClick();
                 WhileShown<SettingsForm>(() => click("barButtonItem7"), form => { });

@@ -32,7 +32,7 @@ namespace Tests
             {
                 var dispatcher = new SyncEventDispatcher(new QueueContext());
                 ApiSession session = server.SignIn(dispatcher);
-                using (MainForm2 main = ProgramContainer.For(session, dispatcher, windows).GetInstance<MainForm2>())
+                using (MainForm main = ProgramContainer.For(session, dispatcher, windows).GetInstance<MainForm>())
                 {
                     main.Show();
                     TreeList tree = Field<TreeList>(main, "agentTreeList");

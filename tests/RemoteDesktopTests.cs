@@ -34,7 +34,7 @@ namespace Tests
             File.WriteAllText(ini, "[MainWindow]\n" + settings);
             try
             {
-                using (MainForm2 main = program.Container.GetInstance<MainForm2>())
+                using (MainForm main = program.Container.GetInstance<MainForm>())
                 {
                     TreeList tree = Field<TreeList>(main, "agentTreeList");
                     tree.FocusedNode = tree.FindNodeByKeyID(groupId);

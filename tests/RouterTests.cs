@@ -48,7 +48,7 @@ namespace Tests
             {
                 ApiSession session = server.SignIn(dispatcher);
                 var container = ProgramContainer.For(session, dispatcher, windows);
-                using (MainForm2 form = container.GetInstance<MainForm2>())
+                using (MainForm form = container.GetInstance<MainForm>())
                 {
                     StationItemList stations = container.GetInstance<StationItemList>();
                     TreeList tree = (TreeList)form.Controls.Find("agentTreeList", true).Single();

@@ -52,7 +52,7 @@ namespace Tests
                 File.WriteAllText(ini, "[" + ResourceLookup.GetString(190) + "]\n" + ApplicationSettingKeys.StationTreeListFont + "=Courier New, 11pt\n");
                 try
                 {
-                    using (var form = new MainForm2(new ContainerResolver(new StructureMap.Container(), new List<Type>()), dispatcher, session, stations, settings))
+                    using (var form = new MainForm(new ContainerResolver(new StructureMap.Container(), new List<Type>()), dispatcher, session, stations, settings))
                     {
                         Assert.Equal(new[] { "g-office", "s-01", "s-02", "g-class", "s-03", "s-04", "g-store", "s-05" }, stations.Select(item => item.Id));
                         Assert.EndsWith("(" + settings.HardwareHash + ")", form.Text);

@@ -66,7 +66,7 @@ namespace FileTransfer
                 this.resolver.ShowWarning(ApplicationConstants.SignInRefused);
                 return;
             }
-            Application.Run(this.container.GetInstance<MainForm2>());
+            Application.Run(this.container.GetInstance<MainForm>());
             this.session.Dispose();
         }
 

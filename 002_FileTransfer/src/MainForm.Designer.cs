@@ -11,7 +11,7 @@ using DevExpress.XtraTreeList.Columns;
 
 namespace FileTransfer
 {
-    partial class MainForm2
+    partial class MainForm
     {
         private void InitializeComponent()
         {
@@ -595,7 +595,7 @@ namespace FileTransfer
             // 
             openFileDialog1.Title = "Import from file";
             // 
-            // MainForm2
+            // MainForm
             // 
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
@@ -603,7 +603,7 @@ namespace FileTransfer
             Controls.Add(splitContainerControl1);
             Controls.Add(ribbonStatusBar);
             Controls.Add(ribbonControl1);
-            Name = "MainForm2";
+            Name = "MainForm";
             StartPosition = FormStartPosition.CenterScreen;
             Text = "Stations";
             ((ISupportInitialize) ribbonControl1).EndInit();

@@ -24,7 +24,7 @@ using QuaroNor.Dto.Consts;
 
 namespace FileTransfer
 {
-    public partial class MainForm2 : RibbonFormBase,
+    public partial class MainForm : RibbonFormBase,
         IEventHandler<StationListChange>,
         IEventHandler<ConnectionState>,
         IEventHandler<ScriptRequest>
@@ -176,7 +176,7 @@ namespace FileTransfer
         /// Dependencies are stored before InitializeComponent, so designer-driven handlers that run
         /// during it already see them.
         /// </summary>
-        public MainForm2(IWindowService windowService, IGenericHandler handler, ApiSession apiSession, StationItemList stationList, ClientSettings settings)
+        public MainForm(IWindowService windowService, IGenericHandler handler, ApiSession apiSession, StationItemList stationList, ClientSettings settings)
         {
             _settings = settings;
             _windowService = windowService;
