@@ -14,11 +14,11 @@ namespace FileTransfer
     public partial class ApiSession : IDisposable, IEventHandler<ApiSession.VersionEvent>
     {
         private readonly string _appLogFileName;
-        private readonly IGenericHandler AppLogger;
-        private readonly string _cachedToken;
+        private readonly IGenericHandler _handler;
+        private readonly string _routerEndpoint;
         private readonly uint _retryDelayOnError;
         private readonly List<TransferSession> _serviceProxies = new List<TransferSession>();
-        private readonly string _clientParamsString;
+        private readonly string _apiUrl;
 
         private DatabaseContext _lightDb;
         private bool _closing;
@@ -43,16 +43,16 @@ namespace FileTransfer
         private readonly ApiClient _restService;
         private string _userLogin;
         /// <summary>
-        /// The order of assignments matters: ApiUrl reads _clientParamsString, so apiUrl must be
+        /// The order of assignments matters: ApiUrl reads _apiUrl, so apiUrl must be
         /// stored before the ApiClient is built from it.
         /// </summary>
-        public ApiSession(IGenericHandler appLogger, string appLogFileName, string apiUrl = "http://api.service.example/api", string socketAppUrl = "tcp://srv.service.example:80", uint retryDelayOnError = 10000)
+        public ApiSession(IGenericHandler handler, string appLogFileName, string apiUrl = "http://api.service.example/api", string routerEndpoint = "tcp://srv.service.example:80", uint retryDelayOnError = 10000)
         {
-            AppLogger = appLogger;
+            _handler = handler;
             _appLogFileName = Path.GetFullPath(appLogFileName);
-            _clientParamsString = apiUrl;
+            _apiUrl = apiUrl;
             _sessionId = IdGenerator.Create(ConfigValues.Get(19680));
-            _cachedToken = socketAppUrl;
+            _routerEndpoint = routerEndpoint;
             _retryDelayOnError = retryDelayOnError;
             // This uses ApiUrl and not apiUrl directly, so it depends on the assignment above
             // having already run.
@@ -62,7 +62,7 @@ namespace FileTransfer
         }
         public string ApiUrl
         {
-            get { return _clientParamsString; }
+            get { return _apiUrl; }
         }
 
         public ClientDto ClientDto
@@ -201,9 +201,9 @@ namespace FileTransfer
             _lightDb = new DatabaseContext(System.IO.Path.Combine(cacheDir, login + ".sqlite"), login);
             _lightDb.Open();
             _currentUserRole = RoleUsers.FirstOrDefault(role => role.SubItems != null && role.SubItems.Any(user => user.Identy == login));
-            AppLogger.Add(this);
-            _stationClient = new StationClient(AppLogger, ClientDto.Id, SessionId) { AutoReconnect = _autoReconnect };
-            _stationClient.Connect(_cachedToken);
+            _handler.Add(this);
+            _stationClient = new StationClient(_handler, ClientDto.Id, SessionId) { AutoReconnect = _autoReconnect };
+            _stationClient.Connect(_routerEndpoint);
             IsLoggedOn = true;
             return true;
         }
