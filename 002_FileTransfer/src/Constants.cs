@@ -52,7 +52,7 @@ namespace FileTransfer
     /// </summary>
     public static class AttributeNames
     {
-        public static string FormUserParams = "Text";
+        public static string EditorText = "Text";
         public static string Login = "Login";
         public static string RoleDescription = "RoleDescription";
     }

@@ -13,7 +13,7 @@ namespace FileTransfer
 	{
 		#region Private variables
 
-		private readonly ApiSession _webConsoleProxy;
+		private readonly ApiSession _apiSession;
 
 		private VncViewer.ViewerState _viewerState;
 
@@ -62,11 +62,11 @@ namespace FileTransfer
 		/// </summary>
 		private const int DefaultVncPort = 5900;
 
-		public MainWindow(ApiSession webConsoleProxy, ClientSettings iniSettings, StationItemList stations)
+		public MainWindow(ApiSession apiSession, ClientSettings iniSettings, StationItemList stations)
 		{
 			InitializeComponent();
 
-			_webConsoleProxy = webConsoleProxy;
+			_apiSession = apiSession;
 			// documentHost1 exists only after InitializeComponent, so this subscription has to
 			// follow it.
 			this.documentHost1.TabSelected += new DocumentHost.TabSelectedHandler(documentHost1_TabSelected);

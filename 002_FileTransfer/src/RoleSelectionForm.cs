@@ -77,11 +77,11 @@ namespace FileTransfer
 			txtRoleDesc.Visible = parameterFormType == PermissionKind.Add;
 
 			// Bindowanie parametru wejściowego, tzn. wybranego użytkownika
-			txtRoleDesc.DataBindings.Add(AttributeNames.FormUserParams, _formUserParams,
+			txtRoleDesc.DataBindings.Add(AttributeNames.EditorText, _formUserParams,
 																													AttributeNames.RoleDescription);
 
 			// Edits in the login box flow back into _formUserParams through this binding.
-			dteLoginFrom3.DataBindings.Add(AttributeNames.FormUserParams, _formUserParams,
+			dteLoginFrom3.DataBindings.Add(AttributeNames.EditorText, _formUserParams,
 																														AttributeNames.Login);
 
 			// Null when no session role has the Id in Level. Then _roleType keeps its default and

@@ -25,7 +25,7 @@ namespace QuaroNor.Console.Forms.Views
     {
         #region Private fields
 
-        private readonly IWindowService _formCreator;
+        private readonly IWindowService _windowService;
         private readonly BindingList<ProcessInfo> _processList;
         private readonly Timer _refreshTimer;
         /// <summary>
@@ -69,10 +69,10 @@ namespace QuaroNor.Console.Forms.Views
         #region Constructors
 
         public ProcessesView(ClientSettings appConfiguration, StationItemList stationItemList,
-            ApiSession consoleApi, IWindowService formCreator)
+            ApiSession consoleApi, IWindowService windowService)
             : base(appConfiguration, consoleApi, stationItemList)
         {
-            _formCreator = formCreator;
+            _windowService = windowService;
             _processList = new BindingList<ProcessInfo>();
             _stationInProgress = new List<string>();
 
@@ -224,7 +224,7 @@ namespace QuaroNor.Console.Forms.Views
             int rowIndex = 0;
             ProcessInfo processInfo = null;
             List<ProcessInfo>.Enumerator enumerator = new List<ProcessInfo>.Enumerator();
-            ProcessInfo processInfo2 = null;
+            ProcessInfo processToKill = null;
 
             try
             {
@@ -243,7 +243,7 @@ namespace QuaroNor.Console.Forms.Views
 
                 if (selectedRecords.Count == 0)
                 {
-                    _formCreator.ShowWarning("No process has been selected.");
+                    _windowService.ShowWarning("No process has been selected.");
                     return;
                 }
 
@@ -251,23 +251,23 @@ namespace QuaroNor.Console.Forms.Views
                 // names the pid for one process, for example "Do you wish to terminate 1234?", and
                 // the count for several, for example "Do you wish to terminate 3 selected
                 // processes?".
-                if (_formCreator.FormExists("Do you wish to terminate " +
-                                                 (selectedRecords.Count == 1
-                                                     ? selectedRecords[0].pid.ToString()
-                                                     : selectedRecords.Count +
-                                                       " selected processes") + "?"))
+                if (_windowService.FormExists("Do you wish to terminate " +
+                                                   (selectedRecords.Count == 1
+                                                       ? selectedRecords[0].pid.ToString()
+                                                       : selectedRecords.Count +
+                                                         " selected processes") + "?"))
                 {
                     enumerator = selectedRecords.GetEnumerator();
 
                     while (enumerator.MoveNext())
                     {
-                        processInfo2 = enumerator.Current;
+                        processToKill = enumerator.Current;
 
                         // Kill requests are sent without waiting for them to finish. The fetch
                         // that follows may still list processes that are about to end, and a later
                         // reply removes them. Stations with a pending request are skipped by that
                         // fetch.
-                        ConsoleApi.KillProcessAsync(processInfo2.Station, processInfo2.pid);
+                        ConsoleApi.KillProcessAsync(processToKill.Station, processToKill.pid);
                     }
 
                     GetProcessList();
@@ -276,7 +276,7 @@ namespace QuaroNor.Console.Forms.Views
             catch (Exception ex)
             {
                 ExceptionLogger.Error(ex, this, sender, e,
-                    selectedRecords, selectedRecord, rowIndex, processInfo, enumerator, processInfo2);
+                    selectedRecords, selectedRecord, rowIndex, processInfo, enumerator, processToKill);
                 throw;
             }
         }
@@ -305,7 +305,7 @@ namespace QuaroNor.Console.Forms.Views
                 {
                     // On an unknown value the previous detail level stays in force, and the list
                     // is still fetched below.
-                    _formCreator.ShowMessage("Unknown process list type.");
+                    _windowService.ShowMessage("Unknown process list type.");
                 }
 
                 if (IsViewActivated)
