@@ -13,13 +13,13 @@ namespace FileTransfer
     {
       private readonly Action<string> _callback;
       private readonly string _id;
-      private readonly DateTime _timestmap;
+      private readonly DateTime _timestamp;
 
-      public PendingCallback( string id, DateTime timestmap, Action<string> callback ) :
+      public PendingCallback( string id, DateTime timestamp, Action<string> callback ) :
         this()
       {
         _id = id;
-        _timestmap = timestmap;
+        _timestamp = timestamp;
         _callback = callback;
       }
 
@@ -27,10 +27,10 @@ namespace FileTransfer
 
       public string Id { get { return _id; } }
 
-      public DateTime Timestmap { get { return _timestmap; } }
+      public DateTime Timestamp { get { return _timestamp; } }
     }
 
-    private readonly List<PendingCallback> _expecteResponses = new List<PendingCallback>();
+    private readonly List<PendingCallback> _expectedResponses = new List<PendingCallback>();
     private bool _isDisposed = false;
     private bool _isVerbose = true;
     /// <summary>
@@ -67,8 +67,8 @@ namespace FileTransfer
     /// </summary>
     public void Expect( string id, Action<string> callback )
     {
-      lock( _expecteResponses )
-        _expecteResponses.Add( new PendingCallback( id, DateTime.UtcNow, callback ) );
+      lock( _expectedResponses )
+        _expectedResponses.Add( new PendingCallback( id, DateTime.UtcNow, callback ) );
     }
 
     /// <summary>
@@ -76,8 +76,8 @@ namespace FileTransfer
     /// </summary>
     public bool Remove( string id )
     {
-      lock( _expecteResponses )
-        return _expecteResponses.RemoveAll( pending => pending.Id == id ) > 0;
+      lock( _expectedResponses )
+        return _expectedResponses.RemoveAll( pending => pending.Id == id ) > 0;
     }
 
     /// <summary>
@@ -87,10 +87,10 @@ namespace FileTransfer
     {
       DateTime limit = DateTime.UtcNow - Timeout;
       List<PendingCallback> due;
-      lock( _expecteResponses )
+      lock( _expectedResponses )
       {
-        due = _expecteResponses.FindAll( pending => pending.Timestmap <= limit );
-        _expecteResponses.RemoveAll( pending => pending.Timestmap <= limit );
+        due = _expectedResponses.FindAll( pending => pending.Timestamp <= limit );
+        _expectedResponses.RemoveAll( pending => pending.Timestamp <= limit );
       }
       foreach( PendingCallback pending in due )
         pending.Callback( pending.Id );

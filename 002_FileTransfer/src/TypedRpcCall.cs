@@ -13,9 +13,9 @@ namespace FileTransfer
     public TypedRpcCall( object cookie )
     {
       Response = new T0();
-      OperationState eventResponse = new OperationState();
-      eventResponse.Init( cookie );
-      Controller = eventResponse;
+      OperationState controller = new OperationState();
+      controller.Init( cookie );
+      Controller = controller;
     }
 
     public IOperationResult Controller
