@@ -34,9 +34,9 @@ namespace FileTransfer
     private bool _isDisposed = false;
     private bool _isVerbose = true;
     /// <summary>
-    /// Taken from WorkerThreadCache when the field initialises, before the constructor body runs.
+    /// No worker thread until StartRequestWorkerThread makes one.
     /// </summary>
-    private Thread _requestWorkerThread = WorkerThreadCache.Worker;
+    private Thread _requestWorkerThread = null;
 
     /// <summary>
     /// With autoStart false the worker is not started here; MessageBroker builds it this way.

@@ -95,15 +95,4 @@ namespace FileTransfer
 
         public string Text { get; private set; }
     }
-
-    /// <summary>
-    /// CallbackRegistry starts with no worker thread; StartRequestWorkerThread makes one.
-    /// </summary>
-    internal static class WorkerThreadCache
-    {
-        public static Thread Worker
-        {
-            get { return null; }
-        }
-    }
 }
