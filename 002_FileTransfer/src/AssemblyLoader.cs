@@ -15,17 +15,12 @@ namespace FileTransfer
             AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(AssemblyLoader.OnAssemblyResolve);
             AppDomain.CurrentDomain.ResourceResolve += new ResolveEventHandler(AssemblyLoader.OnResourceResolve);
             Assembly executingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
-            string name = AssemblyLoader.GetAssemblyName(executingAssembly);
+            string name = executingAssembly.FullName;
             AssemblyLoader.loadedAssembly = System.Reflection.Assembly.Load(name);
         }
 
         public AssemblyLoader()
         {
-        }
-
-        private static string GetAssemblyName(Assembly assembly)
-        {
-            return assembly.FullName;
         }
 
         /// <summary>

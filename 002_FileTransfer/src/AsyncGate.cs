@@ -24,12 +24,7 @@ namespace FileTransfer
         static AsyncGate()
         {
             // One completed task is created once and shared by every instance.
-            completedTask = FromResult<bool>(false);
-        }
-
-        private static Task<T> FromResult<T>(T value)
-        {
-            return Task.FromResult(value);
+            completedTask = Task.FromResult(false);
         }
     }
 }
