@@ -74,32 +74,32 @@ namespace FileTransfer
             // CheckResult.
             foreach (StationItem stationItem in this.stations.Items.Where(item => item.IsLocal || item.IsOnline))
             {
-                List<StationItem> list = this.stations.GetRelatedStations(stationItem);
-                string text = string.Empty;
+                List<StationItem> relatedStations = this.stations.GetRelatedStations(stationItem);
+                string relatedNames = string.Empty;
                 // With no related stations, the block holds just a blank line in place of names.
-                if (list.Count == 0)
+                if (relatedStations.Count == 0)
                 {
-                    text = "\r\n";
+                    relatedNames = "\r\n";
                 }
                 else
                 {
                     // Related names are listed in reverse list order, one per line, with no
                     // trailing line break. For example, [A, B] gives "B\r\nA".
-                    for (int i = list.Count - 1;
+                    for (int i = relatedStations.Count - 1;
                         i >= 0;
                         i--)
                     {
-                        if (text.Length > 0)
+                        if (relatedNames.Length > 0)
                         {
-                            text = text + "\r\n";
+                            relatedNames = relatedNames + "\r\n";
                         }
-                        text += list[i].Name;
+                        relatedNames += relatedStations[i].Name;
                     }
                 }
                 string header = "";
                 // Path and connection string come from the single status response, so every
                 // station's block shows the same values.
-                string text2 = string.Concat(new string[]
+                string checkResult = string.Concat(new string[]
                 {
                     "---------------------------------------------------------------------------\r\nID: ",
                     header,
@@ -107,10 +107,10 @@ namespace FileTransfer
                     stationItem.Name,
                     string.Format(", Path: {0}, ConnectionString: {1}", opWeb5MigrateResponseDto.station_Path, opWeb5MigrateResponseDto.connectionString),
                     "\n",
-                    text,
+                    relatedNames,
                     "\n---------------------------------------------------------------------------\n"
                 });
-                stationItem.CheckResult = text2;
+                stationItem.CheckResult = checkResult;
             }
             this.completionPage.FinishText += "\r\n---------------------------------------------------------------------------\r\n";
             this.completionPage.FinishText += "";

@@ -25,7 +25,7 @@ namespace FileTransfer
 
         private readonly BindingList<PermissionDescriptionDto> _managedCatalog2;
 
-        private bool refreshButtonEnabled;
+        private bool isRefreshing;
 
         private IContainer components;
         private PanelControl panelControl1;
@@ -77,7 +77,7 @@ namespace FileTransfer
             _api = api;
             // The refresh flag stays true while the grids are loaded and is cleared just before
             // UpdateButtons, so the buttons are first computed with it false.
-            refreshButtonEnabled = true;
+            isRefreshing = true;
             InitializeComponent();
             // The combo items match cell values by their boxed value and type. The not-set
             // constant, bool true, int 0 and int 1 are four different keys, and a bound value of
@@ -114,7 +114,7 @@ namespace FileTransfer
             // list.
             gridManagedPermissions.SetDataSource(_managedCatalog1);
             gridDomainUsers.SetDataSource(_api.RoleUsers);
-            refreshButtonEnabled = false;
+            isRefreshing = false;
             UpdateButtons();
             openForms.Add(this);
             openForms.Add(splitContainerControl1);
@@ -125,9 +125,9 @@ namespace FileTransfer
         /// </summary>
         private void UpdateButtons()
         {
-            barButtonItem1.Enabled = !refreshButtonEnabled;
-            barButtonItem2.Enabled = !refreshButtonEnabled;
-            barButtonItem3.Enabled = !refreshButtonEnabled;
+            barButtonItem1.Enabled = !isRefreshing;
+            barButtonItem2.Enabled = !isRefreshing;
+            barButtonItem3.Enabled = !isRefreshing;
         }
 
         protected override void Dispose(bool disposing)

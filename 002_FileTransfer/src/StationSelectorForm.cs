@@ -30,24 +30,22 @@ namespace FileTransfer
         private CheckEdit checkEdit;
         private DevExpress.XtraTreeList.Columns.TreeListColumn checkedColumn;
 
-        public StationSelectorForm(StationItemList filter, FormStationSelectorParams _params)
+        public StationSelectorForm(StationItemList stations, FormStationSelectorParams parameters)
         {
-            this.stations = filter;
-            this.parameters = _params;
+            this.stations = stations;
+            this.parameters = parameters;
             this.InitializeComponent();
-            this.selectedStations = _params.SelectedStations;
+            this.selectedStations = parameters.SelectedStations;
             // Binding must follow InitializeComponent, because treeList exists only after that
             // call.
             TreeListBinder.Bind(this.treeList, new BindingList<StationItem>(this.stations));
             // The operator and value of this filter on checkedColumn come from configuration. It
             // is added before ExpandAll, so expansion already runs with the condition in place.
-            DevExpress.XtraTreeList.FilterCondition condition = new DevExpress.XtraTreeList.FilterCondition((FilterConditionEnum)ConfigValues.GetInt(604), this.checkedColumn, ConfigValues.GetInt(608) != 0);
-            this.treeList.FilterConditions.Add(condition);
+            this.treeList.FilterConditions.Add(new DevExpress.XtraTreeList.FilterCondition((FilterConditionEnum)ConfigValues.GetInt(604), this.checkedColumn, ConfigValues.GetInt(608) != 0));
             this.treeList.ExpandAll();
-            TreeListOptionsBehavior optionsBehavior = this.treeList.OptionsBehavior;
             // Filtering starts on or off depending on whether any preselected station matches a
             // configured checked state. The check box below mirrors that starting state.
-            optionsBehavior.EnableFiltering = Enumerable.Any<StationItem>(this.selectedStations, station => station.StationIsChecked == (ConfigValues.GetInt(21412) != 0)) == (ConfigValues.GetInt(612) != 0);
+            this.treeList.OptionsBehavior.EnableFiltering = Enumerable.Any<StationItem>(this.selectedStations, station => station.StationIsChecked == (ConfigValues.GetInt(21412) != 0)) == (ConfigValues.GetInt(612) != 0);
             this.checkEdit.Checked = this.treeList.OptionsBehavior.EnableFiltering;
             // PendingItems is created by the BaseForm2 constructor, which runs before this body,
             // so the list exists here.
