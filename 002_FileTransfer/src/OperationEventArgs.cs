@@ -10,10 +10,10 @@ namespace FileTransfer
         internal bool succeeded;
         internal Exception error;
 
-        public OperationEventArgs(bool b, Exception _exception)
+        public OperationEventArgs(bool succeeded, Exception error)
         {
-            this.succeeded = b;
-            this.error = _exception;
+            this.succeeded = succeeded;
+            this.error = error;
         }
 
         public bool Succeeded

@@ -13,10 +13,10 @@ namespace FileTransfer
         /// </summary>
         internal bool Handled = ConfigValues.GetInt(24520) != 0;
 
-        internal ProcessEventArgs(Process process, Exception _exception)
+        internal ProcessEventArgs(Process process, Exception error)
         {
             this.ProcessInstance = process;
-            this.Failure = _exception;
+            this.Failure = error;
         }
 
         public Process Process

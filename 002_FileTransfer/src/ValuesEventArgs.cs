@@ -8,10 +8,10 @@ namespace FileTransfer
         internal Dictionary<string, string> values;
         internal Exception error;
 
-        internal ValuesEventArgs(Dictionary<string, string> updates, Exception _exception)
+        internal ValuesEventArgs(Dictionary<string, string> updates, Exception error)
         {
             this.values = updates;
-            this.error = _exception;
+            this.error = error;
         }
 
         /// <summary>
