@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using QuaroNor.Dto;
 using QuaroNor.Dto.Interface;
 using ServiceStack;

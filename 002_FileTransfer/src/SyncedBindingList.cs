@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using ServiceStack.Model;
 using ServiceStack.OrmLite;
 using QuaroNor.Dto.Interface;
